@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Bal {
+    [SerializeField] public bool balCollected;
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class RangpurZone : ZoneBase
+{
+   
+    
+    void Start()
+    {
+        zoneName = "RANGPUR";
+    }
+     public override void OnClick(IButtonClickUser buttonClickUser)
+    {
+        buttonClickUser.ButtonClicked("RANGPUR");
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BowlerFielding  {
+
+    public int type;
+    public int index;
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class FetchCollider : MonoBehaviour 
+{
+
+	public Collider playerRotation;
+	public Transform player;
+	public Animator playerAnim;
+
+	// Use this for initialization
+	void Start () 
+	{
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	}
+
+	void OnColliderEnter(Collider other)
+	{				
+		Debug.Log ("Collider");
+		playerAnim.SetTrigger ("selectionIdle");
+		player.transform.Rotate (0f, 180f, 0f);
+	}
+}

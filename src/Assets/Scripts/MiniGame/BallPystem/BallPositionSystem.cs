@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BallPositionInfo
+{
+	public Vector3 position;
+	public float timeToReach;
+    public float horizontalDisplacement;
+}

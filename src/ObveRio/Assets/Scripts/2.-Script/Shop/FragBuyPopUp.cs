@@ -1,0 +1,64 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+using TMPro;
+
+public class FragBuyPopUp : MonoBehaviour{
+    public GameObject popUpPanel;
+    public Button close;
+    public Button buy;
+
+    public TextMeshProUGUI price;
+    public TextMeshProUGUI fragValue;
+    public TextMeshProUGUI green;
+    public TextMeshProUGUI yellow;
+    public TextMeshProUGUI ruby;
+    public TextMeshProUGUI purple;
+    public TextMeshProUGUI blue;
+
+    public Image background;
+
+    public Animator holderAnim;
+
+    FragmentPackBase fragPackBase;
+
+    private void Start()
+    {
+        close.onClick.AddListener(() => StartCoroutine(Close()));
+
+        buy.onClick.AddListener(() =>
+        {
+            GameController.Controller().DataManager.GamePlayer.Inventroy.DeductPecha(fragPackBase.FragmentItemPrice);
+            StartCoroutine(Close());
+        });
+    }
+
+    public void packItem(FragmentPackBase fragPackBase)
+    {
+        this.fragPackBase = fragPackBase;
+
+        price.text = fragPackBase.FragmentItemPrice.ToString();
+
+        fragValue.text = fragPackBase.FragmentItemValue.ToString();
+        green.text = fragPackBase.ShoeFragment.FragProbabilty.ToString();
+        yellow.text = fragPackBase.DressFragment.FragProbabilty.ToString();
+        ruby.text = fragPackBase.ArmourFragment.FragProbabilty.ToString();
+        purple.text = fragPackBase.BatFragment.FragProbabilty.ToString();
+        blue.text = fragPackBase.ArmourFragment.FragProbabilty.ToString();
+    }
+
+    public void popUpActive()
+    {
+        popUpPanel.SetActive(true);
+        background.enabled = true;
+    }
+    IEnumerator Close()
+    {
+        holderAnim.SetTrigger("Exit");
+        yield return Waitings.WAIT_POINT_FIVE;
+        popUpPanel.SetActive(false);
+        background.enabled = false;
+    }
+}

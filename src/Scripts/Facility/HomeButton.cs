@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class HomeButton : FacilityUI
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    public override void OnClick(IHomeButtonUser controller)
+    {
+        controller.ButtonClicked(HomeSceneButtonState.HOME_STATE);
+    }
+}
