@@ -1,6 +1,6 @@
 using AnyCart;
 using UnityEngine;
-using static CoreData;
+using CoreData;
 using MapAnimation;
 
 public class EndSceneController : MonoBehaviour

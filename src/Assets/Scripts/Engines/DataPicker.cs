@@ -627,11 +627,6 @@ public enum InteractionType
     LEFT_HAND, RIGHT_HAND, BOTH
 };
 
-public struct QualityMeterOutput
-{
-    public bool isNoBall, isPerfect;
-    public float speedPercentile;
-}
 
 public struct UserBallPhysicalValues
 {

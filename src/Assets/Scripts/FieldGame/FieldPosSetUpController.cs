@@ -2,17 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public struct FielderLocation
-{
-    public Vector2 fielderPosition;
-    public float angleFromBatsman;
-}
-
-public interface IFieldSetup
-{
-    FieldSetupOutput GetFieldSetup(FieldSetupInput fieldingConfig);
-}
-
 public class FieldPosSetUpController : MonoBehaviour, IFieldSetup
 {
     private List<int> fieldersOfMaxDensity;

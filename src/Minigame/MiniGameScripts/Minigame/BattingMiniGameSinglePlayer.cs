@@ -231,7 +231,7 @@ public class BattingMiniGameSinglePlayer : MonoBehaviour
         phase4Controller.gameObject.SetActive(true);
         phase2Controller.SetDefaultPhaseConfig();
 
-        if(output.wicketType != WicketType.NOWICKET)
+        if(output.wicketType != WicketType.NONE)
         {
             bowler.wicketTakens += 1;
             inningsInfo.wicketGone += 1;

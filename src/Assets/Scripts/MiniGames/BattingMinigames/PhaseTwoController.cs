@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using static Minigame;
+using Minigame;
 
 /// <summary>
 /// This is the Shot Decision Phase controller which is a sub-class of the core Minigame Logic

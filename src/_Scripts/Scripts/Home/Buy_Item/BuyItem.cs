@@ -76,7 +76,7 @@ public class BuyItem : MonoBehaviour
 
     private void CheckForEquipedItemSetSprite(SlotItemName itemName)
     {
-        if (itemCategory == ItemCategory.Hair)
+        if (itemCategory == ItemCategory.Head)
         {
             if (itemName == gameController.DataManager.GamePlayer.PlayerEquipedSetup.head)
             {
@@ -205,7 +205,7 @@ public class BuyItem : MonoBehaviour
 
         shopController.BuyOrEquip(itemName);
 
-        if (itemCategory == ItemCategory.Hair)
+        if (itemCategory == ItemCategory.Head)
         {
             currentCustomPlayer.SetHeadSlot(itemName);
             currentCustomPlayer.NoBatInHand();
@@ -256,7 +256,7 @@ public class BuyItem : MonoBehaviour
 
         DisAbleAllShowCaseObject();
 
-        if (itemCategory == ItemCategory.Hair)
+        if (itemCategory == ItemCategory.Head)
         {
             if (isMale)
             {

@@ -23,7 +23,7 @@ public class FragmentBuyController : MonoBehaviour, IHUDBackUser {
 	public bool isPackActive;
 
 	public GameObject fragmentBuyHolder;
-	public List<FragmentsItem> fragmentItemList;
+	public List<FragmentItem> fragmentItemList;
 	public List<FragmentPackItem> fragmentPackItemList;
 
 	public List<Animator> itemHolder;

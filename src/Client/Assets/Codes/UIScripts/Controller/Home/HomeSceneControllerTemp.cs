@@ -5,20 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using GameSparks.Api.Responses;
 
-public interface IHomeButtonUser
-{
-    void ButtonClicked(HomeSceneButtonState homeSceneState);
-}
-
-public interface IHUDBackUser
-{
-    void HudBackPressed();
-}
-
-public interface IBackButtonSubscriber
-{
-    void BackPressed();
-}
 
 public class HomeSceneControllerTemp : MonoBehaviour, IHomeButtonUser ,IHUDBackUser , IBackButtonSubscriber
 {
