@@ -83,11 +83,9 @@ namespace Player
         public void Type(string name, string text)
         {
             GameObject go = Find(name);
-            TMP_InputField tmp = go?.GetComponent<TMP_InputField>();
-            InputField field = go?.GetComponent<InputField>();
-            if (tmp != null) { tmp.text = text; tmp.DeactivateInputField(); }
-            else if (field != null) { field.text = text; field.DeactivateInputField(); }
-            else output.WriteLine("type: no input field " + name);
+            TMP_InputField field = go?.GetComponent<TMP_InputField>();
+            if (field == null) output.WriteLine("type: no input field " + name);
+            else { field.text = text; field.DeactivateInputField(); }
             Frame();
         }
 

@@ -79,7 +79,7 @@ namespace UnityEngine
                 asset.name = name;
                 return asset;
             }
-            if (depth < 4 && type.IsClass && !type.IsAbstract && type.IsSerializable && type.Assembly != engine
+            if (depth < 4 && type.IsClass && !type.IsAbstract && type.IsSerializable && (type.Assembly != engine || typeof(Events.UnityEventBase).IsAssignableFrom(type))
                 && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
             {
                 object plain = Activator.CreateInstance(type, true);
