@@ -76,7 +76,7 @@ namespace Player
             if (button == null || !button.IsActive() || !button.IsInteractable())
                 output.WriteLine("click: no active button " + name);
             else
-                button.OnPointerClick(new PointerEventData(EventSystem.current));
+                button.OnPointerClick(new PointerEventData());
             Frame();
         }
 

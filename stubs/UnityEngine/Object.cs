@@ -194,6 +194,7 @@ namespace UnityEngine
         public static GameObject CreatePrimitive(PrimitiveType type)
         {
             GameObject go = new GameObject(type.ToString());
+            go.AddComponent<MeshRenderer>();
             return go;
         }
     }

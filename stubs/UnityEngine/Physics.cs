@@ -57,6 +57,13 @@ namespace UnityEngine
         public Transform transform { get { return collider?.transform; } }
         public Rigidbody rigidbody { get { return collider?.attachedRigidbody; } }
         public Vector3 relativeVelocity { get; internal set; }
+        public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
+    }
+
+    public struct ContactPoint
+    {
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
     }
 
     public class Rigidbody : Component
@@ -69,6 +76,7 @@ namespace UnityEngine
         public float angularDrag { get; set; } = 0.05f;
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
+        public bool freezeRotation { get; set; }
         public bool detectCollisions { get; set; } = true;
         public RigidbodyConstraints constraints { get; set; }
         public CollisionDetectionMode collisionDetectionMode { get; set; }

@@ -20,5 +20,5 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = "" }; }
     }
 
-    public sealed class Canvas : Behaviour { }
+    public sealed class Canvas : Behaviour { public Camera worldCamera { get; set; } }
 }

@@ -10,6 +10,8 @@ namespace UnityEngine.UI
     {
         [SerializeField] Color m_Color = Color.white;
         [SerializeField] bool m_RaycastTarget = true;
+        [SerializeField] Material m_Material;
+        public virtual Material material { get { return m_Material ?? (m_Material = new Material { name = name }); } set { m_Material = value; } }
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }

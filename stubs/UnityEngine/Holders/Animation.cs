@@ -1,0 +1,93 @@
+// Stand-in for Unity's animation (Animator, AnimatorStateInfo, RuntimeAnimatorController): plain holders of what
+// they are told. Clips are art and are not rebuilt; the start program's scene table hears each trigger or state
+// through Animator.Changed.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class RuntimeAnimatorController : Object { }
+
+    public struct AnimatorClipInfo { }
+
+    public struct AnimatorStateInfo
+    {
+        readonly string state;
+        internal AnimatorStateInfo(string state, float normalizedTime, float length)
+        {
+            this.state = state;
+            this.normalizedTime = normalizedTime;
+            this.length = length;
+        }
+        public float normalizedTime { get; }
+        public float length { get; }
+        public bool IsName(string name) { return state != null && (name == state || name == "Base Layer." + state); }
+    }
+
+    public class Animator : Behaviour
+    {
+        // The scene table's hook: a trigger set, a state played or a bool set true, by name.
+        public static event Action<Animator, string> Changed;
+
+        static readonly Dictionary<int, string> names = new Dictionary<int, string>();
+        readonly HashSet<string> triggers = new HashSet<string>();
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        string state;
+        float stateProgress, stateSince = Time.time, speedValue = 1f;
+        const float StateLength = 1f;
+
+        [field: SerializeField] public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        [field: SerializeField] public bool applyRootMotion { get; set; }
+        public float speed
+        {
+            get { return speedValue; }
+            set { stateProgress += (Time.time - stateSince) * speedValue; stateSince = Time.time; speedValue = value; }
+        }
+
+        public static int StringToHash(string name)
+        {
+            uint hash = 2166136261;
+            foreach (char c in name) hash = (hash ^ c) * 16777619;
+            lock (names) names[(int)hash] = name;
+            return (int)hash;
+        }
+        static string NameOf(int hash)
+        {
+            lock (names) return names.TryGetValue(hash, out string name) ? name : hash.ToString();
+        }
+
+        // A trigger or a played state starts a new state: its normalized time runs from 0 at the animator's speed.
+        void Enter(string name, string newState)
+        {
+            if (newState != null) state = newState;
+            stateProgress = 0f;
+            stateSince = Time.time;
+            Changed?.Invoke(this, name);
+        }
+
+        public void SetTrigger(string name) { triggers.Add(name); Enter(name, null); }
+        public void SetTrigger(int id) { SetTrigger(NameOf(id)); }
+        public void ResetTrigger(string name) { triggers.Remove(name); }
+        public void ResetTrigger(int id) { ResetTrigger(NameOf(id)); }
+        public void SetBool(string name, bool value)
+        {
+            bools[name] = value;
+            if (value) Changed?.Invoke(this, name);
+        }
+        public void SetBool(int id, bool value) { SetBool(NameOf(id), value); }
+        public bool GetBool(string name) { return bools.TryGetValue(name, out bool value) && value; }
+        public bool GetBool(int id) { return GetBool(NameOf(id)); }
+        public void SetFloat(string name, float value) { floats[name] = value; }
+        public void SetFloat(int id, float value) { SetFloat(NameOf(id), value); }
+        public void Play(string stateName) { Enter(stateName, stateName); }
+        public void Play(int stateNameHash) { Play(NameOf(stateNameHash)); }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            float progress = stateProgress + (Time.time - stateSince) * speedValue;
+            return new AnimatorStateInfo(state, progress / StateLength, StateLength);
+        }
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[1]; }
+    }
+}
