@@ -1,0 +1,6 @@
+[System.Serializable]
+public struct ChestCurrency
+{
+    public ChestCurrencyType chestCurrencyType;
+    public int amount;
+}

@@ -1,0 +1,8 @@
+[System.Serializable]
+public enum ChestCurrencyType
+{
+    COIN,
+    ENERGY,
+    FRAGMENT,
+    PECHANIUM
+}

@@ -1,0 +1,10 @@
+[System.Serializable]
+public enum ChestType
+{
+    BRONZE,
+    SILVER,
+    GOLD,
+    PLATINUM,
+    MYSTERY,
+    BLANK
+}

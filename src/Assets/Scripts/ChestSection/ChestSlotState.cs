@@ -1,0 +1,9 @@
+global using SlotState = ChestSlotState;
+
+[System.Serializable]
+public enum ChestSlotState
+{
+    FREE,
+    UNLOCKING,
+    READY
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CoinParticle : MonoBehaviour
+{
+    public ParticleSystem coinParticle;
+
+    public void Explosion()
+    {
+        coinParticle.gameObject.SetActive(true);
+        coinParticle.Play();
+    }
+}

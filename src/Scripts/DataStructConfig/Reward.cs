@@ -1,0 +1,9 @@
+namespace GoliTournament
+{
+    [System.Serializable]
+    public struct Reward
+    {
+        public int coinValue;
+        public int velrolorPoint;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UniversalPechaController : MonoBehaviour
+{
+    public void PechaParticlePlay()
+    {
+    }
+}
