@@ -13,4 +13,9 @@ public class GlobalChatMessage
     {
         globalChatList.Add(globalChat);
     }
+
+    public GlobalChat GetLastMessage()
+    {
+        return globalChatList[globalChatList.Count - 1];
+    }
 }

@@ -1,0 +1,8 @@
+namespace CoreData
+{
+    public enum QuestType
+    {
+        DAILY,
+        STORY
+    }
+}

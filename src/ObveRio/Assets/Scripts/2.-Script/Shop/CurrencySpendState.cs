@@ -1,0 +1,3 @@
+public enum CurrencySpendState {
+	TAKA, VELROLOR_POINTS
+}

@@ -1,0 +1,7 @@
+public enum ClubHouseSounds {
+	PlayerSwap,
+	playerBuy,
+	PlayerSell,
+	NegotiateSuccess,
+	NegotiateFailure
+}

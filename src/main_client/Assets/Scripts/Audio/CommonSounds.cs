@@ -1,0 +1,19 @@
+public enum CommonSounds {
+	SceneTransition,
+	BackButton,
+	ButtonTap,
+	PlayMatch,
+	Purchase,
+	Scroll,
+	Instant,
+	Notification,
+	EnergyRefill,
+	CoinsAdded,
+	CoinsSubstracted,
+	TournamentWin,
+	MatchWon,
+	MatchLoss,
+	CoinToss,
+	VsSound,
+	ChestOpen
+}
