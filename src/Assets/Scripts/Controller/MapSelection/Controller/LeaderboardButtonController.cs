@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LeaderboardButtonController : MonoBehaviour
+{
+    public void StartAreaLeaderboard(string areaCode)
+    {
+        GamesparksManager.SparkManager().AreaBasedLeaderBoardDataRequest(areaCode);
+    }
+}
