@@ -180,4 +180,13 @@ public class SimControllerSinglePlayer : MonoBehaviour, MatchSim {
     {
         return true;
     }
+
+    public void PlayingWithNextPlayer()
+    {
+    }
+
+    public int NextPlayerEnergyCostToPlay()
+    {
+        return 0;
+    }
 }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using Minigame;
 
-public class BattingMiniGameSinglePlayer : MonoBehaviour
+public class BattingMiniGameSinglePlayer : MonoBehaviour, BattingMinigame
 {
     MatchSim invoker;
     PhaseOneSinglePlayer phase1Controller;
@@ -20,7 +20,7 @@ public class BattingMiniGameSinglePlayer : MonoBehaviour
     MinigameInput minigameInput;
     Batsman striker;
     Batsman nonStriker;
-    Bowler bowler;
+    Minigame.Bowler bowler;
     InningsInfo inningsInfo;
 
     bool currentBallIsNoBall;

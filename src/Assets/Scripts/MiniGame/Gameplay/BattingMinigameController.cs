@@ -22,7 +22,7 @@ public class BattingMinigameController : MonoBehaviour, BattingMinigame
 
     private Batsman striker;
     private Batsman nonStriker;
-    private Bowler bowler;
+    private Minigame.Bowler bowler;
     private InningsInfo inningsInfo;
     private bool currentBallIsNoBall;
     private bool currentBallFreeHit;

@@ -14,7 +14,7 @@ public class BowlingInteraction1 : MonoBehaviour, IBowlingInteraction
     public GameObject ballCollisionPlane;
     private BallData interactionResult;
     private PhaseOneController controller;
-    private Bowler bowler;
+    private Minigame.Bowler bowler;
     private bool interactionActive;
     private bool positionSet;
     private CameraAnimationManager cameraController;
@@ -37,7 +37,7 @@ public class BowlingInteraction1 : MonoBehaviour, IBowlingInteraction
         userBowlingDeviation = new UserBowlingDeviation();
     }
 
-    public void StartInteraction(PhaseOneController controller, Bowler bowler)
+    public void StartInteraction(PhaseOneController controller, Minigame.Bowler bowler)
     {
         this.controller = controller;
         this.bowler = bowler;

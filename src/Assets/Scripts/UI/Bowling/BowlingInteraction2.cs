@@ -11,7 +11,7 @@ public class BowlingInteraction2 : MonoBehaviour, IBowlingInteraction
     public GameObject ballCollisionPlane;
     private BallData interactionResult;
     private PhaseOneController controller;
-    private Bowler bowler;
+    private Minigame.Bowler bowler;
     private bool interactionActive;
     private CameraAnimationManager cameraController;
     private Vector2 dropZonePosition;
@@ -100,7 +100,7 @@ public class BowlingInteraction2 : MonoBehaviour, IBowlingInteraction
     }
 
     /// <summary>Method<c> StartInteraction </c>method is called initially to start interaction
-    public void StartInteraction(PhaseOneController controller, Bowler bowler)
+    public void StartInteraction(PhaseOneController controller, Minigame.Bowler bowler)
     {
         this.controller = controller;
         this.bowler = bowler;

@@ -13,7 +13,7 @@ public class BowlingInteractionSwipe : MonoBehaviour, IBowlingInteraction
 
     private BallData interactionResult;
     private PhaseOneController controller;
-    private Bowler bowler;
+    private Minigame.Bowler bowler;
     private UserBowlingConfig userBowlingConfig;
     private UserBallRating ballRating;
 
@@ -206,7 +206,7 @@ public class BowlingInteractionSwipe : MonoBehaviour, IBowlingInteraction
         ballLine.SetPositions(linePositions.ToArray());
     }
 
-    public void StartInteraction(PhaseOneController controller, Bowler bowler)
+    public void StartInteraction(PhaseOneController controller, Minigame.Bowler bowler)
     {
         this.controller = controller;
         this.bowler = bowler;

@@ -1,0 +1,6 @@
+public struct BowlingMeterGreenZone
+{
+    public float slowPercentile;
+    public float mediumPercentile;
+    public float fastPercentile;
+}

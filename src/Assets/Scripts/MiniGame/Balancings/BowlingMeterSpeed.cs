@@ -1,0 +1,6 @@
+public struct BowlingMeterSpeed
+{
+    public float slowZoneSpeed;
+    public float mediumZoneSpeed;
+    public float fastZoneSpeed;
+}

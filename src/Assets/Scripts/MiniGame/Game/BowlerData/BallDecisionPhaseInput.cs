@@ -1,0 +1,10 @@
+namespace Minigame
+{
+    public struct BallDecisionPhaseInput
+    {
+        public bool isAI;
+        public bool isMyturn;
+        public Bowler bowler;
+        public Batsman strikerBatsman;
+    }
+}

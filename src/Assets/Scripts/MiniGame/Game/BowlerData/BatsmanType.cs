@@ -1,0 +1,5 @@
+public enum BatsmanType
+{
+    RIGHTHANDED,
+    LEFTHANDED
+}

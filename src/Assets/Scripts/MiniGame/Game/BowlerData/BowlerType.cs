@@ -1,0 +1,8 @@
+namespace Minigame
+{
+    public enum BowlerType
+    {
+        PACER,
+        SPINNER
+    }
+}

@@ -1,0 +1,7 @@
+namespace Minigame
+{
+    public struct ShotDecisionPhaseOutput
+    {
+        public ShotData shotData;
+    }
+}

@@ -1,0 +1,4 @@
+public interface BattingPhaseThree
+{
+    void StartPhaseThree(ShotPhaseInput shotData);
+}

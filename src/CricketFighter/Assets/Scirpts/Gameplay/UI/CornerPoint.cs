@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CornerPoint : MonoBehaviour
+{
+    public Vector3 GetLocalPosition()
+    {
+        return transform.localPosition;
+    }
+}
