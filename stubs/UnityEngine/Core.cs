@@ -25,7 +25,12 @@ namespace UnityEngine
         public static void LogWarning(object message) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
         public static void LogError(object message, Object context) { Write("Error: ", message); }
-        public static void LogException(Exception e) { Write("Exception: ", e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim()); }
+        public static void LogException(Exception e)
+        {
+            string[] frames = (e.StackTrace ?? "").Split('\n');
+            string at = frames.FirstOrDefault(f => !f.Trim().StartsWith("at System.") && !f.Trim().StartsWith("at UnityEngine.")) ?? frames[0];
+            Write("Exception: ", e.GetType().Name + ": " + e.Message + " " + at.Trim());
+        }
     }
 
     public static class Time

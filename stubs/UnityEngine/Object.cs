@@ -4,6 +4,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -121,9 +123,19 @@ namespace UnityEngine
         {
             if (componentType == typeof(Transform) || componentType == typeof(RectTransform))
                 return transform;
-            Component c = (Component)Activator.CreateInstance(componentType, true);
+            Component c = (Component)(componentType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(componentType, true) : Uninitialized(componentType));
             components_Add(c);
             EngineLoop.ComponentAdded(c);
+            return c;
+        }
+
+        // A component whose class has no parameterless constructor: its engine state is set by hand.
+        static Component Uninitialized(Type componentType)
+        {
+            Component c = (Component)RuntimeHelpers.GetUninitializedObject(componentType);
+            if (c is Behaviour b) b.enabledValue = true;
+            if (c is MonoBehaviour m) { m.coroutines = new List<Coroutine>(); m.invokes = new List<EngineLoop.Invocation>(); }
             return c;
         }
 
@@ -245,8 +257,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started, enabledCalled;
-        internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal readonly List<EngineLoop.Invocation> invokes = new List<EngineLoop.Invocation>();
+        internal List<Coroutine> coroutines = new List<Coroutine>();
+        internal List<EngineLoop.Invocation> invokes = new List<EngineLoop.Invocation>();
 
         public bool useGUILayout { get; set; }
 
