@@ -331,7 +331,11 @@ namespace UnityEngine
         // Tears the whole world down (a test's fresh start).
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToList()) go.destroyed = true;
+            foreach (GameObject go in objects.ToList())
+            {
+                go.destroyed = true;
+                go.components.ForEach(c => c.destroyed = true);
+            }
             objects.Clear();
             toDestroy.Clear();
             lock (posted) posted.Clear();

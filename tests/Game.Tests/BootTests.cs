@@ -1,0 +1,68 @@
+// B1-B3: boot, splash and consent, title sign-in, played through the start program.
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class BootTests
+    {
+        [Fact]
+        public void BootKeepsTheScreenOnAndLoadsTheSplash()
+        {
+            using (Play play = new Play())
+            {
+                play.Do("wait 0.2");
+                Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+                Assert.Equal("SplashScreen", play.Scene);
+                Assert.NotNull(GameController.Controller());
+            }
+        }
+
+        [Fact]
+        public void FirstRunAsksForConsentAndKeepsIt()
+        {
+            using (Play play = new Play())
+            {
+                play.Do("wait 1");
+                Assert.Equal("infoPanel: active", Runner.Show("infoPanel"));
+                Assert.Equal("SplashScreen", play.Scene);
+                play.Do("click privacyPolicy", "click agreeButton", "wait 1");
+                Assert.Contains("OpenURL: http://studio.example/privacy-policy/", play.Log());
+                Assert.Equal("TitleScene", play.Scene);
+                Assert.Equal(1, PlayerPrefs.GetInt("Agree"));
+            }
+        }
+
+        [Fact]
+        public void LaterRunsPassTheSplashByThemselves()
+        {
+            string folder;
+            using (Play first = new Play()) { first.Do("wait 1", "click agreeButton", "wait 1"); folder = first.DataFolder; }
+            using (Play second = new Play(folder))
+            {
+                second.Do("wait 1");
+                Assert.Equal("TitleScene", second.Scene);
+                Assert.Equal("infoPanel: not active", Runner.Show("infoPanel"));
+            }
+        }
+
+        [Fact]
+        public void TitleSignsInBeforeTheGameButtonWorks()
+        {
+            using (Play play = new Play())
+            {
+                play.Do("wait 1", "click agreeButton", "wait 1");
+                Assert.Equal("fbLoginPanel: active", Runner.Show("fbLoginPanel"));
+                Assert.False(Runner.Find("newGameButton").GetComponent<UnityEngine.UI.Button>().interactable);
+                play.Do("click newGameButton");
+                Assert.Equal("TitleScene", play.Scene);
+                play.Do("click fbButton", "wait 3");
+                Assert.True(GamesparksManager.SparkManager().IsDeviceAuthinticated());
+                Assert.Contains("playerId: player-", play.Log());
+                play.Do("click newGameButton", "wait 0.5");
+                Assert.Equal("PlayerCreationNew2", play.Scene);
+            }
+        }
+    }
+}
