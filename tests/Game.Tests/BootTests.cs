@@ -64,5 +64,20 @@ namespace Game.Tests
                 Assert.Equal("PlayerCreationNew2", play.Scene);
             }
         }
+
+        [Fact]
+        public void BackOnTheTitleWarnsThenQuitsOnASecondPress()
+        {
+            using (Play play = new Play())
+            {
+                play.Do("wait 1", "click agreeButton", "wait 1", "key Escape");
+                Assert.Contains("Toast: Press Back Again to quit Application.", play.Log());
+                Assert.False(play.Runner.Quit);
+                play.Do("wait 3", "key Escape");
+                Assert.False(play.Runner.Quit);
+                play.Do("key Escape");
+                Assert.True(play.Runner.Quit);
+            }
+        }
     }
 }
