@@ -20,6 +20,10 @@ namespace Player
             { First, Boot },
             { "SplashScreen", Splash },
             { "TitleScene", Title },
+            { "PlayerCreationNew2", PlayerCreation },
+            { "HomeScene", Home },
+            // The tutorial match's content comes with the gameplay scenes.
+            { "FieldSetUpTutorial", () => { } },
         };
 
         public static void Build(string name)
@@ -39,6 +43,14 @@ namespace Player
             data.questDataMedium = Asset<QuestData>("QuestDataMedium");
             data.questDataHard = Asset<QuestData>("QuestDataHard");
             data.botPlayerData = Asset<BotPlayerData>("BotPlayerData");
+            ItemList items = Asset<ItemList>("ItemList");
+            for (int i = 0; i < items.availableItemsList.Count; i++)
+            {
+                ItemListNameData item = items.availableItemsList[i];
+                item.data.prefab = EngineLoop.Prefab(item.itemName.ToString());
+                items.availableItemsList[i] = item;
+            }
+            EngineLoop.SharedAssets[typeof(ItemList)] = items;
             SpriteManager sprites = go.GetComponent<SpriteManager>();
             sprites.coinSpriteList = Sprites(5);
             sprites.pechaSpriteList = Sprites(5);
@@ -75,7 +87,76 @@ namespace Player
             title.updateRequiredGO = Panel("updateRequiredGO", title.gameObject);
         }
 
+        static void PlayerCreation()
+        {
+            PlayerCreationNewController creation = new GameObject("PlayerCreationNewController", typeof(PlayerCreationNewController)).GetComponent<PlayerCreationNewController>();
+            creation.models = new List<PlayerCreationNewModel>();
+            for (int i = 0; i < 9; i++)
+            {
+                GameObject model = Child("model" + i, creation.gameObject, typeof(UnityEngine.AI.NavMeshAgent), typeof(Animator), typeof(PlayerCreationNewModel), typeof(PlayerCustomizedSlots));
+                PlayerCustomizedSlots slots = model.GetComponent<PlayerCustomizedSlots>();
+                slots.shirt = Child("shirt", model, typeof(MeshRenderer));
+                slots.pant = Child("pant", model, typeof(MeshRenderer));
+                slots.shoe = Child("shoe", model, typeof(MeshRenderer));
+                slots.bat = Child("bat", model, typeof(MeshRenderer));
+                slots.body = Child("body", model, typeof(MeshRenderer));
+                slots.rightHand = Child("rightHand", model);
+                Child("naturalBat", slots.rightHand);
+                model.SetActive(false);
+                creation.models.Add(model.GetComponent<PlayerCreationNewModel>());
+            }
+            creation.buttonHair = Tab("buttonHair", creation.gameObject);
+            creation.buttonFace = Tab("buttonFace", creation.gameObject);
+            creation.buttonSkin = Tab("buttonSkin", creation.gameObject);
+            creation.buttonItems = new CreationItem[6];
+            for (int i = 0; i < 6; i++)
+            {
+                CreationItem tile = Child("item" + i, creation.gameObject, typeof(Image), typeof(Button), typeof(CreationItem)).GetComponent<CreationItem>();
+                tile.hairCollectionM = Sprites(15);
+                tile.hairCollectionF = Sprites(8);
+                tile.skinColor = new Color32[5];
+                creation.buttonItems[i] = tile;
+            }
+            creation.resetPanel = Panel("resetPanel", creation.gameObject);
+            creation.randomPanel = Panel("randomPanel", creation.gameObject);
+        }
+
+        static void Home()
+        {
+            Hud();
+            GameObject go = new GameObject("HomeSceneControllerTemp", typeof(ChestController), typeof(ChestOpening), typeof(DailyLoginController),
+                typeof(HomeSceneAnimController), typeof(HomeSceneControllerTemp));
+            HomeSceneControllerTemp home = go.GetComponent<HomeSceneControllerTemp>();
+            home.home = Child("home", go, typeof(Image), typeof(Button), typeof(HomeButton)).GetComponent<HomeButton>();
+            home.settings = Child("settings", go, typeof(Image), typeof(Button), typeof(SettingsButton)).GetComponent<SettingsButton>();
+            home.shopButton = Child("shopButton", go, typeof(Image), typeof(Button), typeof(ShopButton)).GetComponent<ShopButton>();
+            home.inventoryButton = Child("inventoryButton", go, typeof(Image), typeof(Button), typeof(InventoryButton)).GetComponent<InventoryButton>();
+            home.leagueButton = Child("leagueButton", go, typeof(Image), typeof(Button), typeof(LeagueButton)).GetComponent<LeagueButton>();
+            ChestController chests = go.GetComponent<ChestController>();
+            chests.chestSlotList = Sized<ChestSlotItem>(4);
+            chests.bsySlotPanel = Panel("bsySlotPanel", go);
+            go.GetComponent<HomeSceneAnimController>().chestSlotAnimList = Sized<Animator>(4);
+            DailyLoginController daily = go.GetComponent<DailyLoginController>();
+            daily.rewardPanel = Panel("rewardPanel", go);
+            daily.itemList = Sized<DailyLoginItem>(7);
+        }
+
+        // The coins, VP and energy bar that the scenes after the title show.
+        static void Hud()
+        {
+            HUD hud = new GameObject("HUD", typeof(HUD)).GetComponent<HUD>();
+            hud.playerCoins = Child("playerCoins", hud.gameObject, typeof(TextMeshProUGUI), typeof(TextEffect)).GetComponent<TextMeshProUGUI>();
+        }
+
         // ---- building blocks ----
+        // A category tab: a button whose first child shows its label.
+        static Button Tab(string name, GameObject parent)
+        {
+            GameObject tab = Child(name, parent, typeof(Image), typeof(Button));
+            Child("label", tab, typeof(TextMeshProUGUI));
+            return tab.GetComponent<Button>();
+        }
+
         static GameObject Child(string name, GameObject parent, params Type[] components)
         {
             GameObject go = new GameObject(name, components);

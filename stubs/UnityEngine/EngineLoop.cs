@@ -32,6 +32,17 @@ namespace UnityEngine
 
         // The start program's scene table: builds the named scene's objects and components.
         public static Action<string> SceneBuilder;
+        // The assets that the scene files point at, shared by every serialized field of their type.
+        public static readonly Dictionary<Type, ScriptableObject> SharedAssets = new Dictionary<Type, ScriptableObject>();
+
+        // A prefab asset: a blank object outside every scene, to be cloned with Instantiate.
+        public static GameObject Prefab(string name)
+        {
+            GameObject go = new GameObject(name);
+            objects.Remove(go);
+            return go;
+        }
+
         // Runs an action at the start of the next frame (the stand-in servers answer this way).
         public static void Post(Action action) { lock (posted) posted.Add(action); }
 

@@ -75,6 +75,7 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(type))
             {
                 if (type.IsAbstract) return null;
+                if (EngineLoop.SharedAssets.TryGetValue(type, out ScriptableObject shared)) return shared;
                 Object asset = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : (Object)Activator.CreateInstance(type, true);
                 asset.name = name;
                 return asset;

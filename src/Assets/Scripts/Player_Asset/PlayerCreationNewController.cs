@@ -511,6 +511,8 @@ public class PlayerCreationNewController : MonoBehaviour, IBackButtonSubscriber
         headListF.Add(SlotItemName.hairGirl7);
         headListF.Add(SlotItemName.hairGirl8);
 
+        faceList = new List<SlotItemName>();
+
         skinList = new List<SlotItemName>();
         skinList.Add(SlotItemName.skin0);
         skinList.Add(SlotItemName.skin1);
