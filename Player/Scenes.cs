@@ -52,9 +52,17 @@ namespace Player
             }
             EngineLoop.SharedAssets[typeof(ItemList)] = items;
             SpriteManager sprites = go.GetComponent<SpriteManager>();
+            sprites.countrySpriteList = Sprites(2);
             sprites.coinSpriteList = Sprites(5);
-            sprites.pechaSpriteList = Sprites(5);
-            sprites.chestSpriteList = Sprites(6);
+            sprites.chestSpriteList = Sprites(5);
+            sprites.pechaSpriteList = Sprites(4);
+            sprites.leagueSpriteList = Sprites(5);
+            sprites.chestRewardList = Sprites(4);
+            sprites.fragmentSpriteList = Sprites(5);
+            sprites.leagueBannerSpriteList = Sprites(5);
+            sprites.userBadgeSpriteList = Sprites(3);
+            sprites.userBannerSpriteList = Sprites(3);
+            sprites.userIAPItemSpriteList = Sprites(5);
 
             GameObject audio = new GameObject("AudioController");
             foreach (string source in new[] { "backgroundMusic", "soundOne", "miniGameSounds", "commentary", "ambientSounds" })
@@ -132,6 +140,8 @@ namespace Player
             home.shopButton = Child("shopButton", go, typeof(Image), typeof(Button), typeof(ShopButton)).GetComponent<ShopButton>();
             home.inventoryButton = Child("inventoryButton", go, typeof(Image), typeof(Button), typeof(InventoryButton)).GetComponent<InventoryButton>();
             home.leagueButton = Child("leagueButton", go, typeof(Image), typeof(Button), typeof(LeagueButton)).GetComponent<LeagueButton>();
+            home.inventoryController = Child("inventoryController", go, typeof(InventoryController)).GetComponent<InventoryController>();
+            home.inventoryController.inventoryChestItemList = Sized<InventoryChestItem>(4);
             ChestController chests = go.GetComponent<ChestController>();
             chests.chestSlotList = Sized<ChestSlotItem>(4);
             chests.bsySlotPanel = Panel("bsySlotPanel", go);

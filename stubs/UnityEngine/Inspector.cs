@@ -37,14 +37,14 @@ namespace UnityEngine
                 {
                     Array array = value as Array ?? Array.CreateInstance(type.GetElementType(), 0);
                     for (int i = 0; i < array.Length; i++)
-                        if (IsNull(array.GetValue(i))) array.SetValue(Make(type.GetElementType(), f.Name + i, owner, depth), i);
+                        if (IsNull(array.GetValue(i))) array.SetValue(Make(type.GetElementType(), f.Name + i, owner, depth, true), i);
                     f.SetValue(target, array);
                 }
                 else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
                 {
                     IList list = (IList)value ?? (IList)Activator.CreateInstance(type);
                     for (int i = 0; i < list.Count; i++)
-                        if (IsNull(list[i])) list[i] = Make(type.GetGenericArguments()[0], f.Name + i, owner, depth);
+                        if (IsNull(list[i])) list[i] = Make(type.GetGenericArguments()[0], f.Name + i, owner, depth, true);
                     f.SetValue(target, list);
                 }
                 else if (IsNull(value))
@@ -57,13 +57,14 @@ namespace UnityEngine
 
         static bool IsNull(object value) { return value == null || value is Object o && !o; }
 
-        static object Make(Type type, string name, GameObject owner, int depth)
+        // An element of a list the scene sizes is an object of its own; a single field gets the scene's one.
+        static object Make(Type type, string name, GameObject owner, int depth, bool element = false)
         {
             if (type == typeof(string)) return "";
             if (type == typeof(GameObject)) return Child(name, owner);
             if (typeof(Component).IsAssignableFrom(type))
             {
-                if (type.Assembly != engine)
+                if (type.Assembly != engine && !element)
                 {
                     Object existing = EngineLoop.FindAll(type, true).FirstOrDefault();
                     if (existing != null || type.IsAbstract) return existing;
