@@ -22,6 +22,9 @@ namespace Player
             { "TitleScene", Title },
             { "PlayerCreationNew2", PlayerCreation },
             { "HomeScene", Home },
+            { "MainMenu", MainMenu },
+            { "SubscriptionScene", Subscription },
+            { "UserInfoScene", () => new GameObject("FetchUserInfo", typeof(FetchUserInfo)) },
             // The tutorial match's content comes with the gameplay scenes.
             { "FieldSetUpTutorial", () => { } },
         };
@@ -78,6 +81,13 @@ namespace Player
             popUp.shopBackground = Panel("shopBackground", canvas);
             popUp.fbChallengePanel = Panel("fbChallengePanel", canvas);
             popUp.confirmPanel = Panel("confirmPanel", canvas);
+            popUp.velrolorSubscriberPanel = Child("velrolorSubscriberPanel", canvas, typeof(VelrolorSubscriberPanel)).GetComponent<VelrolorSubscriberPanel>();
+            popUp.velrolorSubscriberPanel.registrationPanel = Hidden<VelrolorRegistrationPanel>("registrationPanel", popUp.velrolorSubscriberPanel.gameObject);
+            popUp.velrolorSubscriberPanel.accessRerstrictedPanel = Hidden<AccessRestrictedPopUp>("accessRerstrictedPanel", popUp.velrolorSubscriberPanel.gameObject);
+            popUp.internetPanelController = Child("internetPanelController", canvas, typeof(InternetPanelController)).GetComponent<InternetPanelController>();
+            popUp.internetPanelController.holder = Panel("holder", popUp.internetPanelController.gameObject);
+            popUp.friendListController = Child("friendListController", canvas, typeof(FriendListController)).GetComponent<FriendListController>();
+            popUp.friendListController.holder = Panel("holder", popUp.friendListController.gameObject);
         }
 
         static void Splash()
@@ -146,9 +156,61 @@ namespace Player
             chests.chestSlotList = Sized<ChestSlotItem>(4);
             chests.bsySlotPanel = Panel("bsySlotPanel", go);
             go.GetComponent<HomeSceneAnimController>().chestSlotAnimList = Sized<Animator>(4);
+            home.settingPanelCnroller = Child("settingPanelCnroller", go, typeof(SettingPanelCnroller)).GetComponent<SettingPanelCnroller>();
+            home.settingPanelCnroller.settingsPanel = Panel("settingsPanel", home.settingPanelCnroller.gameObject);
+            home.playerStateController = Child("playerStateController", go, typeof(PlayerStateController)).GetComponent<PlayerStateController>();
+            home.playerStateController.holder = Panel("holder", home.playerStateController.gameObject);
             DailyLoginController daily = go.GetComponent<DailyLoginController>();
             daily.rewardPanel = Panel("rewardPanel", go);
             daily.itemList = Sized<DailyLoginItem>(7);
+        }
+
+        static void MainMenu()
+        {
+            Hud();
+            new GameObject("UniversalNotification", typeof(UniversalNotification));
+            MainMenuController menu = new GameObject("MainMenuController", typeof(MainMenuController)).GetComponent<MainMenuController>();
+            menu.quickPlay = true;
+            menu.comingSoonGo = Panel("comingSoonGo", menu.gameObject);
+            menu.grandTournamentHolder = Panel("grandTournamentHolder", menu.gameObject);
+            menu.grandPopUpHolder = Panel("grandPopUpHolder", menu.gameObject);
+        }
+
+        static void Subscription()
+        {
+            SubscriptionSceneController scene = new GameObject("SubscriptionSceneController", typeof(SubscriptionSceneController)).GetComponent<SubscriptionSceneController>();
+            SubscriptionProcessController process = Child("subscriptionProcessController", scene.gameObject, typeof(SubscriptionProcessController)).GetComponent<SubscriptionProcessController>();
+            scene.subscriptionProcessController = process;
+            scene.eliteUser = Subscriber("eliteUser", scene);
+            scene.proUser = Subscriber("proUser", scene);
+            scene.normalUser = Subscriber("normalUser", scene);
+            process.holderPanel = Panel("holderPanel", process.gameObject);
+            process.numberInputPanel = Child("numberInputPanel", process.holderPanel);
+            process.inputNumberTextField = Child("inputNumberTextField", process.numberInputPanel, typeof(TMP_InputField)).GetComponent<TMP_InputField>();
+            process.inputNumberTextField.onValueChanged.AddListener(text => process.CheckOTPAlways());
+            process.enterButton = Child("enterButton", process.numberInputPanel, typeof(Button)).GetComponent<Button>();
+            process.enterOTPText = Panel("enterOTPText", process.numberInputPanel);
+            process.invalidGameobject = Panel("invalidGameobject", process.numberInputPanel);
+            process.numberVerifyGO = Panel("numberVerifyGO", process.holderPanel);
+            process.subscribeButton = Child("subscribeButton", process.numberVerifyGO, typeof(Button)).GetComponent<Button>();
+            process.verificationSucessfulGO = Panel("verificationSucessfulGO", process.holderPanel);
+            process.loadingGO = Panel("loadingGO", process.gameObject);
+            foreach (string part in new[] { "spinner", "invalidNumber", "alreadyRegistered" }) Panel(part, process.loadingGO);
+        }
+
+        // A VIP card: its buttons' events call the scene controller, as the scene file's persistent listeners do.
+        static SubscriberItem Subscriber(string name, SubscriptionSceneController scene)
+        {
+            SubscriberItem item = Child(name, scene.gameObject, typeof(SubscriberItem)).GetComponent<SubscriberItem>();
+            item.selectedImage = Panel("selectedImage", item.gameObject);
+            item.unsubscribePanel = Panel("unsubscribePanel", item.gameObject);
+            item.OnRegisterCallEvent = new UnityEngine.Events.UnityEvent();
+            item.OnSubscribeButtonPressed = new UnityEngine.Events.UnityEvent();
+            item.OnUnsubscribeButtonPressed = new UnityEngine.Events.UnityEvent();
+            item.OnRegisterCallEvent.AddListener(scene.InputNumberCalled);
+            item.OnSubscribeButtonPressed.AddListener(scene.SubscribeButtonPressed);
+            item.OnUnsubscribeButtonPressed.AddListener(scene.UnsubscribeButtonPressed);
+            return item;
         }
 
         // The coins, VP and energy bar that the scenes after the title show.
@@ -184,6 +246,12 @@ namespace Player
 
         // A list the scene sizes; the inspector wiring fills each element.
         static List<T> Sized<T>(int count) { return new List<T>(new T[count]); }
+
+        // A popup the scene keeps hidden until the game shows it.
+        static T Hidden<T>(string name, GameObject parent) where T : Component
+        {
+            return Panel(name, parent).AddComponent<T>();
+        }
 
         static Sprite[] Sprites(int count)
         {

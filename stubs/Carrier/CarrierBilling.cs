@@ -1,4 +1,9 @@
-// Stand-in for the mobile carrier's billing and subscription API behind VelrolorAPIController: it answers unpaid (no number is detected, no code is sent or verified, nobody is subscribed, no charge goes through) unless a test sets these fields itself.
+// Stand-in for the mobile carrier's billing and subscription API behind VelrolorAPIController: each call is
+// answered on the next frame, and it answers unpaid (no number is detected, no code is sent or verified, nobody
+// is subscribed, no charge goes through) unless a test sets these fields itself.
+using System;
+using UnityEngine;
+
 namespace Carrier
 {
     public static class CarrierBilling
@@ -8,40 +13,25 @@ namespace Carrier
         public static bool Subscribed;
         public static bool ChargesSucceed;
 
-        public static string DetectNumber()
-        {
-            return DetectedNumber;
-        }
+        static void Answer<T>(Action<T> done, Func<T> answer) { EngineLoop.Post(() => done(answer())); }
+
+        public static void DetectNumber(Action<string> done) { Answer(done, () => DetectedNumber); }
 
         // The carrier answers the code it sent to the number.
-        public static string SendOtp(string phoneNumber)
-        {
-            return ValidOtp;
-        }
+        public static void SendOtp(string phoneNumber, Action<string> done) { Answer(done, () => ValidOtp); }
 
-        public static bool VerifyOtp(string phoneNumber, string otp)
+        public static void VerifyOtp(string phoneNumber, string otp, Action<bool> done)
         {
-            return !string.IsNullOrEmpty(ValidOtp) && otp == ValidOtp;
+            Answer(done, () => !string.IsNullOrEmpty(ValidOtp) && otp == ValidOtp);
         }
 
         // A subscription is a charge on the carrier bill.
-        public static bool Subscribe(string phoneNumber)
-        {
-            return ChargesSucceed;
-        }
+        public static void Subscribe(string phoneNumber, Action<bool> done) { Answer(done, () => Subscribed = Subscribed || ChargesSucceed); }
 
-        public static void Unsubscribe(string phoneNumber)
-        {
-        }
+        public static void Unsubscribe(string phoneNumber, Action<bool> done) { Answer(done, () => Subscribed = false); }
 
-        public static bool IsSubscribed(string phoneNumber)
-        {
-            return Subscribed;
-        }
+        public static void IsSubscribed(string phoneNumber, Action<bool> done) { Answer(done, () => Subscribed); }
 
-        public static bool Charge(string phoneNumber, string chargeId)
-        {
-            return ChargesSucceed;
-        }
+        public static void Charge(string phoneNumber, string chargeId, Action<bool> done) { Answer(done, () => ChargesSucceed); }
     }
 }

@@ -21,6 +21,10 @@ namespace Game.Tests
             Directory.CreateDirectory(DataFolder);
             Environment.SetEnvironmentVariable("GAME_DATA", DataFolder);
             EngineLoop.Reset();
+            // The outside services start from their refusing answers.
+            Carrier.CarrierBilling.DetectedNumber = Carrier.CarrierBilling.ValidOtp = null;
+            Carrier.CarrierBilling.Subscribed = Carrier.CarrierBilling.ChargesSucceed = false;
+            GameSparks.Core.GSServer.NextErrors = null;
             Debug.Logged += Log;
             Runner = new Runner(Output);
             Runner.Boot();

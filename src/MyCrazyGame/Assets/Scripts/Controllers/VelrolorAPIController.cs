@@ -58,40 +58,43 @@ public class VelrolorAPIController : MonoBehaviour
 
     public void GetUserMobileNumber()
     {
-        userPhoneNumber = CarrierBilling.DetectNumber();
-        isNumberGetDone = !string.IsNullOrEmpty(userPhoneNumber);
+        CarrierBilling.DetectNumber((number) =>
+        {
+            userPhoneNumber = number;
+            isNumberGetDone = !string.IsNullOrEmpty(number);
+        });
     }
 
     public void SendForOTP(string phoneNumber)
     {
         isOTPVerified = false;
         otpPhoneNumber = phoneNumber;
-        subscriptionStatus.status = CarrierBilling.SendOtp(phoneNumber);
+        CarrierBilling.SendOtp(phoneNumber, (code) => subscriptionStatus.status = code);
     }
 
     public void VerifyOTP(string otp)
     {
-        isOTPVerified = CarrierBilling.VerifyOtp(otpPhoneNumber, otp);
+        CarrierBilling.VerifyOtp(otpPhoneNumber, otp, (verified) => isOTPVerified = verified);
     }
 
     public void SubscribeUser(string phoneNumber)
     {
-        isAlreadySubscribed = CarrierBilling.Subscribe(phoneNumber);
+        CarrierBilling.Subscribe(phoneNumber, (subscribed) => isAlreadySubscribed = subscribed);
     }
 
     public void UnsubscribeUser(string phoneNumber)
     {
-        CarrierBilling.Unsubscribe(phoneNumber);
-        isAlreadySubscribed = false;
+        CarrierBilling.Unsubscribe(phoneNumber, (subscribed) => isAlreadySubscribed = subscribed);
     }
 
     public void GetUserSubscriptionStatus(string phoneNumber)
     {
-        isAlreadySubscribed = CarrierBilling.IsSubscribed(phoneNumber);
+        CarrierBilling.IsSubscribed(phoneNumber, (subscribed) => isAlreadySubscribed = subscribed);
     }
 
     public void ChargeUser(string chargeId)
     {
-        isChargingDone = CarrierBilling.Charge(GameController.Controller().DataManager.GamePlayer.PhoneNumber, chargeId);
+        isChargingDone = false;
+        CarrierBilling.Charge(GameController.Controller().DataManager.GamePlayer.PhoneNumber, chargeId, (charged) => isChargingDone = charged);
     }
 }
