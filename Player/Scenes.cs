@@ -81,6 +81,12 @@ namespace Player
             popUp.shopBackground = Panel("shopBackground", canvas);
             popUp.fbChallengePanel = Panel("fbChallengePanel", canvas);
             popUp.confirmPanel = Panel("confirmPanel", canvas);
+            // The universal shop lives under the shop background, so it wakes when the HUD first opens it.
+            popUp.universalCoinController = Child("universalCoinController", popUp.shopBackground, typeof(UniversalCoinController), typeof(UniversalShopController)).GetComponent<UniversalCoinController>();
+            popUp.universalCoinController.coinBuyHolder = Panel("coinBuyHolder", popUp.universalCoinController.gameObject);
+            popUp.universalCoinController.coinItemList = Sized<UniversalCoinItem>(5);
+            popUp.universalPechaController = Child("universalPechaController", popUp.shopBackground, typeof(UniversalPechaController)).GetComponent<UniversalPechaController>();
+            popUp.universalPechaController.pechaBuyHolder = Panel("pechaBuyHolder", popUp.universalPechaController.gameObject);
             popUp.velrolorSubscriberPanel = Child("velrolorSubscriberPanel", canvas, typeof(VelrolorSubscriberPanel)).GetComponent<VelrolorSubscriberPanel>();
             popUp.velrolorSubscriberPanel.registrationPanel = Hidden<VelrolorRegistrationPanel>("registrationPanel", popUp.velrolorSubscriberPanel.gameObject);
             popUp.velrolorSubscriberPanel.accessRerstrictedPanel = Hidden<AccessRestrictedPopUp>("accessRerstrictedPanel", popUp.velrolorSubscriberPanel.gameObject);

@@ -157,6 +157,10 @@ namespace UnityEngine
             return c;
         }
 
+        // The device sends the app to the background and back, or moves the focus away and back.
+        public static void ApplicationPause(bool paused) { foreach (MonoBehaviour b in Running()) Call(b, "OnApplicationPause", new object[] { paused }); }
+        public static void ApplicationFocus(bool focused) { foreach (MonoBehaviour b in Running()) Call(b, "OnApplicationFocus", new object[] { focused }); }
+
         // ---- destroying ----
         internal static void Destroy(Object obj, float delay)
         {

@@ -79,5 +79,43 @@ namespace Game.Tests
                 Assert.True(play.Runner.Quit);
             }
         }
+
+        [Fact]
+        public void PauseAndFocusTellTheServerAndAPvPOpponent()
+        {
+            using (Play play = new Play())
+            {
+                play.Do("wait 1");
+                EngineLoop.ApplicationPause(true);
+                Assert.Equal(0, GameSparks.Core.GSServer.Sent[GameSparks.Core.GSServer.Sent.Count - 1].GetInt("lobbyStatus"));
+                EngineLoop.ApplicationPause(false);
+                Assert.Equal(1, GameSparks.Core.GSServer.Sent[GameSparks.Core.GSServer.Sent.Count - 1].GetInt("lobbyStatus"));
+
+                GameController.Controller().IsPVP = true;
+                EngineLoop.ApplicationFocus(false);
+                string sent = string.Join("", GameSparks.Core.GSServer.Sent.ConvertAll(r => r.JSON));
+                Assert.Contains("WithdrawChallengeRequest", sent);
+                Assert.Contains("\"playerStatus\":\"true\"", sent);
+                play.Do("wait 11");
+                Assert.True(GameController.Controller().IsIAmDisconnected);
+            }
+        }
+
+        [Fact]
+        public void WithASaveTheGameButtonAppliesTheServersRecordInsteadOfCreatingAPlayer()
+        {
+            string folder;
+            using (Play first = HomeTests.CreatePlayer()) { first.Do("click buttonContinue", "wait 1"); folder = first.DataFolder; }
+            using (Play second = new Play(folder))
+            {
+                second.Do("wait 3");
+                Assert.True(GameController.Controller().DataManager.dataSaved);
+                Assert.Equal("TitleScene", second.Scene);
+                second.Do("click newGameButton", "wait 1");
+                // The stand-in server is fresh: it holds no record of the player, so applying it fails on the title.
+                Assert.Contains("SetStageDataFromServer", second.Log());
+                Assert.Equal("TitleScene", second.Scene);
+            }
+        }
     }
 }

@@ -106,5 +106,22 @@ namespace Game.Tests
                 Assert.Equal(VIPState.ELITE, GameController.Controller().vipState);
             }
         }
+
+        [Fact]
+        public void TheHudOpensTheShopAndTheFriendListAndBackClosesThem()
+        {
+            using (Play play = HomeTests.Home())
+            {
+                play.Do("click coinButton", "wait 1");
+                Assert.Equal("coinBuyHolder: active", Runner.Show("coinBuyHolder"));
+                Assert.Equal("coinItemList0/itemValue: " + GameController.Controller().DataManager.ShopDataFactory.GetCoinPackList()[0].ItemAmount,
+                    Runner.Show("coinItemList0/itemValue"));
+                play.Do("click HUD/backButton", "wait 2");
+                Assert.Equal("coinBuyHolder: not active", Runner.Show("coinBuyHolder"));
+                Assert.Equal("shopBackground: not active", Runner.Show("shopBackground"));
+                play.Do("click friendButton", "wait 1");
+                Assert.Equal("friendListController/holder: active", Runner.Show("friendListController/holder"));
+            }
+        }
     }
 }
