@@ -105,11 +105,12 @@ namespace Game.Tests
         public void WithASaveTheGameButtonAppliesTheServersRecordInsteadOfCreatingAPlayer()
         {
             string folder;
-            using (Play first = HomeTests.CreatePlayer()) { first.Do("click buttonContinue", "wait 1"); folder = first.DataFolder; }
+            using (Play first = HomeTests.CreatePlayer()) { first.Do("click buttonFemale", "wait 4", "click buttonContinue", "wait 1"); folder = first.DataFolder; }
             using (Play second = new Play(folder))
             {
                 second.Do("wait 3");
                 Assert.True(GameController.Controller().DataManager.dataSaved);
+                Assert.Equal(6, GameController.Controller().DataManager.GamePlayer.AvatarIndex);
                 Assert.Equal("TitleScene", second.Scene);
                 second.Do("click newGameButton", "wait 1");
                 // The stand-in server is fresh: it holds no record of the player, so applying it fails on the title.
