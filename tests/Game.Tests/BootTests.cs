@@ -60,6 +60,8 @@ namespace Game.Tests
                 play.Do("click fbButton", "wait 3");
                 Assert.True(GamesparksManager.SparkManager().IsDeviceAuthinticated());
                 Assert.Contains("playerId: player-", play.Log());
+                // The fresh server sends no version, which differs from the app's.
+                Assert.Equal("updateRequiredGO: active", Runner.Show("updateRequiredGO"));
                 play.Do("click newGameButton", "wait 0.5");
                 Assert.Equal("PlayerCreationNew2", play.Scene);
             }
