@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 namespace Player
 {
-    public static class SceneTable
+    public static partial class SceneTable
     {
         // Unity's first scene: the persistent object that starts the game.
         public const string First = "Boot";

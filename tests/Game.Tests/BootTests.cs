@@ -50,6 +50,7 @@ namespace Game.Tests
         [Fact]
         public void TitleSignsInBeforeTheGameButtonWorks()
         {
+            System.Environment.SetEnvironmentVariable("GAME_VERSION", "0.9");
             using (Play play = new Play())
             {
                 play.Do("wait 1", "click agreeButton", "wait 1");
@@ -60,11 +61,12 @@ namespace Game.Tests
                 play.Do("click fbButton", "wait 3");
                 Assert.True(GamesparksManager.SparkManager().IsDeviceAuthinticated());
                 Assert.Contains("playerId: player-", play.Log());
-                // The fresh server sends no version, which differs from the app's.
+                // The server serves 1.0, which differs from this app's 0.9.
                 Assert.Equal("updateRequiredGO: active", Runner.Show("updateRequiredGO"));
                 play.Do("click newGameButton", "wait 0.5");
                 Assert.Equal("PlayerCreationNew2", play.Scene);
             }
+            System.Environment.SetEnvironmentVariable("GAME_VERSION", null);
         }
 
         [Fact]
@@ -104,20 +106,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WithASaveTheGameButtonAppliesTheServersRecordInsteadOfCreatingAPlayer()
+        public void WithASaveTheGameButtonAppliesTheServersRecordAndGoesHome()
         {
-            string folder;
-            using (Play first = HomeTests.CreatePlayer()) { first.Do("click buttonFemale", "wait 4", "click buttonContinue", "wait 1"); folder = first.DataFolder; }
-            using (Play second = new Play(folder))
+            using (Play play = HomeTests.Home())
             {
-                second.Do("wait 3");
                 Assert.True(GameController.Controller().DataManager.dataSaved);
-                Assert.Equal(6, GameController.Controller().DataManager.GamePlayer.AvatarIndex);
-                Assert.Equal("TitleScene", second.Scene);
-                second.Do("click newGameButton", "wait 1");
-                // The stand-in server is fresh: it holds no record of the player, so applying it fails on the title.
-                Assert.Contains("SetStageDataFromServer", second.Log());
-                Assert.Equal("TitleScene", second.Scene);
+                Assert.Equal("HomeScene", play.Scene);
+                Assert.Equal(GamesparksManager.SparkManager().PlayerId(), GameController.Controller().DataManager.GamePlayer.GamesparkId);
+                Assert.Equal("trophiNumber: 0", Runner.Show("trophiNumber"));
             }
         }
     }

@@ -38,14 +38,13 @@ namespace Game.Tests
             }
         }
 
-        // The created player's home: the tutorial's content is not in the table yet, so the test goes home the
-        // way the tutorial's end does.
+        // The created player's home: a first start creates the player, a second start goes home through the title.
         internal static Play Home()
         {
-            Play play = CreatePlayer();
-            play.Do("click buttonContinue", "wait 1");
-            GameController.Controller().GoToHomeScene();
-            play.Do("wait 5");
+            string folder;
+            using (Play first = CreatePlayer()) { first.Do("click buttonContinue", "wait 1"); folder = first.DataFolder; }
+            Play play = new Play(folder);
+            play.Do("wait 3", "click newGameButton", "wait 5");
             return play;
         }
 

@@ -1,6 +1,6 @@
 // Stand-in for Unity's animation (Animator, AnimatorStateInfo, RuntimeAnimatorController): plain holders of what
 // they are told. Clips are art and are not rebuilt; the start program's scene table hears each trigger or state
-// through Animator.Changed.
+// through Animator.Changed, and names a clip's animation event on its animator (AddEvent).
 using System;
 using System.Collections.Generic;
 
@@ -33,6 +33,7 @@ namespace UnityEngine
         readonly HashSet<string> triggers = new HashSet<string>();
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        readonly List<KeyValuePair<string, string>> events = new List<KeyValuePair<string, string>>();
         string state;
         float stateProgress, stateSince = Time.time, speedValue = 1f;
         const float StateLength = 1f;
@@ -57,13 +58,27 @@ namespace UnityEngine
             lock (names) return names.TryGetValue(hash, out string name) ? name : hash.ToString();
         }
 
+        // A clip's animation event, as the scene table names it: on this trigger, state or bool, the clip calls the
+        // method on the animator's object when it ends.
+        public void AddEvent(string triggerOrState, string method) { events.Add(new KeyValuePair<string, string>(triggerOrState, method)); }
+
+        void Raise(string name)
+        {
+            Changed?.Invoke(this, name);
+            foreach (KeyValuePair<string, string> e in events)
+                if (e.Key == name)
+                    foreach (MonoBehaviour b in GetComponents<MonoBehaviour>())
+                        if (b.GetType().GetMethod(e.Value, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null)
+                            b.Invoke(e.Value, StateLength);
+        }
+
         // A trigger or a played state starts a new state: its normalized time runs from 0 at the animator's speed.
         void Enter(string name, string newState)
         {
             if (newState != null) state = newState;
             stateProgress = 0f;
             stateSince = Time.time;
-            Changed?.Invoke(this, name);
+            Raise(name);
         }
 
         public void SetTrigger(string name) { triggers.Add(name); Enter(name, null); }
@@ -73,7 +88,7 @@ namespace UnityEngine
         public void SetBool(string name, bool value)
         {
             bools[name] = value;
-            if (value) Changed?.Invoke(this, name);
+            if (value) Raise(name);
         }
         public void SetBool(int id, bool value) { SetBool(NameOf(id), value); }
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool value) && value; }
