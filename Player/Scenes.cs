@@ -169,6 +169,7 @@ namespace Player
             DailyLoginController daily = go.GetComponent<DailyLoginController>();
             daily.rewardPanel = Panel("rewardPanel", go);
             daily.itemList = Sized<DailyLoginItem>(7);
+            HomeChests(go);
         }
 
         static void MainMenu()
@@ -223,7 +224,7 @@ namespace Player
         static void Hud()
         {
             HUD hud = new GameObject("HUD", typeof(HUD)).GetComponent<HUD>();
-            hud.playerCoins = Child("playerCoins", hud.gameObject, typeof(TextMeshProUGUI), typeof(TextEffect)).GetComponent<TextMeshProUGUI>();
+            hud.playerCoins = Child("playerCoins", hud.gameObject, typeof(TextMeshProUGUI), typeof(Animator), typeof(TextEffect)).GetComponent<TextMeshProUGUI>();
         }
 
         // ---- building blocks ----

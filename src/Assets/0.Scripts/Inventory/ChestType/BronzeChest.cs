@@ -52,6 +52,7 @@ public class BronzeChest : ChestBase
 
         probalityRewards.Add(PercentageType.HIGH,HighItem());
         probalityRewards.Add(PercentageType.MEDIUM,MidItem());
+        probalityRewards.Add(PercentageType.LOW, LowItem());
 
         return probalityRewards;
     }

@@ -45,6 +45,7 @@ public class GoldChest : ChestBase
 
         probalityRewards.Add(PercentageType.HIGH,HighItem());
         probalityRewards.Add(PercentageType.MEDIUM,MidItem());
+        probalityRewards.Add(PercentageType.LOW, LowItem());
 
         return probalityRewards;
     }

@@ -51,6 +51,7 @@ public class PlatinumChest : ChestBase
 
         probalityRewards.Add(PercentageType.HIGH,HighItem());
         probalityRewards.Add(PercentageType.MEDIUM,MidItem());
+        probalityRewards.Add(PercentageType.LOW, LowItem());
 
         return probalityRewards;
     }

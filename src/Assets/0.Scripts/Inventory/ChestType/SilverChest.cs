@@ -47,6 +47,7 @@ public class SilverChest : ChestBase
 
         probalityRewards.Add(PercentageType.HIGH,HighItem());
         probalityRewards.Add(PercentageType.MEDIUM,MidItem());
+        probalityRewards.Add(PercentageType.LOW, LowItem());
 
         return probalityRewards;
     }
