@@ -25,6 +25,7 @@ namespace Player
             { "MainMenu", MainMenu },
             { "SubscriptionScene", Subscription },
             { "UserInfoScene", () => new GameObject("FetchUserInfo", typeof(FetchUserInfo)) },
+            { "MatchEndScene", MatchEnd },
             // The tutorial match's content comes with the gameplay scenes.
             { "FieldSetUpTutorial", () => { } },
         };
@@ -50,7 +51,8 @@ namespace Player
             for (int i = 0; i < items.availableItemsList.Count; i++)
             {
                 ItemListNameData item = items.availableItemsList[i];
-                item.data.prefab = EngineLoop.Prefab(item.itemName.ToString());
+                // Sandals are the natural shoes' texture (PlayerCustomizedSlots.SetShoeSlot), not a prefab.
+                if (!item.itemName.ToString().StartsWith("sandle")) item.data.prefab = EngineLoop.Prefab(item.itemName.ToString());
                 items.availableItemsList[i] = item;
             }
             EngineLoop.SharedAssets[typeof(ItemList)] = items;

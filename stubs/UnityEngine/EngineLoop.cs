@@ -132,7 +132,7 @@ namespace UnityEngine
         {
             if (building != null || go.activeInHierarchy == before) return;
             List<MonoBehaviour> all = go.GetComponentsInChildren<MonoBehaviour>(true).ToList();
-            if (go.activeInHierarchy) all.ForEach(Wake);
+            if (go.activeInHierarchy) { all.ForEach(Wake); foreach (Animator a in go.GetComponentsInChildren<Animator>()) a.Activated(); }
             else all.ForEach(Sleep);
         }
 

@@ -72,6 +72,10 @@ namespace UnityEngine
                             b.Invoke(e.Value, StateLength);
         }
 
+        // Unity plays an animator's default state when its object becomes active; the table names its events by this name.
+        public const string DefaultState = "Default";
+        internal void Activated() { Raise(DefaultState); }
+
         // A trigger or a played state starts a new state: its normalized time runs from 0 at the animator's speed.
         void Enter(string name, string newState)
         {
