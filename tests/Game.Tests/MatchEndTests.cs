@@ -1,7 +1,6 @@
 // M8: the end of a PvP or bot match (MatchEndScene: EndSceneController shows MatchEndPvP), its rewards, the ad
 // bonus and the winner chest that home offers afterwards.
 using Player;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -72,7 +71,6 @@ namespace Game.Tests
                 EndBotMatch(playerRuns, opponentsRuns);
                 play.Do("wait 1");
                 Assert.Equal(coins + coinsWon, Coins());
-                data = GameController.Controller().DataManager;
                 Assert.Equal(trophies, data.GamePlayer.Trophy.TrophyAmount);
                 Assert.Equal(streak, data.GamePlayer.WinningStreak.WinningStreakValue);
                 Assert.Equal(wins, data.EventManager.GetEventCount(CoreData.Event.WIN_PVP_MATCH));
