@@ -72,7 +72,7 @@ namespace UnityEngine
                             b.Invoke(e.Value, StateLength);
         }
 
-        // Unity plays an animator's default state when its object becomes active; the table names its events by this name.
+        // Unity plays an animator's default state when its object is set active; the table names that state's events by this name.
         public const string DefaultState = "Default";
         internal void Activated() { Raise(DefaultState); }
 
