@@ -24,6 +24,7 @@ namespace Player
             { "HomeScene", Home },
             { "MainMenu", MainMenu },
             { "SubscriptionScene", Subscription },
+            { "GameShop", GameShop },
             { "UserInfoScene", () => new GameObject("FetchUserInfo", typeof(FetchUserInfo)) },
             // The tutorial match's content comes with the gameplay scenes.
             { "FieldSetUpTutorial", () => { } },
@@ -53,6 +54,7 @@ namespace Player
                 item.data.prefab = EngineLoop.Prefab(item.itemName.ToString());
                 items.availableItemsList[i] = item;
             }
+            ItemArt(items);
             EngineLoop.SharedAssets[typeof(ItemList)] = items;
             SpriteManager sprites = go.GetComponent<SpriteManager>();
             sprites.countrySpriteList = Sprites(2);
@@ -169,6 +171,7 @@ namespace Player
             DailyLoginController daily = go.GetComponent<DailyLoginController>();
             daily.rewardPanel = Panel("rewardPanel", go);
             daily.itemList = Sized<DailyLoginItem>(7);
+            HomeShop(home);
         }
 
         static void MainMenu()
@@ -223,7 +226,7 @@ namespace Player
         static void Hud()
         {
             HUD hud = new GameObject("HUD", typeof(HUD)).GetComponent<HUD>();
-            hud.playerCoins = Child("playerCoins", hud.gameObject, typeof(TextMeshProUGUI), typeof(TextEffect)).GetComponent<TextMeshProUGUI>();
+            hud.playerCoins = Child("playerCoins", hud.gameObject, typeof(TextMeshProUGUI), typeof(Animator), typeof(TextEffect)).GetComponent<TextMeshProUGUI>();
         }
 
         // ---- building blocks ----

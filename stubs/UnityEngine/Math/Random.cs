@@ -16,7 +16,7 @@ namespace UnityEngine
         {
             if (minInclusive < maxExclusive) return rng.Next(minInclusive, maxExclusive);
             if (minInclusive == maxExclusive) return minInclusive;
-            return maxExclusive + 1 + rng.Next(minInclusive - maxExclusive);
+            return (int)(maxExclusive + 1 + rng.NextInt64((long)minInclusive - maxExclusive));
         }
     }
 }
