@@ -54,7 +54,6 @@ namespace Player
                 item.data.prefab = EngineLoop.Prefab(item.itemName.ToString());
                 items.availableItemsList[i] = item;
             }
-            ItemArt(items);
             EngineLoop.SharedAssets[typeof(ItemList)] = items;
             SpriteManager sprites = go.GetComponent<SpriteManager>();
             sprites.countrySpriteList = Sprites(2);
@@ -96,6 +95,7 @@ namespace Player
             popUp.internetPanelController.holder = Panel("holder", popUp.internetPanelController.gameObject);
             popUp.friendListController = Child("friendListController", canvas, typeof(FriendListController)).GetComponent<FriendListController>();
             popUp.friendListController.holder = Panel("holder", popUp.friendListController.gameObject);
+            BootShops(items, popUp);
         }
 
         static void Splash()

@@ -10,6 +10,17 @@ namespace Player
 {
     public static partial class SceneTable
     {
+        // What the first scene holds for the shops: the cosmetic item list's art, and the HUD shop's coin pop-up.
+        static void BootShops(ItemList items, UniversalPopUp popUp)
+        {
+            ItemArt(items);
+            CoinBuyPopUp coinPopUp = Child("coinBuyPopUp", popUp.universalCoinController.gameObject, typeof(CoinBuyPopUp)).GetComponent<CoinBuyPopUp>();
+            coinPopUp.popUpGO = Panel("popUpGO", coinPopUp.gameObject);
+            coinPopUp.closePopup = Child("closePopup", coinPopUp.popUpGO, typeof(Button)).GetComponent<Button>();
+            coinPopUp.buyButton = Child("buyButton", coinPopUp.popUpGO, typeof(Button)).GetComponent<Button>();
+            popUp.universalCoinController.coinBuyPopUp = coinPopUp;
+        }
+
         // The cosmetic asset's art: worn objects (hair, costumes, armour, the special bats and shoes) are prefabs;
         // clothes, skins, sandals and the plain bats are drawn on the model's own mesh, so the asset held a material
         // for them and no prefab (PlayerCustomizedSlots.SetShoeSlot and SetBatSlot take a prefab for a worn object).
