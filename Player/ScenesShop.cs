@@ -99,6 +99,7 @@ namespace Player
             chest.buyButton = Child("buyButton", chest.popUpGO, typeof(Button)).GetComponent<Button>();
             shop.platinumChestBuyPopUp = chest;
         }
+
         // The cosmetics shop: six item tiles, the nine player models, and the buy panel the code reads by child index.
         static void GameShop()
         {

@@ -51,7 +51,7 @@ namespace Game.Tests
                 play.Do("click shopButton", "wait 3", "click shopHomeGO/coinButton", "wait 2");
                 foreach (string button in new[] { "coinItemList0/rpButton", "coinItemList0/takaButton", "HUD/backButton", "velrolorPointButton", "platinumChestButton" })
                 {
-                    play.Do("click " + button, "wait 3");
+                    play.Do("click " + button, "wait 1");
                     if (button == "HUD/backButton") continue;
                     Assert.Equal("accessRerstrictedPanel: active", Runner.Show("accessRerstrictedPanel"));
                     play.Do("click CancelButton");
