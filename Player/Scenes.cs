@@ -24,6 +24,7 @@ namespace Player
             { "HomeScene", Home },
             { "MainMenu", MainMenu },
             { "SubscriptionScene", Subscription },
+            { "GameShop", GameShop },
             { "UserInfoScene", () => new GameObject("FetchUserInfo", typeof(FetchUserInfo)) },
             { "MatchEndScene", MatchEnd },
             // The tutorial match's content comes with the gameplay scenes.
@@ -51,8 +52,7 @@ namespace Player
             for (int i = 0; i < items.availableItemsList.Count; i++)
             {
                 ItemListNameData item = items.availableItemsList[i];
-                // Sandals are the natural shoes' texture (PlayerCustomizedSlots.SetShoeSlot), not a prefab.
-                if (!item.itemName.ToString().StartsWith("sandle")) item.data.prefab = EngineLoop.Prefab(item.itemName.ToString());
+                item.data.prefab = EngineLoop.Prefab(item.itemName.ToString());
                 items.availableItemsList[i] = item;
             }
             EngineLoop.SharedAssets[typeof(ItemList)] = items;
@@ -96,6 +96,7 @@ namespace Player
             popUp.internetPanelController.holder = Panel("holder", popUp.internetPanelController.gameObject);
             popUp.friendListController = Child("friendListController", canvas, typeof(FriendListController)).GetComponent<FriendListController>();
             popUp.friendListController.holder = Panel("holder", popUp.friendListController.gameObject);
+            BootShops(items, popUp);
         }
 
         static void Splash()
@@ -172,6 +173,7 @@ namespace Player
             daily.rewardPanel = Panel("rewardPanel", go);
             daily.itemList = Sized<DailyLoginItem>(7);
             HomeChests(go);
+            HomeShop(home);
         }
 
         static void MainMenu()
