@@ -27,6 +27,7 @@ namespace Player
             { "UserInfoScene", () => new GameObject("FetchUserInfo", typeof(FetchUserInfo)) },
             // The tutorial match's content comes with the gameplay scenes.
             { "FieldSetUpTutorial", () => { } },
+            { "FieldSetUpSinglePlayer", QuickMatch },
         };
 
         public static void Build(string name)

@@ -43,6 +43,14 @@ namespace UnityEngine
             return go;
         }
 
+        // A prefab asset built with its children: the tree leaves the scene, inactive, so nothing of it wakes.
+        public static GameObject Prefab(GameObject root)
+        {
+            root.SetActive(false);
+            foreach (Transform t in root.GetComponentsInChildren<Transform>(true)) objects.Remove(t.gameObject);
+            return root;
+        }
+
         // Runs an action at the start of the next frame (the stand-in servers answer this way).
         public static void Post(Action action) { lock (posted) posted.Add(action); }
 
