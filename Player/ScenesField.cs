@@ -28,7 +28,7 @@ namespace Player
             EngineLoop.SharedAssets[typeof(MinigameTransform)] = positions;
             EngineLoop.SharedAssets[typeof(FieldingPosition)] = Asset<FieldingPosition>("FieldingPosition");
 
-            Solid("ground", null, new Vector3(0f, -0.5f, 0f), new Vector3(80f, 1f, 80f));
+            Solid("ground", null, new Vector3(0f, -0.5f, 0f), new Vector3(200f, 1f, 200f));
             GameObject pitch = Solid("PitchCollider", null, new Vector3(0f, -0.04f, 0f), new Vector3(16f, 0.1f, 3f));
             pitch.GetComponent<BoxCollider>().material = new PhysicMaterial { name = "pitch", bounciness = 0.6f };
             ZoneController zone = pitch.AddComponent<ZoneController>();
@@ -88,6 +88,9 @@ namespace Player
             GameObject fieldSetup = new GameObject("fieldSetup", typeof(FieldPosSetUpController));
 
             CameraAnimationManager cameras = Cameras();
+            MinigameStaticSoundManager sounds = new GameObject("MinigameStaticSoundManager", typeof(MinigameStaticSoundManager)).GetComponent<MinigameStaticSoundManager>();
+            sounds.ballHitStamps = Sized<AudioClip>(1);
+            new GameObject("OnFieldShout", typeof(OnFieldShout));
 
             GameObject root = new GameObject("minigame", typeof(RunTimeData), typeof(FielderManager));
             foreach (Type type in minigame) root.AddComponent(type);
@@ -163,6 +166,7 @@ namespace Player
         static Ball Ball()
         {
             GameObject go = new GameObject("ball", typeof(SphereCollider), typeof(Rigidbody), typeof(TrailRenderer));
+            go.transform.position = new Vector3(-5.8f, 2.1f, -0.6f);
             go.GetComponent<SphereCollider>().radius = 0.05f;
             Child("ballShield", go, typeof(MeshRenderer));
             Child("superBallParticle", go, typeof(ParticleSystem));
@@ -229,7 +233,7 @@ namespace Player
             GameObject pitchCamera = Child("pitchCamera", holder, typeof(Camera), typeof(Animator));
             pitchCamera.transform.position = new Vector3(-16f, 4f, 0f);
             pitchCamera.transform.LookAt(new Vector3(2f, 0f, 0f));
-            Child("afterShotCamera", pitchCamera, typeof(Camera), typeof(AfterShotCamera));
+            Child("camera", Child("afterShotCamera", pitchCamera, typeof(AfterShotCamera)), typeof(Camera));
             Child("transitionCamera", holder);
             Child("circularMotionRef", Child("circularHolder", go), typeof(CircularMotionRef));
             return go.AddComponent<CameraAnimationManager>();

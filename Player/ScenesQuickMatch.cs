@@ -21,8 +21,11 @@ namespace Player
             PhaseOneSinglePlayer one = Child("phaseOne", root, typeof(PhaseOneSinglePlayer)).GetComponent<PhaseOneSinglePlayer>();
             PhaseTwoSinglePlayer two = Child("phaseTwo", root, typeof(PhaseTwoSinglePlayer)).GetComponent<PhaseTwoSinglePlayer>();
             Child("phaseThree", root, typeof(PhaseThreeSinglePlayer));
-            GameObject four = Child("phaseFour", root, typeof(FielderPseudoCutScene), typeof(PhaseFourSinglePlayer));
-            AppealController appeal = Child("appealController", root, typeof(AppealController)).GetComponent<AppealController>();
+            // Phase four and the appeal wait hidden until the minigame shows them.
+            GameObject four = Panel("phaseFour", root);
+            four.AddComponent<FielderPseudoCutScene>();
+            four.AddComponent<PhaseFourSinglePlayer>();
+            AppealController appeal = Hidden<AppealController>("appealController", root);
             PhaseOneUi(one, ui);
             PhaseTwoUi(two, one, ui);
             PhaseFourUi(four.GetComponent<PhaseFourSinglePlayer>());
@@ -31,6 +34,7 @@ namespace Player
             SimControllerSinglePlayer sim = new GameObject("SimControllerSinglePlayer", typeof(SimControllerSinglePlayer)).GetComponent<SimControllerSinglePlayer>();
             sim.battingMinigame = minigame;
             sim.striker = GameObject.Find("batsman").GetComponent<InstantiateStriker>();
+            sim.striker.iksolver = new GameObject("batsmanIk", typeof(BatsmanIkSolver)).GetComponent<BatsmanIkSolver>();
             sim.isBattingMinigame = true;
 
             GollyUIControllerSinglePlayer golly = new GameObject("GollyUIControllerSinglePlayer", typeof(GollyUIControllerSinglePlayer)).GetComponent<GollyUIControllerSinglePlayer>();
@@ -45,7 +49,10 @@ namespace Player
             MinigameUIController ui = new GameObject("MinigameUIController", typeof(MinigameUIController)).GetComponent<MinigameUIController>();
             ui.SpecialShotButton = Child("SpecialShotButton", ui.gameObject, typeof(Image), typeof(Button), typeof(Animator)).GetComponent<Button>();
             Child("label", ui.SpecialShotButton.gameObject, typeof(TextMeshProUGUI));
-            ui.customFieldSetupController = Child("customFieldSetupController", ui.gameObject, typeof(Animator), typeof(CustomFieldSetupController)).GetComponent<CustomFieldSetupController>();
+            GameObject custom = Child("customFieldSetupController", ui.gameObject, typeof(Animator));
+            GameObject field = Child("field", Child("fieldPanel", custom));
+            for (int i = 0; i < 9; i++) Child("dragAbleFielder" + i, field, typeof(Image), typeof(DragAbleFielder));
+            ui.customFieldSetupController = custom.AddComponent<CustomFieldSetupController>();
             return ui;
         }
 
@@ -62,11 +69,21 @@ namespace Player
             one.countImage = Child("countImage", Child("countDown", ui.gameObject), typeof(Image)).GetComponent<Image>();
             one.countDownSprite = Sprites(3);
             one.bowlingInteractionObj = Child("bowlingInteraction", ui.gameObject);
+            one.bowlingQualityMeter = Hidden<BowlingQualityMeter>("bowlingQualityMeter", ui.gameObject);
+            // The scene leaves phase one's PvP driver unset: it holds none that would run.
+            one.testSimV2 = Hidden<TestSim_GM>("testSimV2", one.gameObject);
             one.ballCollisionPlane = Child("ballCollisionPlane", ui.gameObject);
             GameObject npcs = new GameObject("NpcHolder");
             Child("npc1", npcs, typeof(Animator), typeof(UnityEngine.AI.NavMeshAgent), typeof(NPCController));
             Child("npc2", npcs, typeof(Animator), typeof(UnityEngine.AI.NavMeshAgent), typeof(NPCController));
             one.NpcHolder = npcs.AddComponent<NPCBehaviourController>();
+            // The passers-by walk between five places along the street.
+            one.NpcHolder.locations = new Transform[5];
+            for (int i = 0; i < 5; i++)
+            {
+                one.NpcHolder.locations[i] = Child("location" + i, npcs).transform;
+                one.NpcHolder.locations[i].position = new Vector3(-15f + 7f * i, 0f, 6f);
+            }
         }
 
         // Phase two's sling: its camera and collider, the sling, its anchor and base, the rubber bands.
@@ -89,7 +106,25 @@ namespace Player
 
         static void PhaseFourUi(PhaseFourSinglePlayer four)
         {
-            four.presentationPanel = Child("presentationPanel", four.gameObject, typeof(Presentation));
+            four.presentationPanel = Child("presentationPanel", four.gameObject);
+            Presentation presentation = four.presentationPanel.AddComponent<Presentation>();
+            // The out card: the bowler's texts, the batsman's texts, the four and six counts.
+            presentation.outGo = Panel("outGo", four.presentationPanel);
+            Child("title", presentation.outGo);
+            foreach (int count in new[] { 2, 3, 3 })
+            {
+                GameObject texts = Child("texts", presentation.outGo);
+                for (int i = 0; i < count; i++) Child("text" + i, texts, typeof(Text));
+            }
+            presentation.celebrationGO = Panel("celebrationGO", four.presentationPanel);
+            GameObject card = Child("card", presentation.celebrationGO);
+            for (int i = 0; i < 5; i++) Child("text" + i, card, typeof(Text));
+            // The four/six sign, then beside it the singles' sprite (fourth) and run text (fifth).
+            GameObject runs = Child("runs", four.presentationPanel);
+            presentation.fourSixGO = Panel("fourSixGO", runs);
+            for (int i = 1; i < 3; i++) Child("part" + i, runs);
+            Child("singlesSprite", runs, typeof(Image), typeof(Animator));
+            Child("showRunText", runs, typeof(Text), typeof(Animator));
             four.outcomeText = Child("outcomeText", four.gameObject, typeof(Text), typeof(Animator)).GetComponent<Text>();
         }
 
