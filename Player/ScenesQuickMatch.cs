@@ -140,5 +140,33 @@ namespace Player
             appeal.striker = GameObject.Find("nonStriker").GetComponent<NewBatsman>();
             appeal.nonStriker = appeal.striker;
         }
+
+        // MatchEndScene as the quick match needs it: EndSceneController shows the quick match's end panel. The PvP
+        // end's own builder takes this scene's place, calling QuickMatchEnd for its single-player panel.
+        static void QuickMatchEndScene()
+        {
+            EndSceneController end = new GameObject("EndSceneController", typeof(EndSceneController)).GetComponent<EndSceneController>();
+            end.matchEndPvP = Hidden<MatchEndPvP>("matchEndPvP", end.gameObject);
+            end.endPanelSinglePlayer = QuickMatchEnd(end.gameObject);
+        }
+
+        // The quick match's end panel (EndPanelSinglePlayer), hidden until EndSceneController shows it: a score item
+        // for each of the six balls, whose coin text counts up.
+        public static EndPanelSinglePlayer QuickMatchEnd(GameObject parent)
+        {
+            GameObject panel = Panel("endPanelSinglePlayer", parent);
+            EndPanelSinglePlayer end = panel.AddComponent<EndPanelSinglePlayer>();
+            end.quitButton = Child("quitButton", panel, typeof(Image), typeof(Button)).GetComponent<Button>();
+            end.scoreItem = new List<ScoreItem>();
+            for (int i = 0; i < 6; i++)
+            {
+                ScoreItem item = Child("scoreItem" + i, panel, typeof(Animator), typeof(ScoreItem)).GetComponent<ScoreItem>();
+                item.onlyCoinGo = Panel("onlyCoinGo", item.gameObject);
+                item.onlyCoinText = Child("onlyCoinText", item.onlyCoinGo, typeof(TextMeshProUGUI), typeof(TextEffect)).GetComponent<TextMeshProUGUI>();
+                end.scoreItem.Add(item);
+            }
+            end.rewardGameobject = Panel("rewardGameobject", panel);
+            return end;
+        }
     }
 }

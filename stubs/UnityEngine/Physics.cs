@@ -123,17 +123,17 @@ namespace UnityEngine
 
     public class PhysicMaterial : Object
     {
-        public float bounciness { get; set; }
+        [field: SerializeField] public float bounciness { get; set; }
         public float dynamicFriction { get; set; }
         public float staticFriction { get; set; }
     }
 
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
-        public PhysicMaterial material { get; set; }
-        public PhysicMaterial sharedMaterial { get; set; }
+        [field: SerializeField] public bool enabled { get; set; } = true;
+        [field: SerializeField] public bool isTrigger { get; set; }
+        [field: SerializeField] public PhysicMaterial material { get; set; }
+        [field: SerializeField] public PhysicMaterial sharedMaterial { get; set; }
         public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 
         // The collider's shape in its transform: a box (center, size), unless a sphere says otherwise.
@@ -193,24 +193,24 @@ namespace UnityEngine
     }
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
+        [field: SerializeField] public Vector3 center { get; set; }
+        [field: SerializeField] public Vector3 size { get; set; } = Vector3.one;
         internal override Vector3 Center { get { return center; } }
         internal override Vector3 Size { get { return size; } }
     }
     public class SphereCollider : Collider
     {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
+        [field: SerializeField] public Vector3 center { get; set; }
+        [field: SerializeField] public float radius { get; set; } = 0.5f;
         internal override Vector3 Center { get { return center; } }
         internal override Vector3 Size { get { return Vector3.one * radius * 2f; } }
         internal override bool IsSphere { get { return true; } }
     }
     public class CapsuleCollider : Collider
     {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        public float height { get; set; } = 2f;
+        [field: SerializeField] public Vector3 center { get; set; }
+        [field: SerializeField] public float radius { get; set; } = 0.5f;
+        [field: SerializeField] public float height { get; set; } = 2f;
         internal override Vector3 Center { get { return center; } }
         internal override Vector3 Size { get { return new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f); } }
     }
@@ -239,14 +239,14 @@ namespace UnityEngine
         internal HashSet<Collider> inside = new HashSet<Collider>(), touching = new HashSet<Collider>();
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
-        public float mass { get; set; } = 1f;
-        public float drag { get; set; }
+        [field: SerializeField] public float mass { get; set; } = 1f;
+        [field: SerializeField] public float drag { get; set; }
         public float angularDrag { get; set; } = 0.05f;
-        public bool useGravity { get; set; } = true;
-        public bool isKinematic { get; set; }
+        [field: SerializeField] public bool useGravity { get; set; } = true;
+        [field: SerializeField] public bool isKinematic { get; set; }
         public bool freezeRotation { get; set; }
         public bool detectCollisions { get; set; } = true;
-        public RigidbodyConstraints constraints { get; set; }
+        [field: SerializeField] public RigidbodyConstraints constraints { get; set; }
         public CollisionDetectionMode collisionDetectionMode { get; set; }
         public RigidbodyInterpolation interpolation { get; set; }
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
