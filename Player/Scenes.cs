@@ -29,6 +29,8 @@ namespace Player
             { "MatchEndScene", MatchEnd },
             // The tutorial match's content comes with the gameplay scenes.
             { "FieldSetUpTutorial", () => { } },
+            { "FieldSetUpSinglePlayer", QuickMatch },
+            { "MatchEndScene", QuickMatchEndScene },
         };
 
         public static void Build(string name)
