@@ -30,7 +30,6 @@ namespace Player
             // The tutorial match's content comes with the gameplay scenes.
             { "FieldSetUpTutorial", () => { } },
             { "FieldSetUpSinglePlayer", QuickMatch },
-            { "MatchEndScene", QuickMatchEndScene },
         };
 
         public static void Build(string name)

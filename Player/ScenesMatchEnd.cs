@@ -17,7 +17,7 @@ namespace Player
             Hud();
             EndSceneController end = new GameObject("EndSceneController", typeof(EndSceneController)).GetComponent<EndSceneController>();
             end.matchEndPvP = PvPEnd(end.gameObject);
-            end.endPanelSinglePlayer = Hidden<EndPanelSinglePlayer>("endPanelSinglePlayer", end.gameObject);
+            end.endPanelSinglePlayer = QuickMatchEnd(end.gameObject);
         }
 
         static MatchEndPvP PvPEnd(GameObject parent)

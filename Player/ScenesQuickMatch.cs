@@ -141,15 +141,6 @@ namespace Player
             appeal.nonStriker = appeal.striker;
         }
 
-        // MatchEndScene as the quick match needs it: EndSceneController shows the quick match's end panel. The PvP
-        // end's own builder takes this scene's place, calling QuickMatchEnd for its single-player panel.
-        static void QuickMatchEndScene()
-        {
-            EndSceneController end = new GameObject("EndSceneController", typeof(EndSceneController)).GetComponent<EndSceneController>();
-            end.matchEndPvP = Hidden<MatchEndPvP>("matchEndPvP", end.gameObject);
-            end.endPanelSinglePlayer = QuickMatchEnd(end.gameObject);
-        }
-
         // The quick match's end panel (EndPanelSinglePlayer), hidden until EndSceneController shows it: a score item
         // for each of the six balls, whose coin text counts up.
         public static EndPanelSinglePlayer QuickMatchEnd(GameObject parent)
