@@ -24,6 +24,12 @@ namespace Player
             { "HomeScene", Home },
             { "MainMenu", MainMenu },
             { "SubscriptionScene", Subscription },
+            { "BangladeshMapSelection", MapSelection },
+            { "MatchMaking", MatchMaking },
+            { "TossScene", Toss },
+            { "LoadingScene", Loading },
+            // The PvP match's content comes with the gameplay scenes.
+            { "FieldSetUp", () => { } },
             { "UserInfoScene", () => new GameObject("FetchUserInfo", typeof(FetchUserInfo)) },
             // The tutorial match's content comes with the gameplay scenes.
             { "FieldSetUpTutorial", () => { } },
@@ -50,7 +56,8 @@ namespace Player
             for (int i = 0; i < items.availableItemsList.Count; i++)
             {
                 ItemListNameData item = items.availableItemsList[i];
-                item.data.prefab = EngineLoop.Prefab(item.itemName.ToString());
+                // The sandals are worn as a texture on the model's own shoes: no prefab.
+                if (item.itemName != SlotItemName.sandle00) item.data.prefab = EngineLoop.Prefab(item.itemName.ToString());
                 items.availableItemsList[i] = item;
             }
             EngineLoop.SharedAssets[typeof(ItemList)] = items;
@@ -223,7 +230,7 @@ namespace Player
         static void Hud()
         {
             HUD hud = new GameObject("HUD", typeof(HUD)).GetComponent<HUD>();
-            hud.playerCoins = Child("playerCoins", hud.gameObject, typeof(TextMeshProUGUI), typeof(TextEffect)).GetComponent<TextMeshProUGUI>();
+            hud.playerCoins = Child("playerCoins", hud.gameObject, typeof(TextMeshProUGUI), typeof(Animator), typeof(TextEffect)).GetComponent<TextMeshProUGUI>();
         }
 
         // ---- building blocks ----
