@@ -28,14 +28,14 @@ namespace Player
             bangladesh.paperPanelAnim.AddEvent("exit", "CountryPaperShowDone");
             bangladesh.paperPanelAnim.AddEvent("exit", "ZonePaperShowDone");
             bangladesh.countryHolder = Child("countryHolder", bangladesh.gameObject);
-            bangladesh.dhakaZone = Zone<DhakaZone>("dhakaZone", bangladesh.countryHolder);
-            bangladesh.rangpurZone = Zone<RangpurZone>("rangpurZone", bangladesh.countryHolder);
-            bangladesh.chitagongZone = Zone<ChittagongZone>("chitagongZone", bangladesh.countryHolder);
-            bangladesh.shyletZone = Zone<ShyletZone>("shyletZone", bangladesh.countryHolder);
-            bangladesh.rajshahiZone = Zone<RajshahiZone>("rajshahiZone", bangladesh.countryHolder);
-            bangladesh.khulnaZone = Zone<KhulnaZone>("khulnaZone", bangladesh.countryHolder);
-            bangladesh.barishalZone = Zone<BarishalZone>("barishalZone", bangladesh.countryHolder);
-            bangladesh.mymenshingZone = Zone<MymenshingZone>("mymenshingZone", bangladesh.countryHolder);
+            bangladesh.dhakaZone = Zone<DhakaZone>("dhakaZone", bangladesh);
+            bangladesh.rangpurZone = Zone<RangpurZone>("rangpurZone", bangladesh);
+            bangladesh.chitagongZone = Zone<ChittagongZone>("chitagongZone", bangladesh);
+            bangladesh.shyletZone = Zone<ShyletZone>("shyletZone", bangladesh);
+            bangladesh.rajshahiZone = Zone<RajshahiZone>("rajshahiZone", bangladesh);
+            bangladesh.khulnaZone = Zone<KhulnaZone>("khulnaZone", bangladesh);
+            bangladesh.barishalZone = Zone<BarishalZone>("barishalZone", bangladesh);
+            bangladesh.mymenshingZone = Zone<MymenshingZone>("mymenshingZone", bangladesh);
             Shadow("countryShadow", bangladesh.gameObject).enterButton.onClick.AddListener(bangladesh.EnterButtonClicked);
             world.bangladeshMapSelection = bangladesh;
 
@@ -44,7 +44,7 @@ namespace Player
             india.paperPanelAnim.AddEvent("exit", "CountryPaperShowDone");
             india.paperPanelAnim.AddEvent("exit", "ZonePaperShowDone");
             india.countryHolder = Child("countryHolder", india.gameObject);
-            india.westZone = Zone<WestZone>("westZone", india.countryHolder);
+            india.westZone = Zone<WestZone>("westZone", india);
             Shadow("countryShadow", india.gameObject).enterButton.onClick.AddListener(india.EnterButtonClicked);
             world.indiaMapSelection = india;
 
@@ -168,12 +168,12 @@ namespace Player
             new GameObject("LoadingController", typeof(LoadingController));
         }
 
-        // A zone of a country: its button, and its paper panel that the country shows.
-        static T Zone<T>(string name, GameObject parent) where T : ZoneBase
+        // A zone of a country: its button on the country map, and its paper panel that the country shows instead.
+        static T Zone<T>(string name, CountrySelectionBase country) where T : ZoneBase
         {
-            T zone = Child(name, parent, typeof(T)).GetComponent<T>();
+            T zone = Child(name, country.countryHolder, typeof(T)).GetComponent<T>();
             zone.zoneButton = Child("zoneButton", zone.gameObject, typeof(Button)).GetComponent<Button>();
-            zone.paperPanel = Panel("paperPanel", zone.gameObject);
+            zone.paperPanel = Panel(name + "Paper", country.gameObject);
             return zone;
         }
 
@@ -190,8 +190,8 @@ namespace Player
         {
             ShadowController shadow = Child(name, parent, typeof(ShadowController)).GetComponent<ShadowController>();
             shadow.spotLightHolder = Child("spotLightHolder", shadow.gameObject);
-            shadow.enterButton = Child("enterButton", shadow.spotLightHolder, typeof(Button)).GetComponent<Button>();
-            shadow.cancelButton = Child("cancelButton", shadow.spotLightHolder, typeof(Button)).GetComponent<Button>();
+            shadow.enterButton = Child("enterButton", shadow.gameObject, typeof(Button)).GetComponent<Button>();
+            shadow.cancelButton = Child("cancelButton", shadow.gameObject, typeof(Button)).GetComponent<Button>();
             return shadow;
         }
 

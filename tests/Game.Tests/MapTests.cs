@@ -1,4 +1,5 @@
-// M1-M5, M7: the map, the Dhaka division, matchmaking against a bot, cancelling, the toss and the loading scene.
+// M1-M5, M7: the map, arena unlocking, the Dhaka division, matchmaking against a bot, cancelling, the toss and the
+// loading scene.
 using Player;
 using UnityEngine;
 using Xunit;
@@ -14,6 +15,72 @@ namespace Game.Tests
             play.Do("click playButton", "wait 2", "click pVpButton", "wait 2", "click dhakaCityButton", "click dhakaCityEnterButton", "wait 2",
                 "click MIRPUR/areaButton", "click dhakaCityEnterButton", "wait 3");
             return play;
+        }
+
+        // From home to Sylhet's paper on the world map.
+        static Play Sylhet()
+        {
+            Play play = HomeTests.Home();
+            play.Do("click playButton", "wait 2", "click pVpButton", "wait 2", "click shyletZone/zoneButton", "click countryShadow/enterButton", "wait 2");
+            return play;
+        }
+
+        [Fact]
+        public void AnArenaBoughtWithCoinsStaysUnlockedAndIsEnteredOnTheNextStart()
+        {
+            string folder;
+            using (Play play = Sylhet())
+            {
+                Assert.Equal("shyletZonePaper: active", Runner.Show("shyletZonePaper"));
+                Assert.Equal("countryHolder: not active", Runner.Show("countryHolder"));
+                Inventory inventory = GameController.Controller().DataManager.GamePlayer.Inventroy;
+                int coins = inventory.Coin;
+                play.Do("click amjadClock/areaButton");
+                Assert.Equal("stageCost: 10000", Runner.Show("stageCost"));
+                play.Do("click BuyButton");
+                Assert.Equal(coins - 10000, inventory.Coin);
+                Assert.Equal("amjadClock/lockIcon: not active", Runner.Show("amjadClock/lockIcon"));
+                folder = play.DataFolder;
+            }
+            using (Play play = new Play(folder))
+            {
+                play.Do("wait 3", "click newGameButton", "wait 5", "click playButton", "wait 2", "click pVpButton", "wait 2",
+                    "click shyletZone/zoneButton", "click countryShadow/enterButton", "wait 2", "click amjadClock/areaButton");
+                Assert.Equal("buyPanel: not active", Runner.Show("buyPanel"));
+                play.Do("click areaShadow/enterButton", "wait 1");
+                Assert.Equal("MatchMaking", play.Scene);
+                Assert.Equal("arenaName: Amjad Clock Tower", Runner.Show("arenaName"));
+            }
+        }
+
+        [Fact]
+        public void AnArenaCosts10000Plus1000TimesTheSquareOfTheStagesUnlockedAndTooFewCoinsAreRefused()
+        {
+            using (Play play = Sylhet())
+            {
+                MiscGameData misc = GameController.Controller().DataManager.GetMiscGameData;
+                misc.BuyStage("MIRPUR");
+                misc.BuyStage("GULSHAN");
+                Inventory inventory = GameController.Controller().DataManager.GamePlayer.Inventroy;
+                inventory.Coin = 13999;
+                play.Do("click amjadClock/areaButton");
+                Assert.Equal("stageCost: 14000", Runner.Show("stageCost"));
+                play.Do("click BuyButton");
+                Assert.Equal(13999, inventory.Coin);
+                Assert.True(misc.GetStageLockedState("AMJAD CLOCK"));
+                Assert.Equal("buyPanel: not active", Runner.Show("buyPanel"));
+                Assert.Contains("Toast: Not enough Resources", play.Log());
+            }
+        }
+
+        [Fact]
+        public void TheMapsBackGoesToTheMainMenu()
+        {
+            using (Play play = Sylhet())
+            {
+                play.Do("click HUD/backButton", "wait 1");
+                Assert.Equal("MainMenu", play.Scene);
+            }
         }
 
         [Fact]
@@ -36,6 +103,27 @@ namespace Game.Tests
                 string log = play.Log();
                 Assert.InRange(log.IndexOf("Scene loaded: TossScene"), 0, log.IndexOf("Scene loaded: LoadingScene"));
                 Assert.Equal("FieldSetUp", play.Scene);
+            }
+        }
+
+        [Fact]
+        public void TheSearchNeedsTheFeeAndForANormalPlayerFiveEnergy()
+        {
+            using (Play play = MatchMaking())
+            {
+                Inventory inventory = GameController.Controller().DataManager.GamePlayer.Inventroy;
+                inventory.Coin = 999;
+                play.Do("click findButton");
+                Assert.Contains("Toast: Not Enough Resources!", play.Log());
+                Assert.Equal("findButton: active", Runner.Show("findButton"));
+                Assert.Equal(999, inventory.Coin);
+
+                inventory.Coin = 1000;
+                inventory.Energy = 4;
+                play.Do("click findButton");
+                Assert.Equal("opsPanel/holder: active", Runner.Show("opsPanel/holder"));
+                Assert.Equal(4, inventory.Energy);
+                Assert.Equal("findButton: active", Runner.Show("findButton"));
             }
         }
 
