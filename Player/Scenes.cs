@@ -28,6 +28,7 @@ namespace Player
             { "MatchMaking", MatchMaking },
             { "TossScene", Toss },
             { "LoadingScene", Loading },
+            { "TournamentHomeGrand", TournamentHome },
             // The PvP match's content comes with the gameplay scenes.
             { "FieldSetUp", () => { } },
             { "UserInfoScene", () => new GameObject("FetchUserInfo", typeof(FetchUserInfo)) },
@@ -187,6 +188,7 @@ namespace Player
             menu.comingSoonGo = Panel("comingSoonGo", menu.gameObject);
             menu.grandTournamentHolder = Panel("grandTournamentHolder", menu.gameObject);
             menu.grandPopUpHolder = Panel("grandPopUpHolder", menu.gameObject);
+            MainMenuTournament(menu);
         }
 
         static void Subscription()

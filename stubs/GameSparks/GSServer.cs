@@ -114,6 +114,9 @@ namespace GameSparks.Core
 					return new JObject { ["misc"] = new JArray(records["misc"]) };
 				case "getTournament":
 					return new JObject { ["tournamentData"] = records["tournament"] ?? new JObject() };
+				case "getTournamentByID":
+					bool same = records["tournament"] != null && (string)records["tournament"]["_id"] == (string)request["tournamentID"];
+					return new JObject { ["tournamentData"] = same ? records["tournament"] : new JObject() };
 				case "versionChecking":
 					return new JObject { ["version"] = "1.0" };
 				case "checkPhoneNumber":
