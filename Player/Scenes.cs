@@ -29,8 +29,8 @@ namespace Player
             { "TossScene", Toss },
             { "LoadingScene", Loading },
             { "TournamentHomeGrand", TournamentHome },
-            // The PvP match's content comes with the gameplay scenes.
-            { "FieldSetUp", () => { } },
+            // The PvP match's content comes with the gameplay scenes; its emoji panel is here.
+            { "FieldSetUp", MatchChat },
             { "UserInfoScene", () => new GameObject("FetchUserInfo", typeof(FetchUserInfo)) },
             // The tutorial match's content comes with the gameplay scenes.
             { "FieldSetUpTutorial", () => { } },
@@ -102,6 +102,7 @@ namespace Player
             popUp.internetPanelController.holder = Panel("holder", popUp.internetPanelController.gameObject);
             popUp.friendListController = Child("friendListController", canvas, typeof(FriendListController)).GetComponent<FriendListController>();
             popUp.friendListController.holder = Panel("holder", popUp.friendListController.gameObject);
+            SocialPopUps(popUp);
         }
 
         static void Splash()
