@@ -36,7 +36,7 @@ namespace Player
             bangladesh.khulnaZone = Zone<KhulnaZone>("khulnaZone", bangladesh);
             bangladesh.barishalZone = Zone<BarishalZone>("barishalZone", bangladesh);
             bangladesh.mymenshingZone = Zone<MymenshingZone>("mymenshingZone", bangladesh);
-            Shadow("countryShadow", bangladesh.gameObject).enterButton.onClick.AddListener(bangladesh.EnterButtonClicked);
+            Shadow("bangladeshShadow", bangladesh.gameObject).enterButton.onClick.AddListener(bangladesh.EnterButtonClicked);
             world.bangladeshMapSelection = bangladesh;
 
             IndiaMapSelectionController india = Panel("indiaMapSelection", world.gameObject).AddComponent<IndiaMapSelectionController>();
@@ -45,7 +45,7 @@ namespace Player
             india.paperPanelAnim.AddEvent("exit", "ZonePaperShowDone");
             india.countryHolder = Child("countryHolder", india.gameObject);
             india.westZone = Zone<WestZone>("westZone", india);
-            Shadow("countryShadow", india.gameObject).enterButton.onClick.AddListener(india.EnterButtonClicked);
+            Shadow("indiaShadow", india.gameObject).enterButton.onClick.AddListener(india.EnterButtonClicked);
             world.indiaMapSelection = india;
 
             // Sylhet's area: its enter and back reach the scene change and the country map as the scene's listeners did.
@@ -57,7 +57,7 @@ namespace Player
             shylet.OnSceneChangeEvent.AddListener(sceneChange.ChangeScene);
             shylet.OnBackFromAreaEvent = new UnityEngine.Events.UnityEvent();
             shylet.OnBackFromAreaEvent.AddListener(bangladesh.BackFromAreaInvokeCall);
-            Shadow("areaShadow", shylet.gameObject).enterButton.onClick.AddListener(shylet.EnterButtonClicked);
+            Shadow("shyletShadow", shylet.gameObject).enterButton.onClick.AddListener(shylet.EnterButtonClicked);
 
             BuyStagePanelController buy = new GameObject("BuyStagePanelController", typeof(BuyStagePanelController)).GetComponent<BuyStagePanelController>();
             buy.buyPanel = Panel("buyPanel", buy.gameObject);

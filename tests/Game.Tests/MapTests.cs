@@ -21,7 +21,7 @@ namespace Game.Tests
         static Play Sylhet()
         {
             Play play = HomeTests.Home();
-            play.Do("click playButton", "wait 2", "click pVpButton", "wait 2", "click shyletZone/zoneButton", "click countryShadow/enterButton", "wait 2");
+            play.Do("click playButton", "wait 2", "click pVpButton", "wait 2", "click shyletZone/zoneButton", "click bangladeshShadow/enterButton", "wait 2");
             return play;
         }
 
@@ -45,9 +45,9 @@ namespace Game.Tests
             using (Play play = new Play(folder))
             {
                 play.Do("wait 3", "click newGameButton", "wait 5", "click playButton", "wait 2", "click pVpButton", "wait 2",
-                    "click shyletZone/zoneButton", "click countryShadow/enterButton", "wait 2", "click amjadClock/areaButton");
+                    "click shyletZone/zoneButton", "click bangladeshShadow/enterButton", "wait 2", "click amjadClock/areaButton");
                 Assert.Equal("buyPanel: not active", Runner.Show("buyPanel"));
-                play.Do("click areaShadow/enterButton", "wait 1");
+                play.Do("click shyletShadow/enterButton", "wait 1");
                 Assert.Equal("MatchMaking", play.Scene);
                 Assert.Equal("arenaName: Amjad Clock Tower", Runner.Show("arenaName"));
             }
