@@ -74,10 +74,32 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheMapsBackGoesToTheMainMenu()
+        public void OutsidePvPAnAreaOffersTheSuperShotThenTheLoadingSceneStartsTheSinglePlayerField()
         {
             using (Play play = Sylhet())
             {
+                play.Do("click amjadClock/areaButton", "click BuyButton", "click amjadClock/areaButton");
+                GameController.Controller().IsPVP = false;
+                play.Do("click shyletShadow/enterButton", "wait 1");
+                Assert.Equal("superShotBuy/holder: active", Runner.Show("superShotBuy/holder"));
+                play.Do("wait 5");
+                Assert.Equal("LoadingScene", play.Scene);
+                play.Do("wait 1.5");
+                Assert.Equal("FieldSetUpSinglePlayer", play.Scene);
+                Assert.Equal("AMJAD CLOCK", GameController.Controller().DataManager.GameLocation.CurrentSelectedLocation);
+            }
+        }
+
+        [Fact]
+        public void BackLeavesTheDhakaDivisionThenTheMapGoesBackToTheMainMenu()
+        {
+            using (Play play = HomeTests.Home())
+            {
+                play.Do("click playButton", "wait 2", "click pVpButton", "wait 2", "click dhakaCityButton", "click dhakaCityEnterButton", "wait 2");
+                Assert.Equal("dhakaDivisionPanel: active", Runner.Show("dhakaDivisionPanel"));
+                play.Do("click HUD/backButton", "wait 2");
+                Assert.Equal("dhakaDivisionPanel: not active", Runner.Show("dhakaDivisionPanel"));
+                Assert.Equal("bangladeshPanel: active", Runner.Show("bangladeshPanel"));
                 play.Do("click HUD/backButton", "wait 1");
                 Assert.Equal("MainMenu", play.Scene);
             }
