@@ -25,6 +25,13 @@ namespace Player
             { "MainMenu", MainMenu },
             { "SubscriptionScene", Subscription },
             { "GameShop", GameShop },
+            { "BangladeshMapSelection", MapSelection },
+            { "MatchMaking", MatchMaking },
+            { "TossScene", Toss },
+            { "LoadingScene", Loading },
+            { "TournamentHomeGrand", TournamentHome },
+            // The PvP match's content comes with the gameplay scenes; its emoji panel is here.
+            { "FieldSetUp", MatchChat },
             { "UserInfoScene", () => new GameObject("FetchUserInfo", typeof(FetchUserInfo)) },
             { "MatchEndScene", MatchEnd },
             // The tutorial match's content comes with the gameplay scenes.
@@ -53,6 +60,7 @@ namespace Player
             for (int i = 0; i < items.availableItemsList.Count; i++)
             {
                 ItemListNameData item = items.availableItemsList[i];
+                // The sandals are worn as a texture on the model's own shoes: no prefab.
                 item.data.prefab = EngineLoop.Prefab(item.itemName.ToString());
                 items.availableItemsList[i] = item;
             }
@@ -98,6 +106,7 @@ namespace Player
             popUp.friendListController = Child("friendListController", canvas, typeof(FriendListController)).GetComponent<FriendListController>();
             popUp.friendListController.holder = Panel("holder", popUp.friendListController.gameObject);
             BootShops(items, popUp);
+            SocialPopUps(popUp);
         }
 
         static void Splash()
@@ -121,16 +130,7 @@ namespace Player
             creation.models = new List<PlayerCreationNewModel>();
             for (int i = 0; i < 9; i++)
             {
-                GameObject model = Child("model" + i, creation.gameObject, typeof(UnityEngine.AI.NavMeshAgent), typeof(Animator), typeof(PlayerCreationNewModel), typeof(PlayerCustomizedSlots));
-                PlayerCustomizedSlots slots = model.GetComponent<PlayerCustomizedSlots>();
-                slots.shirt = Child("shirt", model, typeof(MeshRenderer));
-                slots.pant = Child("pant", model, typeof(MeshRenderer));
-                slots.shoe = Child("shoe", model, typeof(MeshRenderer));
-                slots.bat = Child("bat", model, typeof(MeshRenderer));
-                slots.body = Child("body", model, typeof(MeshRenderer));
-                slots.rightHand = Child("rightHand", model);
-                Child("naturalBat", slots.rightHand);
-                model.SetActive(false);
+                GameObject model = Model("model" + i, creation.gameObject, typeof(UnityEngine.AI.NavMeshAgent), typeof(PlayerCreationNewModel));
                 creation.models.Add(model.GetComponent<PlayerCreationNewModel>());
             }
             creation.buttonHair = Tab("buttonHair", creation.gameObject);
@@ -186,6 +186,7 @@ namespace Player
             menu.comingSoonGo = Panel("comingSoonGo", menu.gameObject);
             menu.grandTournamentHolder = Panel("grandTournamentHolder", menu.gameObject);
             menu.grandPopUpHolder = Panel("grandPopUpHolder", menu.gameObject);
+            MainMenuTournament(menu);
         }
 
         static void Subscription()
@@ -233,6 +234,33 @@ namespace Player
         }
 
         // ---- building blocks ----
+        // One of the nine avatar models, hidden in its scene until the game shows it (a prefab has no parent): its
+        // animator and the slots its items go on.
+        static GameObject Model(string name, GameObject parent, params Type[] components)
+        {
+            GameObject model = parent == null ? new GameObject(name) : Panel(name, parent);
+            foreach (Type type in components) model.AddComponent(type);
+            model.AddComponent<Animator>();
+            PlayerCustomizedSlots slots = model.AddComponent<PlayerCustomizedSlots>();
+            slots.shirt = Child("shirt", model, typeof(MeshRenderer));
+            slots.pant = Child("pant", model, typeof(MeshRenderer));
+            slots.shoe = Child("shoe", model, typeof(MeshRenderer));
+            slots.bat = Child("bat", model, typeof(MeshRenderer));
+            slots.body = Child("body", model, typeof(MeshRenderer));
+            slots.rightHand = Child("rightHand", model);
+            Child("naturalBat", slots.rightHand);
+            return model;
+        }
+
+        // A holder of the nine avatars' batsmen, and the stage they stand on as its last child (the code reads childCount - 1 models).
+        static Transform Characters(string name, GameObject parent)
+        {
+            GameObject holder = Child(name, parent);
+            for (int i = 0; i < 9; i++) Model("character" + i, holder, typeof(Striker));
+            Child("stage", holder);
+            return holder.transform;
+        }
+
         // A category tab: a button whose first child shows its label.
         static Button Tab(string name, GameObject parent)
         {

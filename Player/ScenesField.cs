@@ -199,16 +199,7 @@ namespace Player
         // A player's model as PlayerIndexController hands it out: the pads that the ball may hit for an LBW.
         static Striker StrikerPrefab(string name)
         {
-            GameObject model = new GameObject(name, typeof(Animator), typeof(NavMeshAgent), typeof(PlayerCustomizedSlots));
-            PlayerCustomizedSlots slots = model.GetComponent<PlayerCustomizedSlots>();
-            foreach (string part in new[] { "shirt", "pant", "shoe", "bat", "body" }) Child(part, model, typeof(MeshRenderer));
-            slots.shirt = model.transform.Find("shirt").gameObject;
-            slots.pant = model.transform.Find("pant").gameObject;
-            slots.shoe = model.transform.Find("shoe").gameObject;
-            slots.bat = model.transform.Find("bat").gameObject;
-            slots.body = model.transform.Find("body").gameObject;
-            slots.rightHand = Child("rightHand", model);
-            Child("naturalBat", slots.rightHand);
+            GameObject model = Model(name, null, typeof(NavMeshAgent));
             Striker striker = model.AddComponent<Striker>();
             striker.padCollider1 = Pad("pad1", model, 0.08f);
             striker.padCollider2 = Pad("pad2", model, -0.08f);

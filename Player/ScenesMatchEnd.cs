@@ -9,9 +9,6 @@ namespace Player
 {
     public static partial class SceneTable
     {
-        // The avatars a player or bot can have (the nine models of player creation).
-        const int Avatars = 9;
-
         static void MatchEnd()
         {
             Hud();
@@ -41,6 +38,7 @@ namespace Player
             pvp.winnerChestSingleStar = Hidden<ParticleSystem>("winnerChestSingleStar", go);
             pvp.singleStarFullScreen = Hidden<ParticleSystem>("singleStarFullScreen", go);
             pvp.winnerCharactersHolder = Characters("winnerCharactersHolder", go);
+            pvp.winnerCharactersHolder.gameObject.SetActive(false);
             pvp.loserCharacterHolder = Characters("loserCharacterHolder", go);
 
             // The winner's image falls in on its entry, the coins fly on the coin image's showing, the chest comes on its entry.
@@ -62,28 +60,6 @@ namespace Player
             pvp.watchVideo = Child("watchVideo", pvp.watchPanel, typeof(Image), typeof(Button)).GetComponent<Button>();
             pvp.claimButton = Hidden<Button>("claimButton", buttons);
             return pvp;
-        }
-
-        // A holder of the avatars' batsmen, one a avatar index, and the stage they stand on as its last child.
-        static Transform Characters(string name, GameObject parent)
-        {
-            GameObject holder = Panel(name, parent);
-            for (int i = 0; i < Avatars; i++)
-            {
-                GameObject model = Panel("character" + i, holder);
-                model.AddComponent<Animator>();
-                PlayerCustomizedSlots slots = model.AddComponent<PlayerCustomizedSlots>();
-                slots.shirt = Child("shirt", model, typeof(MeshRenderer));
-                slots.pant = Child("pant", model, typeof(MeshRenderer));
-                slots.shoe = Child("shoe", model, typeof(MeshRenderer));
-                slots.bat = Child("bat", model, typeof(MeshRenderer));
-                slots.body = Child("body", model, typeof(MeshRenderer));
-                slots.rightHand = Child("rightHand", model);
-                Child("naturalBat", slots.rightHand);
-                model.AddComponent<Striker>();
-            }
-            Child("stage", holder);
-            return holder.transform;
         }
 
         // A clip's event on an animator's object: its AnimationEventCall passes it on to the listener.

@@ -110,18 +110,7 @@ namespace Player
             for (int i = 0; i < 6; i++) ShopTile(holder, i);
             GameObject models = Child("playerFbxHolder", shop.gameObject);
             shop.playerFbxHolder = models.transform;
-            for (int i = 0; i < 9; i++)
-            {
-                GameObject model = Child("model" + i, models, typeof(Animator), typeof(PlayerCustomizedSlots));
-                PlayerCustomizedSlots slots = model.GetComponent<PlayerCustomizedSlots>();
-                slots.shirt = Child("shirt", model, typeof(MeshRenderer));
-                slots.pant = Child("pant", model, typeof(MeshRenderer));
-                slots.shoe = Child("shoe", model, typeof(MeshRenderer));
-                slots.bat = Child("bat", model, typeof(MeshRenderer));
-                slots.body = Child("body", model, typeof(MeshRenderer));
-                slots.rightHand = Child("rightHand", model);
-                Child("naturalBat", slots.rightHand);
-            }
+            for (int i = 0; i < 9; i++) Model("model" + i, models);
             GameObject buyPanel = Panel("buyPanel", shop.gameObject);
             shop.buyButton = Child("buyButton", buyPanel, typeof(Image), typeof(Button)).GetComponent<Button>();
             Child("coinImage", buyPanel, typeof(Image));
