@@ -25,9 +25,9 @@ namespace Player
             { "MainMenu", MainMenu },
             { "SubscriptionScene", Subscription },
             { "UserInfoScene", () => new GameObject("FetchUserInfo", typeof(FetchUserInfo)) },
-            // The tutorial match's content comes with the gameplay scenes.
-            { "FieldSetUpTutorial", () => { } },
             { "FieldSetUpSinglePlayer", QuickMatch },
+            { "FieldSetUp", FieldSetUp },
+            { "FieldSetUpTutorial", FieldSetUpTutorial },
         };
 
         public static void Build(string name)

@@ -199,6 +199,14 @@ namespace Player
         // A player's model as PlayerIndexController hands it out: the pads that the ball may hit for an LBW.
         static Striker StrikerPrefab(string name)
         {
+            Striker striker = StrikerModel(name);
+            EngineLoop.Prefab(striker.gameObject);
+            return striker;
+        }
+
+        // The model itself, for a scene that holds its batsman (FieldSetUp, the tutorial).
+        static Striker StrikerModel(string name)
+        {
             GameObject model = new GameObject(name, typeof(Animator), typeof(NavMeshAgent), typeof(PlayerCustomizedSlots));
             PlayerCustomizedSlots slots = model.GetComponent<PlayerCustomizedSlots>();
             foreach (string part in new[] { "shirt", "pant", "shoe", "bat", "body" }) Child(part, model, typeof(MeshRenderer));
@@ -212,7 +220,6 @@ namespace Player
             Striker striker = model.AddComponent<Striker>();
             striker.padCollider1 = Pad("pad1", model, 0.08f);
             striker.padCollider2 = Pad("pad2", model, -0.08f);
-            EngineLoop.Prefab(model);
             return striker;
         }
 

@@ -5,6 +5,7 @@
 using System;
 using TMPro;
 using UnityEngine;
+using UnityEngine.AI;
 using UnityEngine.UI;
 
 namespace Player
@@ -14,15 +15,17 @@ namespace Player
         // The bot (or PvP) match: TestSim_GM drives BattingMinigameController ball by ball.
         static void FieldSetUp()
         {
-            GameObject minigame = new GameObject("BattingMinigameController");
-            GameObject[] phases = PhaseHolders(minigame);
+            GameObject root = Field(typeof(BattingMinigameController));
+            GameObject[] phases = PhaseHolders(root);
+            SceneBatsman();
             GameObject canvas = new GameObject("MinigameCanvas", typeof(Canvas));
             MinigameUIController hud = MinigameHud(canvas);
             GollyBoard(canvas);
-            new GameObject("ChaterAppController", typeof(ChaterAppController)).GetComponent<ChaterAppController>().chatPanel = Panel("chatPanel", canvas);
+            Chat(canvas);
 
-            BattingMinigameController controller = minigame.AddComponent<BattingMinigameController>();
+            BattingMinigameController controller = root.GetComponent<BattingMinigameController>();
             controller.minigameUIController = hud;
+            controller.cameraManager = root.GetComponent<RunTimeData>().cameraAnimManager;
             TestSim_GM sim = new GameObject("TestSim_GM").AddComponent<TestSim_GM>();
             sim.battingMinigame = controller;
 
@@ -33,6 +36,7 @@ namespace Player
             one.countImage = CountDown(canvas, out one.countDownSprite);
             one.minigameUi = hud;
             one.testSimV2 = sim;
+            one.npc = Npcs();
             BowlingInteraction1 bowling = Child("bowlingInteraction", phases[0], typeof(BowlingInteraction1)).GetComponent<BowlingInteraction1>();
             one.bowlingInteractionObj = bowling.gameObject;
             one.bowlingQualityMeter = bowling.bowlingQualityMeter = QualityMeter(canvas);
@@ -43,7 +47,10 @@ namespace Player
             PhaseTwoController two = phases[1].AddComponent<PhaseTwoController>();
             two.minigameUIController = hud;
             two.myCanvas = canvas.GetComponent<Canvas>();
-            SlingUi(canvas, out two.loftedBtn, out two.leftButton, out two.rightButton, out two.middleButton, out two.arrow, out two.arrowAnimator);
+            two.loftedBtn = (RectTransform)one.loftedBtn.transform;
+            SlingShot(canvas, out two.slingShotCamera, out two.sling, out two.anchor, out two.anchorBase, out two.leftGulti, out two.rightGulti);
+            ShotButtons(canvas, out two.leftButton, out two.rightButton, out two.middleButton);
+            two.arrow = Child("arrow", canvas, typeof(Image)).GetComponent<RectTransform>();
 
             phases[2].AddComponent<PhaseThreeController>();
 
@@ -61,15 +68,17 @@ namespace Player
         // player through batting, the super stack and bowling, and ends at home.
         static void FieldSetUpTutorial()
         {
-            GameObject minigame = new GameObject("BattingMinigameTutorial");
-            GameObject[] phases = PhaseHolders(minigame);
+            GameObject root = Field(typeof(BattingMinigameTutorial));
+            GameObject[] phases = PhaseHolders(root);
+            SceneBatsman();
             GameObject canvas = new GameObject("MinigameCanvas", typeof(Canvas));
             MinigameUIController hud = MinigameHud(canvas);
             GollyBoard(canvas);
-            new GameObject("ChaterAppController", typeof(ChaterAppController)).GetComponent<ChaterAppController>().chatPanel = Panel("chatPanel", canvas);
+            Chat(canvas);
 
-            BattingMinigameTutorial controller = minigame.AddComponent<BattingMinigameTutorial>();
+            BattingMinigameTutorial controller = root.GetComponent<BattingMinigameTutorial>();
             controller.minigameUIController = hud;
+            controller.cameraManager = root.GetComponent<RunTimeData>().cameraAnimManager;
             TestSim_Tutorial sim = new GameObject("TestSim_Tutorial").AddComponent<TestSim_Tutorial>();
             sim.battingMinigame = controller;
             MinigameTutorialController tutorial = TutorialPanel(canvas, hud);
@@ -87,13 +96,17 @@ namespace Player
             one.dropZone = Child("dropZone", canvas, typeof(Image), typeof(Animator)).GetComponent<RectTransform>();
             one.pitchAngleArrow = Child("pitchAngleArrow", canvas, typeof(Image)).GetComponent<RectTransform>();
             one.ballCollisionPlane = Panel("ballCollisionPlane", phases[0]);
+            one.npc = Npcs();
             one.tutorial = tutorial;
 
             PhaseTwoTutorial two = phases[1].AddComponent<PhaseTwoTutorial>();
             two.minigameUIController = hud;
             two.myCanvas = canvas.GetComponent<Canvas>();
             two.tutorial = tutorial;
-            SlingUi(canvas, out two.loftedBtn, out two.leftButton, out two.rightButton, out two.middleButton, out two.arrow, out two.arrowAnimator);
+            two.loftedBtn = (RectTransform)one.loftedBtn.transform;
+            SlingShot(canvas, out two.slingShotCamera, out two.sling, out two.anchor, out two.anchorBase, out two.leftGulti, out two.rightGulti);
+            ShotButtons(canvas, out two.leftButton, out two.rightButton, out two.middleButton);
+            two.arrow = Child("arrow", canvas, typeof(Image)).GetComponent<RectTransform>();
 
             phases[2].AddComponent<PhaseThreeTutorial>().tutorial = tutorial;
 
@@ -146,6 +159,21 @@ namespace Player
             bowling.goodLengthImage = Child("goodLengthImage", lengths, typeof(Image)).GetComponent<Image>();
             bowling.halfLengthImage = Child("halfLengthImage", lengths, typeof(Image)).GetComponent<Image>();
             return bowling;
+        }
+
+        // The in-match chat: its panel and the bubble that shows one of the fifteen emojis.
+        static void Chat(GameObject canvas)
+        {
+            ChaterAppController chat = new GameObject("ChaterAppController", typeof(ChaterAppController)).GetComponent<ChaterAppController>();
+            chat.chatPanel = Panel("chatPanel", canvas);
+            chat.messageBubble = Panel("messageBubble", canvas);
+            chat.messageSprites = Sprites(15);
+        }
+
+        // The batsman these scenes hold (their drivers create none): a player's model, the batsman holder's first child.
+        static void SceneBatsman()
+        {
+            StrikerModel("striker").transform.SetParent(GameObject.Find("batsman").transform, false);
         }
 
         // The minigame controller's children in the order its Awake reads them: phases one to four, the appeal.
@@ -242,16 +270,49 @@ namespace Player
             return meter;
         }
 
-        // The sling's screen parts: the loft button, the three shot buttons under one holder, the aim arrow.
-        static void SlingUi(GameObject canvas, out RectTransform lofted, out Button left, out Button right, out Button middle, out RectTransform arrow, out Animator arrowAnimator)
+        // The sling: its camera and the collider it aims at, the sling (its first child the pull's particles), the
+        // anchor and, beside it, the base (a straight pull down aims at 90 degrees), the two rubber bands.
+        static void SlingShot(GameObject canvas, out Camera camera, out Transform sling, out Transform anchor, out Transform anchorBase, out LineRenderer left, out LineRenderer right)
         {
-            lofted = Child("loftedButton", canvas, typeof(Image), typeof(Animator)).GetComponent<RectTransform>();
+            GameObject holder = new GameObject("slingShot");
+            camera = SlingCamera(holder);
+            sling = Child("sling", holder, typeof(Image)).transform;
+            Child("slingParticle", sling.gameObject, typeof(ParticleSystem));
+            anchor = Child("anchor", holder).transform;
+            anchor.position = SlingAnchor;
+            anchorBase = Child("anchorBase", holder).transform;
+            anchorBase.position = SlingAnchor + new Vector3(100f, 0f, 0f);
+            left = Child("leftGulti", holder, typeof(LineRenderer)).GetComponent<LineRenderer>();
+            right = Child("rightGulti", holder, typeof(LineRenderer)).GetComponent<LineRenderer>();
+        }
+
+        // The three shot buttons share one holder, which phase two hides.
+        static void ShotButtons(GameObject canvas, out Button left, out Button right, out Button middle)
+        {
             GameObject holder = Child("shotButtons", canvas);
             left = Child("leftButton", holder, typeof(Image), typeof(Button)).GetComponent<Button>();
             right = Child("rightButton", holder, typeof(Image), typeof(Button)).GetComponent<Button>();
             middle = Child("middleButton", holder, typeof(Image), typeof(Button)).GetComponent<Button>();
-            arrow = Child("arrow", canvas, typeof(Image)).GetComponent<RectTransform>();
-            arrowAnimator = Child("arrowAnimator", canvas, typeof(Animator)).GetComponent<Animator>();
+        }
+
+        // The street's passers-by: two people (the holder's first children) and the animals.
+        static NPCBehaviourController Npcs()
+        {
+            GameObject npcs = new GameObject("npcHolder");
+            Child("npc1", npcs, typeof(Animator), typeof(NavMeshAgent), typeof(NPCController));
+            Child("npc2", npcs, typeof(Animator), typeof(NavMeshAgent), typeof(NPCController));
+            NPCBehaviourController holder = npcs.AddComponent<NPCBehaviourController>();
+            holder.murgi = Child("murgi", npcs, typeof(NavMeshAgent), typeof(Animator), typeof(MurgiController)).GetComponent<MurgiController>();
+            holder.murgi1 = Child("murgi1", npcs, typeof(NavMeshAgent), typeof(Animator), typeof(MurgiController)).GetComponent<MurgiController>();
+            holder.doggy = Child("doggy", npcs, typeof(NavMeshAgent), typeof(Animator), typeof(DoggyController)).GetComponent<DoggyController>();
+            // They walk between five places along the street.
+            holder.locations = new Transform[5];
+            for (int i = 0; i < 5; i++)
+            {
+                holder.locations[i] = Child("location" + i, npcs).transform;
+                holder.locations[i].position = new Vector3(-15f + 7f * i, 0f, 6f);
+            }
+            return holder;
         }
 
         // The presentation panel: four/six (its parent's fourth child the singles sprite, fifth the run text), out
