@@ -28,6 +28,7 @@ namespace Player
             { "FieldSetUpSinglePlayer", QuickMatch },
             { "FieldSetUp", FieldSetUp },
             { "FieldSetUpTutorial", FieldSetUpTutorial },
+            { "MatchEndScene", QuickMatchEndScene },
         };
 
         public static void Build(string name)
