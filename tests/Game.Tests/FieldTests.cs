@@ -1,0 +1,105 @@
+// G1-G4: the bot match in FieldSetUp, bowling, the field setup and appeals, the tutorial match.
+using Player;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace Game.Tests
+{
+    public class FieldTests
+    {
+        readonly ITestOutputHelper output;
+        public FieldTests(ITestOutputHelper output) { this.output = output; }
+
+        // The created player's bot match, entered as the toss leaves it: PvP against a bot, the player's turn first.
+        internal static Play BotMatch()
+        {
+            Play play = HomeTests.Home();
+            GameController game = GameController.Controller();
+            game.IsPVP = true;
+            game.IsBotMatch = true;
+            game.DataManager.GameLocation.CurrentSelectedLocation = "MIRPUR";
+            GamesparksManager.SparkManager().NextPlayerId = GamesparksManager.SparkManager().PlayerId();
+            game.DataManager.SelectBot();
+            SceneManager.LoadScene("FieldSetUp");
+            play.Do("wait 1");
+            return play;
+        }
+
+        // Watches the bowled ball and plays the drag as it nears the batsman.
+        internal static void Bat(Play play, string drag)
+        {
+            for (int i = 0; i < 30 * 30; i++)
+            {
+                Ball ball = RunTimeData.instance.Ball;
+                if (ball.Delivered && !ball.IsHit && ball.transform.position.x > 2.3f) { play.Do(drag); break; }
+                play.Runner.Frame();
+            }
+            for (int i = 0; i < 30 * 30 && RunTimeData.instance.Ball.Delivered; i++) play.Runner.Frame();
+        }
+
+        // G1: the player bats first; a ball left alone hits the stumps, five drags hit the side wall's one-run zone;
+        // after six legal balls the bot bats its six through TryLuck, and the score board ends the game.
+        [Fact]
+        public void ABotMatchPlayedBySlingDragsEndsInTheMatchEnd()
+        {
+            using (Play play = BotMatch())
+            {
+                Random.InitState(2);
+                Leave(play);
+                for (int i = 1; i < 6; i++) Bat(play, "drag 640 464 640 300");
+                Assert.Equal("ballText0: W", Runner.Show("ballText0"));
+                Assert.Equal("runText: 5", Runner.Show("runText"));
+                for (int f = 0; f < 30 * 120 && play.Scene == "FieldSetUp"; f++) play.Runner.Frame();
+
+                Assert.Equal("MatchEndScene", play.Scene);
+                EndPanelInfo info = GameController.Controller().GetEndPanelInfo();
+                Assert.Equal(new[] { -1, 1, 1, 1, 1, 1 }, info.runPerBall);
+                Assert.Equal(4, info.playerRuns);
+                Assert.Equal(1, info.playerWickets);
+                Assert.Equal(info.playerRuns > info.opponentsRuns, info.playerWon);
+                Assert.Contains("Scene loaded: FieldSetUp", play.Log());
+            }
+        }
+
+        // The innings changes after six legal balls: the turn passes to the bot, whose shots need no drag.
+        [Fact]
+        public void AfterSixLegalBallsTheBotBats()
+        {
+            using (Play play = BotMatch())
+            {
+                for (int i = 0; i < 6; i++) Leave(play);
+                Assert.False(GamesparksManager.SparkManager().IsMyTurn());
+                Assert.Equal(6, GollyUIController.gollyUIController.Ball);
+                Leave(play);
+                Assert.Equal(1, GollyUIController.gollyUIController.BallBot);
+                Assert.Equal(6, GollyUIController.gollyUIController.Ball);
+            }
+        }
+
+        // Bowled: the ball left alone breaks the stumps through their collider, and the board marks a wicket.
+        [Fact]
+        public void ABallThatHitsTheStumpsIsBowled()
+        {
+            using (Play play = BotMatch())
+            {
+                Random.InitState(2);
+                StampController stumps = RunTimeData.instance.StampController;
+                for (int f = 0; f < 30 * 30 && !stumps.StampBroken; f++) play.Runner.Frame();
+                Assert.True(stumps.StampBroken);
+                Assert.False(RunTimeData.instance.Ball.IsHit);
+                Leave(play);
+                Assert.Equal("ballText0: W", Runner.Show("ballText0"));
+                Assert.Contains("Analytics: Wickets_Taken", play.Log());
+            }
+        }
+
+        // Lets a bowled ball go by: waits for its delivery, then for the next ball.
+        static void Leave(Play play)
+        {
+            for (int f = 0; f < 30 * 30 && !RunTimeData.instance.Ball.Delivered; f++) play.Runner.Frame();
+            for (int f = 0; f < 30 * 30 && RunTimeData.instance.Ball.Delivered; f++) play.Runner.Frame();
+        }
+    }
+}
