@@ -29,6 +29,10 @@ namespace Player
             EngineLoop.SharedAssets[typeof(FieldingPosition)] = Asset<FieldingPosition>("FieldingPosition");
 
             Solid("ground", null, new Vector3(0f, -0.5f, 0f), new Vector3(200f, 1f, 200f));
+            // The street's walls behind the score zones: a ball that stays low bounces off them.
+            Solid("wallLeft", null, new Vector3(-3f, 1.5f, 7.75f), new Vector3(42f, 3f, 0.5f));
+            Solid("wallRight", null, new Vector3(-3f, 1.5f, -7.75f), new Vector3(42f, 3f, 0.5f));
+            Solid("wallEnd", null, new Vector3(-19.75f, 1.5f, 0f), new Vector3(0.5f, 3f, 15f));
             GameObject pitch = Solid("PitchCollider", null, new Vector3(0f, -0.04f, 0f), new Vector3(16f, 0.1f, 3f));
             pitch.GetComponent<BoxCollider>().material = new PhysicMaterial { name = "pitch", bounciness = 0.6f };
             ZoneController zone = pitch.AddComponent<ZoneController>();

@@ -295,6 +295,7 @@ namespace UnityEngine
                 foreach (MonoBehaviour b in Running()) if (b.started) Message(b, "FixedUpdate");
                 foreach (Rigidbody body in FindAll(typeof(Rigidbody), false).Cast<Rigidbody>().ToList()) body.Integrate(Time.fixedDeltaTime);
             }
+            foreach (Rigidbody body in FindAll(typeof(Rigidbody), false).Cast<Rigidbody>().ToList()) body.Interpolate(fixedAccumulator / Time.fixedDeltaTime);
 
             foreach (MonoBehaviour b in Running())
             {

@@ -271,11 +271,26 @@ namespace UnityEngine
 
         internal void Integrate(float dt)
         {
+            if (showing && transform.position == shown) transform.position = stepTo;
+            showing = false;
             if (isKinematic || constraints == RigidbodyConstraints.FreezeAll) { force = Vector3.zero; return; }
             Vector3 acceleration = force / mass + (useGravity ? Physics.gravity : Vector3.zero);
             velocity = (velocity + acceleration * dt) * Math.Max(0f, 1f - drag * dt);
             force = Vector3.zero;
+            stepFrom = transform.position;
             Physics.Move(this, dt);
+            stepTo = transform.position;
+        }
+
+        // Interpolate: between fixed steps the frame shows the body where it is at the frame's time, one step behind.
+        Vector3 stepFrom, stepTo, shown;
+        bool showing;
+        internal void Interpolate(float alpha)
+        {
+            if (interpolation != RigidbodyInterpolation.Interpolate || isKinematic || transform.position != (showing ? shown : stepTo)) return;
+            shown = Vector3.Lerp(stepFrom, stepTo, alpha);
+            transform.position = shown;
+            showing = true;
         }
     }
 }

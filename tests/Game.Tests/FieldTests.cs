@@ -95,6 +95,33 @@ namespace Game.Tests
             }
         }
 
+        // G4: a first start's creation plays the tutorial match: the player taps through its messages, plays the
+        // sling as each ball nears, uses the super stack, and its stack shot off the walls offers bowling or home.
+        [Fact]
+        public void TheTutorialMatchTeachesTheSlingAndTheSuperStackAndGoesHome()
+        {
+            using (Play play = HomeTests.CreatePlayer())
+            {
+                play.Do("click buttonContinue");
+                Random.InitState(2);
+                for (int f = 0; f < 30 * 120 && Runner.Find("gotoBowlingButton") == null; f++)
+                {
+                    play.Runner.Frame();
+                    Ball ball = RunTimeData.instance.Ball;
+                    UnityEngine.UI.Button stack = Runner.Find("SpecialShotButton")?.GetComponent<UnityEngine.UI.Button>();
+                    if (Runner.Find("tapToContinueButton") != null) play.Do("click tapToContinueButton");
+                    else if (stack != null && stack.interactable && Runner.Find("PhaseOne") != null) play.Do("click SpecialShotButton");
+                    else if (Runner.Find("PhaseTwo") != null && ball.Delivered && !ball.IsHit && ball.transform.position.x > 2.3f && ball.transform.position.x < 3f)
+                        play.Do("drag 640 464 600 400");
+                }
+                Assert.Equal("dialogueText: Great stack shot mate! Lets move on to bowling", Runner.Show("dialogueText"));
+                Assert.Contains(" + ", Runner.Show("showRunText"));
+                play.Do("click keepBattingButton", "wait 2");
+                Assert.Equal("HomeScene", play.Scene);
+                Assert.Contains("Analytics: Tutorial_Skip", play.Log());
+            }
+        }
+
         // Lets a bowled ball go by: waits for its delivery, then for the next ball.
         static void Leave(Play play)
         {
