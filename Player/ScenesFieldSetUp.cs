@@ -23,6 +23,7 @@ namespace Player
             GollyBoard(canvas);
             Chat(canvas);
 
+            root.GetComponent<FielderManager>().miniMap = Minimap(hud);
             BattingMinigameController controller = root.GetComponent<BattingMinigameController>();
             controller.minigameUIController = hud;
             controller.cameraManager = root.GetComponent<RunTimeData>().cameraAnimManager;
@@ -76,6 +77,7 @@ namespace Player
             GollyBoard(canvas);
             Chat(canvas);
 
+            root.GetComponent<FielderManager>().miniMap = Minimap(hud);
             BattingMinigameTutorial controller = root.GetComponent<BattingMinigameTutorial>();
             controller.minigameUIController = hud;
             controller.cameraManager = root.GetComponent<RunTimeData>().cameraAnimManager;
@@ -195,7 +197,16 @@ namespace Player
             return hud;
         }
 
-        // The custom field setup: nine draggable fielders on a small map (child 0/0), the presets and apply/close.
+        // The minimap of the fielders (the HUD's minimap), shown when a field setup is applied.
+        static Minimap Minimap(MinigameUIController hud)
+        {
+            Minimap map = Child("miniMap", hud.gameObject, typeof(Animator), typeof(Minimap)).GetComponent<Minimap>();
+            hud.minimap = map.gameObject;
+            return map;
+        }
+
+        // The custom field setup: nine draggable fielders on a small map (child 0/0), the presets and apply/close; its
+        // positions come from the field's setup controller.
         static CustomFieldSetupController CustomFieldSetup(GameObject parent)
         {
             GameObject go = Child("CustomFieldSetupController", parent, typeof(Animator));
@@ -210,6 +221,7 @@ namespace Player
             fs.aggressive1 = Preset("aggressive1"); fs.aggressive2 = Preset("aggressive2"); fs.aggressive3 = Preset("aggressive3"); fs.aggressive4 = Preset("aggressive4");
             fs.defensive1 = Preset("defensive1"); fs.defensive2 = Preset("defensive2"); fs.defensive3 = Preset("defensive3"); fs.defensive4 = Preset("defensive4");
             fs.ordinary1 = Preset("ordinary1"); fs.ordinary2 = Preset("ordinary2"); fs.ordinary3 = Preset("ordinary3"); fs.ordinary4 = Preset("ordinary4");
+            fs.fsetupController = GameObject.Find("fieldSetup");
             fs.applyBtn = Preset("applyBtn");
             fs.closeBtn = Preset("closeBtn");
             return fs;

@@ -122,6 +122,24 @@ namespace Game.Tests
             }
         }
 
+        // G3: the field setup button opens the custom setup; a preset and apply move the fielders there, and the
+        // bowler's setup stays for the next ball.
+        [Fact]
+        public void ACustomFieldSetupPresetMovesTheFielders()
+        {
+            using (Play play = BotMatch())
+            {
+                Vector2[] preset = (Vector2[])Object.FindObjectOfType<FieldPosSetUpController>().GetDefensiveSetup(1).Clone();
+                play.Do("click customFsButton", "wait 1", "click defensive2", "click applyBtn", "wait 1");
+                Fielder[] fielders = RunTimeData.instance.FielderManager.getAllFielders();
+                for (int i = 0; i < fielders.Length; i++)
+                    Assert.True(Vector2.Distance(preset[i], new Vector2(fielders[i].transform.position.x, fielders[i].transform.position.z)) < 0.5f, i + ": " + fielders[i].transform.position);
+                Assert.Equal("miniMap: active", Runner.Show("miniMap"));
+                Bat(play, "drag 640 464 640 300");
+                Assert.True(Vector2.Distance(preset[0], new Vector2(fielders[0].transform.position.x, fielders[0].transform.position.z)) < 0.5f);
+            }
+        }
+
         // Lets a bowled ball go by: waits for its delivery, then for the next ball.
         static void Leave(Play play)
         {
