@@ -16,6 +16,13 @@ namespace Game.Tests
         internal static Play BotMatch()
         {
             Play play = HomeTests.Home();
+            EnterAsTheTossLeavesIt();
+            play.Do("wait 1");
+            return play;
+        }
+
+        static void EnterAsTheTossLeavesIt()
+        {
             GameController game = GameController.Controller();
             game.IsPVP = true;
             game.IsBotMatch = true;
@@ -23,8 +30,6 @@ namespace Game.Tests
             GamesparksManager.SparkManager().NextPlayerId = GamesparksManager.SparkManager().PlayerId();
             game.DataManager.SelectBot();
             SceneManager.LoadScene("FieldSetUp");
-            play.Do("wait 1");
-            return play;
         }
 
         // Watches the bowled ball and plays the drag as it nears the batsman.
@@ -137,6 +142,31 @@ namespace Game.Tests
                 Assert.Equal("miniMap: active", Runner.Show("miniMap"));
                 Bat(play, "drag 640 464 640 300");
                 Assert.True(Vector2.Distance(preset[0], new Vector2(fielders[0].transform.position.x, fielders[0].transform.position.z)) < 0.5f);
+            }
+        }
+
+        // G2: with the match driver on the bowling side (its inspector flag), the player taps the pitch for the drop
+        // zone, taps again to start the run-up and taps the quality meter; the meter's indicator moves only by its
+        // clip, so it reads a slow ball; the bot bats it.
+        [Fact]
+        public void ThePlayerBowlsByTapsOnThePitchAndTheQualityMeter()
+        {
+            using (Play play = HomeTests.Home())
+            {
+                EnterAsTheTossLeavesIt();
+                play.Runner.Frame();
+                Object.FindObjectOfType<TestSim_GM>().isBattingMinigame = false;
+                for (int f = 0; f < 30 * 10 && Runner.Find("ballCollisionPlane") == null; f++) play.Runner.Frame();
+                play.Do("drag 640 300 660 300");
+                Assert.Equal("pitchAngleArrow: active", Runner.Show("pitchAngleArrow"));
+                play.Do("wait 0.5", "drag 640 300 640 300");
+                Assert.Equal("bowlingQualityMeter: active", Runner.Show("bowlingQualityMeter"));
+                play.Do("wait 0.3", "drag 640 300 640 300");
+                Assert.Equal("qualityText: Slow Ball", Runner.Show("qualityText"));
+                play.Do("wait 2");
+                Assert.True(RunTimeData.instance.Ball.Delivered);
+                for (int f = 0; f < 30 * 30 && RunTimeData.instance.Ball.Delivered; f++) play.Runner.Frame();
+                Assert.NotEqual("ballText0: ", Runner.Show("ballText0"));
             }
         }
 
