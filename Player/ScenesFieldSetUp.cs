@@ -147,11 +147,11 @@ namespace Player
             return tutorial;
         }
 
-        // The sling bowling panel: the pointer's start (its first child the start image) and end, the three length
-        // images under the blinking holder.
+        // The sling bowling panel, hidden while the player bats: the pointer's start (its first child the start image)
+        // and end, the three length images under the blinking holder.
         static SlingShotBowlingController SlingBowling(GameObject canvas)
         {
-            GameObject go = Child("SlingShotBowlingController", canvas);
+            GameObject go = Panel("SlingShotBowlingController", canvas);
             SlingShotBowlingController bowling = go.AddComponent<SlingShotBowlingController>();
             bowling.pointerStart = Child("pointerStart", go, typeof(LineRenderer)).transform;
             Child("startImage", bowling.pointerStart.gameObject, typeof(Image));

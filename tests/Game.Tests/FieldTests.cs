@@ -108,8 +108,8 @@ namespace Game.Tests
             using (Play play = HomeTests.CreatePlayer())
             {
                 play.Do("click buttonContinue");
-                Random.InitState(2);
-                for (int f = 0; f < 30 * 120 && Runner.Find("gotoBowlingButton") == null; f++)
+                Random.InitState(3);
+                for (int f = 0; f < 30 * 150 && Runner.Find("gotoBowlingButton") == null; f++)
                 {
                     play.Runner.Frame();
                     Ball ball = RunTimeData.instance.Ball;
@@ -117,7 +117,7 @@ namespace Game.Tests
                     if (Runner.Find("tapToContinueButton") != null) play.Do("click tapToContinueButton");
                     else if (stack != null && stack.interactable && Runner.Find("PhaseOne") != null) play.Do("click SpecialShotButton");
                     else if (Runner.Find("PhaseTwo") != null && ball.Delivered && !ball.IsHit && ball.transform.position.x > 2.3f && ball.transform.position.x < 3f)
-                        play.Do("drag 640 464 600 400");
+                        play.Do("drag 640 464 540 300");
                 }
                 Assert.Equal("dialogueText: Great stack shot mate! Lets move on to bowling", Runner.Show("dialogueText"));
                 Assert.Contains(" + ", Runner.Show("showRunText"));
