@@ -74,6 +74,7 @@ namespace Game.Tests
         {
             using (Play play = BotMatch())
             {
+                Random.InitState(1);
                 for (int i = 0; i < 6; i++) Leave(play);
                 Assert.False(GamesparksManager.SparkManager().IsMyTurn());
                 Assert.Equal(6, GollyUIController.gollyUIController.Ball);
