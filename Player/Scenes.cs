@@ -30,13 +30,11 @@ namespace Player
             { "TossScene", Toss },
             { "LoadingScene", Loading },
             { "TournamentHomeGrand", TournamentHome },
-            // The PvP match's content comes with the gameplay scenes; its emoji panel is here.
-            { "FieldSetUp", MatchChat },
             { "UserInfoScene", () => new GameObject("FetchUserInfo", typeof(FetchUserInfo)) },
             { "MatchEndScene", MatchEnd },
-            // The tutorial match's content comes with the gameplay scenes.
-            { "FieldSetUpTutorial", () => { } },
             { "FieldSetUpSinglePlayer", QuickMatch },
+            { "FieldSetUp", FieldSetUp },
+            { "FieldSetUpTutorial", FieldSetUpTutorial },
         };
 
         public static void Build(string name)
