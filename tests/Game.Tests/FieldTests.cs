@@ -44,24 +44,24 @@ namespace Game.Tests
             for (int i = 0; i < 30 * 30 && RunTimeData.instance.Ball.Delivered; i++) play.Runner.Frame();
         }
 
-        // G1: the player bats first; a ball left alone hits the stumps, five drags hit the side wall's one-run zone;
+        // G1: the player bats first; a ball left alone hits the stumps, five drags hit the side wall's one-run zone or a six;
         // after six legal balls the bot bats its six through TryLuck, and the score board ends the game.
         [Fact]
         public void ABotMatchPlayedBySlingDragsEndsInTheMatchEnd()
         {
             using (Play play = BotMatch())
             {
-                Random.InitState(2);
+                Random.InitState(9);
                 Leave(play);
                 for (int i = 1; i < 6; i++) Bat(play, "drag 640 464 640 300");
                 Assert.Equal("ballText0: W", Runner.Show("ballText0"));
-                Assert.Equal("runText: 5", Runner.Show("runText"));
+                Assert.Equal("runText: 10", Runner.Show("runText"));
                 for (int f = 0; f < 30 * 120 && play.Scene == "FieldSetUp"; f++) play.Runner.Frame();
 
                 Assert.Equal("MatchEndScene", play.Scene);
                 EndPanelInfo info = GameController.Controller().GetEndPanelInfo();
-                Assert.Equal(new[] { -1, 1, 1, 1, 1, 1 }, info.runPerBall);
-                Assert.Equal(4, info.playerRuns);
+                Assert.Equal(new[] { -1, 1, 1, 1, 1, 6 }, info.runPerBall);
+                Assert.Equal(9, info.playerRuns);
                 Assert.Equal(1, info.playerWickets);
                 Assert.Equal(info.playerRuns > info.opponentsRuns, info.playerWon);
                 Assert.Contains("Scene loaded: FieldSetUp", play.Log());
@@ -90,7 +90,7 @@ namespace Game.Tests
         {
             using (Play play = BotMatch())
             {
-                Random.InitState(2);
+                Random.InitState(9);
                 StampController stumps = RunTimeData.instance.StampController;
                 for (int f = 0; f < 30 * 30 && !stumps.StampBroken; f++) play.Runner.Frame();
                 Assert.True(stumps.StampBroken);
@@ -125,6 +125,26 @@ namespace Game.Tests
                 play.Do("click keepBattingButton", "wait 2");
                 Assert.Equal("HomeScene", play.Scene);
                 Assert.Contains("Analytics: Tutorial_Skip", play.Log());
+            }
+        }
+
+        // G3: a ball left alone that hits the pad is appealed for LBW; the umpire gives it out, and the next ball's
+        // shot goes to the board instead of to a run-out appeal.
+        [Fact]
+        public void AnAcceptedLbwAppealLeavesTheNextBallToTheBoard()
+        {
+            using (Play play = BotMatch())
+            {
+                Random.InitState(10);
+                bool lbwOut = false;
+                for (int f = 0; f < 30 * 30 && !lbwOut; f++) { play.Runner.Frame(); lbwOut = Runner.Show("outcomeText") == "outcomeText: Out"; }
+                Assert.True(lbwOut);
+                Assert.True(RunTimeData.instance.Ball.hitOnPad);
+                Assert.False(RunTimeData.instance.StampController.StampBroken);
+                for (int f = 0; f < 30 * 30 && RunTimeData.instance.Ball.Delivered; f++) play.Runner.Frame();
+                Assert.False(RunTimeData.instance.FielderManager.AppealingOut);
+                Bat(play, "drag 640 464 640 300");
+                Assert.Equal("ballText0: 1", Runner.Show("ballText0"));
             }
         }
 

@@ -234,8 +234,8 @@ public class Striker : NewBatsman {
 
     public void ActivatePadCollider() {
         transform.localPosition = zeros;
-        padCollider1.enabled = false;
-        padCollider2.enabled = false;
+        padCollider1.enabled = true;
+        padCollider2.enabled = true;
     }
 
     public void DeactivatePadCollider() {

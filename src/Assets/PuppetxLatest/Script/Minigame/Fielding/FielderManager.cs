@@ -98,6 +98,7 @@ public class FielderManager : MonoBehaviour, ICustomFSUser {
         Fielder.forceMiss       = false;
         ballThrownToKeeperEnd   = false;
         isNonstrikerRunout      = false;
+        appealingOut            = false;
         BowlerFielding fieldSetup = RunTimeData.instance.GetBowlerFielding();
         if (fieldSetup == null) {
             if (config.isPowerPlay) {
