@@ -15,15 +15,7 @@ namespace Player
         // The bot (or PvP) match: TestSim_GM drives BattingMinigameController ball by ball.
         static void FieldSetUp()
         {
-            GameObject root = Field(typeof(BattingMinigameController));
-            GameObject[] phases = PhaseHolders(root);
-            SceneBatsman();
-            GameObject canvas = new GameObject("MinigameCanvas", typeof(Canvas));
-            MinigameUIController hud = MinigameHud(canvas);
-            GollyBoard(canvas);
-            MatchChat();
-
-            root.GetComponent<FielderManager>().miniMap = Minimap(hud);
+            GameObject root = FieldScene(typeof(BattingMinigameController), out GameObject[] phases, out GameObject canvas, out MinigameUIController hud);
             BattingMinigameController controller = root.GetComponent<BattingMinigameController>();
             controller.minigameUIController = hud;
             controller.cameraManager = root.GetComponent<RunTimeData>().cameraAnimManager;
@@ -49,7 +41,7 @@ namespace Player
             two.minigameUIController = hud;
             two.myCanvas = canvas.GetComponent<Canvas>();
             two.loftedBtn = (RectTransform)one.loftedBtn.transform;
-            SlingShot(canvas, out two.slingShotCamera, out two.sling, out two.anchor, out two.anchorBase, out two.leftGulti, out two.rightGulti);
+            SlingShot(out two.slingShotCamera, out two.sling, out two.anchor, out two.anchorBase, out two.leftGulti, out two.rightGulti);
             ShotButtons(canvas, out two.leftButton, out two.rightButton, out two.middleButton);
             two.arrow = Child("arrow", canvas, typeof(Image)).GetComponent<RectTransform>();
 
@@ -69,15 +61,7 @@ namespace Player
         // player through batting, the super stack and bowling, and ends at home.
         static void FieldSetUpTutorial()
         {
-            GameObject root = Field(typeof(BattingMinigameTutorial));
-            GameObject[] phases = PhaseHolders(root);
-            SceneBatsman();
-            GameObject canvas = new GameObject("MinigameCanvas", typeof(Canvas));
-            MinigameUIController hud = MinigameHud(canvas);
-            GollyBoard(canvas);
-            MatchChat();
-
-            root.GetComponent<FielderManager>().miniMap = Minimap(hud);
+            GameObject root = FieldScene(typeof(BattingMinigameTutorial), out GameObject[] phases, out GameObject canvas, out MinigameUIController hud);
             BattingMinigameTutorial controller = root.GetComponent<BattingMinigameTutorial>();
             controller.minigameUIController = hud;
             controller.cameraManager = root.GetComponent<RunTimeData>().cameraAnimManager;
@@ -106,7 +90,7 @@ namespace Player
             two.myCanvas = canvas.GetComponent<Canvas>();
             two.tutorial = tutorial;
             two.loftedBtn = (RectTransform)one.loftedBtn.transform;
-            SlingShot(canvas, out two.slingShotCamera, out two.sling, out two.anchor, out two.anchorBase, out two.leftGulti, out two.rightGulti);
+            SlingShot(out two.slingShotCamera, out two.sling, out two.anchor, out two.anchorBase, out two.leftGulti, out two.rightGulti);
             ShotButtons(canvas, out two.leftButton, out two.rightButton, out two.middleButton);
             two.arrow = Child("arrow", canvas, typeof(Image)).GetComponent<RectTransform>();
 
@@ -161,6 +145,21 @@ namespace Player
             bowling.goodLengthImage = Child("goodLengthImage", lengths, typeof(Image)).GetComponent<Image>();
             bowling.halfLengthImage = Child("halfLengthImage", lengths, typeof(Image)).GetComponent<Image>();
             return bowling;
+        }
+
+        // What both scenes hold on the shared field: the minigame's phase holders, the batsman, the minigame HUD with
+        // its minimap, the score board and the emoji panel.
+        static GameObject FieldScene(Type minigame, out GameObject[] phases, out GameObject canvas, out MinigameUIController hud)
+        {
+            GameObject root = Field(minigame);
+            phases = PhaseHolders(root);
+            SceneBatsman();
+            canvas = new GameObject("MinigameCanvas", typeof(Canvas));
+            hud = MinigameHud(canvas);
+            GollyBoard(canvas);
+            MatchChat();
+            root.GetComponent<FielderManager>().miniMap = Minimap(hud);
+            return root;
         }
 
         // The batsman these scenes hold (their drivers create none): a player's model, the batsman holder's first child.
@@ -275,7 +274,7 @@ namespace Player
 
         // The sling: its camera and the collider it aims at, the sling (its first child the pull's particles), the
         // anchor and, beside it, the base (a straight pull down aims at 90 degrees), the two rubber bands.
-        static void SlingShot(GameObject canvas, out Camera camera, out Transform sling, out Transform anchor, out Transform anchorBase, out LineRenderer left, out LineRenderer right)
+        static void SlingShot(out Camera camera, out Transform sling, out Transform anchor, out Transform anchorBase, out LineRenderer left, out LineRenderer right)
         {
             GameObject holder = new GameObject("slingShot");
             camera = SlingCamera(holder);

@@ -89,16 +89,7 @@ namespace Player
         // Phase two's sling: its camera and collider, the sling, its anchor and base, the rubber bands.
         static void PhaseTwoUi(PhaseTwoSinglePlayer two, PhaseOneSinglePlayer one, MinigameUIController ui)
         {
-            GameObject sling = new GameObject("slingShot");
-            two.slingShotCamera = SlingCamera(sling);
-            two.sling = Child("sling", sling, typeof(Image)).transform;
-            two.anchor = Child("anchor", sling).transform;
-            two.anchor.position = SlingAnchor;
-            // The base lies beside the anchor: a straight pull down aims the shot at 90 degrees.
-            two.anchorBase = Child("anchorBase", sling).transform;
-            two.anchorBase.position = SlingAnchor + new Vector3(100f, 0f, 0f);
-            two.leftGulti = Child("leftGulti", sling, typeof(LineRenderer)).GetComponent<LineRenderer>();
-            two.rightGulti = Child("rightGulti", sling, typeof(LineRenderer)).GetComponent<LineRenderer>();
+            SlingShot(out two.slingShotCamera, out two.sling, out two.anchor, out two.anchorBase, out two.leftGulti, out two.rightGulti);
             two.pullDownText = Child("pullDownText", ui.gameObject, typeof(Animator)).GetComponent<Animator>();
             two.loftedBtn = (RectTransform)one.loftedBtn.transform;
             two.minigameUIController = ui;
