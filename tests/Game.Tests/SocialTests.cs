@@ -26,7 +26,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void InTheMatchTheOpponentsEmojiShowsInItsBubble()
+        public void InTheMatchTheOpponentsEmojiShowsInItsBubbleAndATappedOneIsSent()
         {
             using (Play play = MapTests.MatchMaking())
             {
@@ -38,6 +38,10 @@ namespace Game.Tests
                 Assert.Equal("sprite3", Runner.Find("ChaterAppController").GetComponent<ChaterAppController>().messageImage.sprite.name);
                 play.Do("wait 2");
                 Assert.Equal("messageBubble: not active", Runner.Show("messageBubble"));
+                // After a ball the emoji panel opens, and a tapped emoji goes to the opponent through the server.
+                for (int f = 0; f < 30 * 30 && Runner.Find("chatPanel") == null; f++) play.Runner.Frame();
+                play.Do("click messageButton5");
+                Assert.Contains("\"eventKey\":\"sendChatMessage\",\"chatID\":5", SentEvents());
             }
         }
 
