@@ -1,7 +1,6 @@
 // Stand-in for Unity's animation (Animator, AnimatorStateInfo, RuntimeAnimatorController): plain holders of what
-// they are told. Clips are art and are not rebuilt; the start program's scene table hears each trigger or state
-// through Animator.Changed, and names a clip's animation event on its animator (AddEvent).
-using System;
+// they are told. Clips are art and are not rebuilt; the start program's scene table names a clip's animation event
+// on its animator (AddEvent).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -26,9 +25,6 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        // The scene table's hook: a trigger set, a state played or a bool set true, by name.
-        public static event Action<Animator, string> Changed;
-
         static readonly Dictionary<int, string> names = new Dictionary<int, string>();
         readonly HashSet<string> triggers = new HashSet<string>();
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
@@ -64,7 +60,6 @@ namespace UnityEngine
 
         void Raise(string name)
         {
-            Changed?.Invoke(this, name);
             foreach (KeyValuePair<string, string> e in events)
                 if (e.Key == name)
                     foreach (MonoBehaviour b in GetComponents<MonoBehaviour>())
