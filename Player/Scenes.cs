@@ -149,7 +149,9 @@ namespace Player
 
         static void Home()
         {
-            Hud();
+            // The HUD's back button shows only when a panel opens.
+            HUD hud = Hud();
+            hud.backButton = Hidden<Button>("backButton", hud.gameObject);
             GameObject go = new GameObject("HomeSceneControllerTemp", typeof(ChestController), typeof(ChestOpening), typeof(DailyLoginController),
                 typeof(HomeSceneAnimController), typeof(HomeSceneControllerTemp));
             HomeSceneControllerTemp home = go.GetComponent<HomeSceneControllerTemp>();
@@ -170,7 +172,11 @@ namespace Player
             home.playerStateController.holder = Panel("holder", home.playerStateController.gameObject);
             DailyLoginController daily = go.GetComponent<DailyLoginController>();
             daily.rewardPanel = Panel("rewardPanel", go);
-            daily.itemList = Sized<DailyLoginItem>(7);
+            daily.itemList = new List<DailyLoginItem>();
+            for (int i = 0; i < 7; i++) daily.itemList.Add(Child("itemList" + i, daily.rewardPanel, typeof(DailyLoginItem)).GetComponent<DailyLoginItem>());
+            // The VP shop stands hidden until the league button opens it.
+            home.velrolorShopController = Child("velrolorShopController", go, typeof(VelrolorShopController)).GetComponent<VelrolorShopController>();
+            home.velrolorShopController.holder = Panel("holder", home.velrolorShopController.gameObject);
             HomeChests(go);
             HomeShop(home);
         }
@@ -225,10 +231,11 @@ namespace Player
         }
 
         // The coins, VP and energy bar that the scenes after the title show.
-        static void Hud()
+        static HUD Hud()
         {
             HUD hud = new GameObject("HUD", typeof(HUD)).GetComponent<HUD>();
             hud.playerCoins = Child("playerCoins", hud.gameObject, typeof(TextMeshProUGUI), typeof(Animator), typeof(TextEffect)).GetComponent<TextMeshProUGUI>();
+            return hud;
         }
 
         // ---- building blocks ----

@@ -73,11 +73,27 @@ namespace Game.Tests
                 Assert.Equal(System.Math.Min(50, energy + 50), inventory.Energy);
                 Assert.Equal(vp, inventory.Pechanium);
                 Assert.Equal("rewardPanel: not active", Runner.Show("rewardPanel"));
+                Assert.Equal("itemList0: not active", Runner.Show("itemList0"));
                 Assert.Equal(System.DateTime.Today, GameController.Controller().DataManager.DailyReward.LastCollectionDate);
 
                 GameController.Controller().GoToHomeScene();
                 play.Do("wait 5");
                 Assert.Equal("rewardPanel: not active", Runner.Show("rewardPanel"));
+            }
+        }
+
+        [Fact]
+        public void AtHomeTheVpShopAndTheHudBackButtonWaitForTheButtonsThatOpenThem()
+        {
+            using (Play play = Home())
+            {
+                Assert.Equal("velrolorShopController/holder: not active", Runner.Show("velrolorShopController/holder"));
+                Assert.Equal("HUD/backButton: not active", Runner.Show("HUD/backButton"));
+                play.Do("click shopButton", "wait 3");
+                Assert.Equal("HUD/backButton: active", Runner.Show("HUD/backButton"));
+                play.Do("click HUD/backButton", "wait 3", "click leagueButton", "wait 1");
+                Assert.Equal("HUD/backButton: not active", Runner.Show("HUD/backButton"));
+                Assert.Equal("velrolorShopController/holder: active", Runner.Show("velrolorShopController/holder"));
             }
         }
     }
