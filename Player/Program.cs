@@ -54,6 +54,8 @@ namespace Player
                 case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
                 case "show": output.WriteLine(Show(arg)); break;
                 case "scene": output.WriteLine(SceneLine()); break;
+                case "pause": Pause(true); break;
+                case "resume": Pause(false); break;
                 case "quit": Quit = true; break;
                 default: output.WriteLine("unknown command: " + words[0]); break;
             }
@@ -109,6 +111,15 @@ namespace Player
                 Frame();
             }
             Input.MouseButton(0, false);
+            Frame();
+        }
+
+        // The phone's home button and the way back, in Unity's order: focus lost then paused; unpaused then focus.
+        public void Pause(bool paused)
+        {
+            if (paused) EngineLoop.ApplicationFocus(false);
+            EngineLoop.ApplicationPause(paused);
+            if (!paused) EngineLoop.ApplicationFocus(true);
             Frame();
         }
 

@@ -89,14 +89,13 @@ namespace Game.Tests
         {
             using (Play play = new Play())
             {
-                play.Do("wait 1");
-                EngineLoop.ApplicationPause(true);
+                play.Do("wait 1", "pause");
                 Assert.Equal(0, GameSparks.Core.GSServer.Sent[GameSparks.Core.GSServer.Sent.Count - 1].GetInt("lobbyStatus"));
-                EngineLoop.ApplicationPause(false);
+                play.Do("resume");
                 Assert.Equal(1, GameSparks.Core.GSServer.Sent[GameSparks.Core.GSServer.Sent.Count - 1].GetInt("lobbyStatus"));
 
                 GameController.Controller().IsPVP = true;
-                EngineLoop.ApplicationFocus(false);
+                play.Do("pause");
                 string sent = string.Join("", GameSparks.Core.GSServer.Sent.ConvertAll(r => r.JSON));
                 Assert.Contains("WithdrawChallengeRequest", sent);
                 Assert.Contains("\"playerStatus\":\"true\"", sent);
