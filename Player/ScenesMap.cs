@@ -11,7 +11,7 @@ namespace Player
     public static partial class SceneTable
     {
         // The world map: Bangladesh's zones (only Sylhet's area has a controller that initialises it), India's west
-        // zone, and the Dhaka division map with its six areas.
+        // zone with its three areas, and the Dhaka division map with its six areas.
         static void MapSelection()
         {
             Hud();
@@ -22,21 +22,22 @@ namespace Player
             world.bangladesh = Child("bangladesh", world.worldPanel, typeof(Bangladesh)).GetComponent<Bangladesh>();
             world.india = Child("india", world.worldPanel, typeof(India)).GetComponent<India>();
 
-            // A country's paper and its zones' papers end in clip events on the country's own animator.
+            // A country's paper and its zones' papers end in clip events on the country's own animator; a zone's button
+            // puts the country's spotlight over it.
             BangladeshMapSelection bangladesh = Panel("bangladeshMapSelection", world.gameObject).AddComponent<BangladeshMapSelection>();
             bangladesh.paperPanelAnim = bangladesh.gameObject.AddComponent<Animator>();
             bangladesh.paperPanelAnim.AddEvent("exit", "CountryPaperShowDone");
             bangladesh.paperPanelAnim.AddEvent("exit", "ZonePaperShowDone");
             bangladesh.countryHolder = Child("countryHolder", bangladesh.gameObject);
-            bangladesh.dhakaZone = Zone<DhakaZone>("dhakaZone", bangladesh);
-            bangladesh.rangpurZone = Zone<RangpurZone>("rangpurZone", bangladesh);
-            bangladesh.chitagongZone = Zone<ChittagongZone>("chitagongZone", bangladesh);
-            bangladesh.shyletZone = Zone<ShyletZone>("shyletZone", bangladesh);
-            bangladesh.rajshahiZone = Zone<RajshahiZone>("rajshahiZone", bangladesh);
-            bangladesh.khulnaZone = Zone<KhulnaZone>("khulnaZone", bangladesh);
-            bangladesh.barishalZone = Zone<BarishalZone>("barishalZone", bangladesh);
-            bangladesh.mymenshingZone = Zone<MymenshingZone>("mymenshingZone", bangladesh);
-            Shadow("bangladeshShadow", bangladesh.gameObject).enterButton.onClick.AddListener(bangladesh.EnterButtonClicked);
+            ShadowController bangladeshShadow = Shadow("bangladeshShadow", bangladesh.gameObject);
+            bangladesh.dhakaZone = Zone<DhakaZone>("dhakaZone", bangladesh, bangladeshShadow);
+            bangladesh.rangpurZone = Zone<RangpurZone>("rangpurZone", bangladesh, bangladeshShadow);
+            bangladesh.chitagongZone = Zone<ChittagongZone>("chitagongZone", bangladesh, bangladeshShadow);
+            bangladesh.shyletZone = Zone<ShyletZone>("shyletZone", bangladesh, bangladeshShadow);
+            bangladesh.rajshahiZone = Zone<RajshahiZone>("rajshahiZone", bangladesh, bangladeshShadow);
+            bangladesh.khulnaZone = Zone<KhulnaZone>("khulnaZone", bangladesh, bangladeshShadow);
+            bangladesh.barishalZone = Zone<BarishalZone>("barishalZone", bangladesh, bangladeshShadow);
+            bangladesh.mymenshingZone = Zone<MymenshingZone>("mymenshingZone", bangladesh, bangladeshShadow);
             world.bangladeshMapSelection = bangladesh;
 
             IndiaMapSelectionController india = Panel("indiaMapSelection", world.gameObject).AddComponent<IndiaMapSelectionController>();
@@ -44,20 +45,36 @@ namespace Player
             india.paperPanelAnim.AddEvent("exit", "CountryPaperShowDone");
             india.paperPanelAnim.AddEvent("exit", "ZonePaperShowDone");
             india.countryHolder = Child("countryHolder", india.gameObject);
-            india.westZone = Zone<WestZone>("westZone", india);
-            Shadow("indiaShadow", india.gameObject).enterButton.onClick.AddListener(india.EnterButtonClicked);
+            ShadowController indiaShadow = Shadow("indiaShadow", india.gameObject);
+            india.westZone = Zone<WestZone>("westZone", india, indiaShadow);
             world.indiaMapSelection = india;
 
-            // Sylhet's area: its enter and back reach the scene change and the country map as the scene's listeners did.
+            // Sylhet's area: its enter and back reach the scene change and the country map as the scene's listeners did;
+            // the zone paper's entry clip ends in the area's ActivateThisObject.
             SceneChange sceneChange = new GameObject("SceneChange", typeof(SceneChange)).GetComponent<SceneChange>();
             sceneChange.superStackBuy = SuperShot(sceneChange.gameObject);
             ShyletController shylet = Child("shyletController", bangladesh.shyletZone.paperPanel, typeof(ShyletController)).GetComponent<ShyletController>();
-            shylet.amjadClock = Area<AmjadAliClock>("amjadClock", shylet.gameObject);
+            ShadowController shyletShadow = Shadow("shyletShadow", shylet.gameObject);
+            shylet.amjadClock = Area<AmjadAliClock>("amjadClock", shylet.gameObject, shyletShadow, shylet);
             shylet.OnSceneChangeEvent = new SceneChangingEvent();
             shylet.OnSceneChangeEvent.AddListener(sceneChange.ChangeScene);
             shylet.OnBackFromAreaEvent = new UnityEngine.Events.UnityEvent();
             shylet.OnBackFromAreaEvent.AddListener(bangladesh.BackFromAreaInvokeCall);
-            Shadow("shyletShadow", shylet.gameObject).enterButton.onClick.AddListener(shylet.EnterButtonClicked);
+            bangladesh.shyletZone.paperPanelAnim = shylet.gameObject.AddComponent<Animator>();
+            bangladesh.shyletZone.paperPanelAnim.AddEvent("entry", "ActivateThisObject");
+
+            // India's west zone: its three areas, joined as Sylhet's. India's back from the area hides the zone's paper, so
+            // the areas stand beside it, shown when India's spotlight (the west zone's only) is entered.
+            IndiaWestAreaController west = Hidden<IndiaWestAreaController>("indiaWestAreaController", india.gameObject);
+            ShadowController westShadow = Shadow("westShadow", west.gameObject);
+            west.amerFort = Area<AmerFort>("amerFort", west.gameObject, westShadow, west);
+            west.somnathTemple = Area<SomnathTemple>("somnathTemple", west.gameObject, westShadow, west);
+            west.gatewayIndia = Area<GateOfIndia>("gatewayIndia", west.gameObject, westShadow, west);
+            west.OnSceneChangeEvent = new SceneChangingEvent();
+            west.OnSceneChangeEvent.AddListener(sceneChange.ChangeScene);
+            west.OnBackFromAreaEvent = new UnityEngine.Events.UnityEvent();
+            west.OnBackFromAreaEvent.AddListener(india.BackFromAreaInvokeCall);
+            indiaShadow.enterButton.onClick.AddListener(west.ActivateThisObject);
 
             BuyStagePanelController buy = new GameObject("BuyStagePanelController", typeof(BuyStagePanelController)).GetComponent<BuyStagePanelController>();
             buy.buyPanel = Panel("buyPanel", buy.gameObject);
@@ -149,19 +166,23 @@ namespace Player
             new GameObject("LoadingController", typeof(LoadingController));
         }
 
-        // A zone of a country: its button on the country map, and its paper panel that the country shows instead.
-        static T Zone<T>(string name, CountrySelectionBase country) where T : ZoneBase
+        // A zone of a country: its button on the country map, which puts the country's spotlight over it, and its paper
+        // panel that the country shows instead.
+        static T Zone<T>(string name, CountrySelectionBase country, ShadowController shadow) where T : ZoneBase
         {
             T zone = Child(name, country.countryHolder, typeof(T)).GetComponent<T>();
             zone.zoneButton = Child("zoneButton", zone.gameObject, typeof(Button)).GetComponent<Button>();
+            zone.zoneButton.onClick.AddListener(() => shadow.SetUserController((IShadowUser)country, name));
             zone.paperPanel = Panel(name + "Paper", country.gameObject);
             return zone;
         }
 
-        static T Area<T>(string name, GameObject parent) where T : AreaBase
+        // An area of a zone: its button puts the zone's spotlight over it, entered by the zone's area controller.
+        static T Area<T>(string name, GameObject parent, ShadowController shadow, IShadowUser user) where T : AreaBase
         {
             T area = Child(name, parent, typeof(T)).GetComponent<T>();
             area.areaButton = Child("areaButton", area.gameObject, typeof(Button)).GetComponent<Button>();
+            area.areaButton.onClick.AddListener(() => shadow.SetUserController(user, name));
             area.lockIcon = Child("lockIcon", area.gameObject);
             return area;
         }

@@ -54,6 +54,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AZoneIsEnteredUnderItsSpotlightAndBackFromItsAreaShowsTheCountryMap()
+        {
+            using (Play play = Sylhet())
+            {
+                Assert.Equal("bangladeshShadow/spotLightHolder: not active", Runner.Show("bangladeshShadow/spotLightHolder"));
+                Assert.DoesNotContain("Exception", play.Log());
+                play.Do("wait 1", "click HUD/backButton", "wait 2");
+                Assert.Equal("BangladeshMapSelection", play.Scene);
+                Assert.Equal("bangladeshMapSelection/countryHolder: active", Runner.Show("bangladeshMapSelection/countryHolder"));
+            }
+        }
+
+        [Fact]
+        public void IndiasWestZoneShowsItsAreasAndBackLeavesThemForIndiasMapThenTheWorldMap()
+        {
+            using (Play play = HomeTests.Home())
+            {
+                play.Do("click playButton", "wait 2", "click pVpButton", "wait 2", "click india/button", "wait 3",
+                    "click westZone/zoneButton", "click indiaShadow/enterButton", "wait 2");
+                Assert.Equal("amerFort/areaButton: active", Runner.Show("amerFort/areaButton"));
+                play.Do("click HUD/backButton", "wait 2");
+                Assert.Equal("indiaMapSelection/countryHolder: active", Runner.Show("indiaMapSelection/countryHolder"));
+                Assert.Equal("amerFort/areaButton: not active", Runner.Show("amerFort/areaButton"));
+                play.Do("click HUD/backButton", "wait 2");
+                Assert.Equal("worldPanel: active", Runner.Show("worldPanel"));
+            }
+        }
+
+        [Fact]
         public void AnArenaCosts10000Plus1000TimesTheSquareOfTheStagesUnlockedAndTooFewCoinsAreRefused()
         {
             using (Play play = Sylhet())

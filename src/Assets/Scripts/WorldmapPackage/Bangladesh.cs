@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-public class BangladeshMapSelection : CountrySelectionBase,IButtonClickUser
+public class BangladeshMapSelection : CountrySelectionBase,IButtonClickUser,IShadowUser
 {
     private string selectedZone;
     public ZoneBase dhakaZone;

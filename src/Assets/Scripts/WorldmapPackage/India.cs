@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class IndiaMapSelectionController : CountrySelectionBase, IButtonClickUser
+public class IndiaMapSelectionController : CountrySelectionBase, IButtonClickUser, IShadowUser
 {
     private IAudioController audioController;
 

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
-public class ShyletController : MonoBehaviour,IButtonClickUser,IHUDBackUser,IBackButtonSubscriber
+public class ShyletController : MonoBehaviour,IButtonClickUser,IHUDBackUser,IBackButtonSubscriber,IShadowUser
 {
    public AreaBase amjadClock;
    public UnityEvent OnBackFromAreaEvent;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 
-public class IndiaWestAreaController : MonoBehaviour,IButtonClickUser,IHUDBackUser
+public class IndiaWestAreaController : MonoBehaviour,IButtonClickUser,IHUDBackUser,IShadowUser
 {
     public AreaBase amerFort;
     public AreaBase somnathTemple;
