@@ -209,6 +209,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMovedAndAScrappedChestStayOutOfTheInventoryAfterARestart()
+        {
+            Play play = HomeTests.Home();
+            play.Do("click chestInventoryButton", "wait 1", "click inventoryChestItemList0/button", "wait 1", "click inventoryContentController/openButton", "wait 3",
+                "click inventoryChestItemList1/button", "wait 1", "click inventoryContentController/scrapButton", "click holder/scrapButton", "wait 1", "click holder/collectButton");
+            using (play = Restart(play))
+            {
+                Assert.Equal(ChestSlotState.UNLOCKING, Slot(0).GetSlotState());
+                play.Do("click chestInventoryButton", "wait 1");
+                Assert.Equal("inventoryChestItemList0/chestNumber: x2", Runner.Show("inventoryChestItemList0/chestNumber"));
+                Assert.Equal("inventoryChestItemList1/chestNumber: x1", Runner.Show("inventoryChestItemList1/chestNumber"));
+            }
+        }
+
+        [Fact]
         public void DailyQuestsAreRolledOnANewDayAndCountsAreKeptAcrossASave()
         {
             Play play = HomeTests.Home();
