@@ -193,7 +193,25 @@ namespace UnityEngine
             {
                 JsonProperty p = base.CreateProperty(member, memberSerialization);
                 p.Readable = p.Writable = true;
+                p.ValueProvider = new NeverNull(p.ValueProvider, p.PropertyType);
                 return p;
+            }
+        }
+        // Unity writes no null: a null string as "", a null list or array as [], a null serializable class as a new one.
+        sealed class NeverNull : IValueProvider
+        {
+            readonly IValueProvider field;
+            readonly Type type;
+            public NeverNull(IValueProvider field, Type type) { this.field = field; this.type = type; }
+            public void SetValue(object target, object value) { field.SetValue(target, value); }
+            public object GetValue(object target)
+            {
+                object value = field.GetValue(target);
+                if (value != null) return value;
+                if (type == typeof(string)) return "";
+                if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+                if (type.IsGenericType) return type.GetGenericTypeDefinition() == typeof(List<>) ? Activator.CreateInstance(type) : null;
+                return type.IsClass && !typeof(Object).IsAssignableFrom(type) ? Activator.CreateInstance(type, true) : null;
             }
         }
         static readonly JsonSerializerSettings settings = new JsonSerializerSettings

@@ -120,6 +120,23 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void AfterABuyAndAnEquipQuitInsideTheCosmeticsShopTheNextStartGoesHome()
+        {
+            string folder;
+            using (Play play = HomeTests.Home())
+            {
+                folder = play.DataFolder;
+                play.Do("click shopButton", "wait 3", "click customizeButton", "wait 3", "click headCategory", "click item1", "click buyButton", "wait 2", "click item0", "click equipButton", "wait 2");
+                Assert.Equal("GameShop", play.Scene);
+            }
+            using (Play play = new Play(folder))
+            {
+                play.Do("wait 3", "click newGameButton", "wait 5");
+                Assert.Equal("HomeScene", play.Scene);
+            }
+        }
+
         // The hair style the shop's model wears.
         static string Hair()
         {

@@ -21,6 +21,8 @@ namespace Game.Tests
             records["tournament"] = JObject.Parse("{'_id':'TL','tournamentName':'Dhaka Cup','isActive':true,'tournamentRewardList':"
                 + "[{'percentageRatio':{'lowRange':0,'highRange':100},'reward':{'coinValue':5000,'velrolorPoint':20}}]}");
             records["tournament"]["endDate"] = end.ToString("s");
+            // The home checks the subscription of the number the player's record holds.
+            ((JProperty)records["players"].First).Value["phoneNumber"] = "01700000000";
             File.WriteAllText(file, records.ToString());
             Play play = new Play(folder);
             CarrierBilling.Subscribed = subscribed;
