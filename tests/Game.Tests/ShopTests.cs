@@ -172,20 +172,28 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheFragmentShopGrantsNothingForAnItemAndTakesVelrolorPointsForAPack()
+        public void TheFragmentShopGrantsNothingForAnItemAndAPackGivesItsFragmentsForVelrolorPoints()
         {
+            string folder;
+            int vp, fragments;
             using (Play play = HomeTests.Home())
             {
-                int vp = Player.Inventroy.Pechanium;
-                int[] fragments = Fragments();
+                folder = play.DataFolder;
+                vp = Player.Inventroy.Pechanium;
+                fragments = Fragments().Sum();
                 play.Do("click shopButton", "wait 3", "click fragmentButton", "wait 2", "click fragmentItemList0/button", "click confirmButton");
                 Assert.Contains("Fragment buy done   Footware Frag", play.Log());
                 play.Do("click fragPacksButton", "wait 2");
                 Assert.Equal("fragmentPackItemList3/itemValue: 1000 Frags", Runner.Show("fragmentPackItemList3/itemValue"));
-                play.Do("click fragmentPackItemList3/button", "click buy", "wait 1");
+                play.Do("click fragmentPackItemList3/button", "click buy", "wait 3");
                 Assert.Equal("popUpPanel: not active", Runner.Show("popUpPanel"));
-                Assert.Equal(vp - 8, Player.Inventroy.Pechanium);
-                Assert.Equal(fragments, Fragments());
+                Assert.Equal("playerPechanium: " + (vp - 8), Runner.Show("playerPechanium"));
+            }
+            using (Play play = new Play(folder))
+            {
+                play.Do("wait 3", "click newGameButton", "wait 5");
+                Assert.Equal("playerPechanium: " + (vp - 8), Runner.Show("playerPechanium"));
+                Assert.Equal(fragments + 1000, Fragments().Sum());
             }
         }
 

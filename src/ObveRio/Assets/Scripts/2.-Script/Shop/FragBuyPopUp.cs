@@ -30,7 +30,15 @@ public class FragBuyPopUp : MonoBehaviour{
 
         buy.onClick.AddListener(() =>
         {
+            HUD.Controller().DeductPechaWithAnimation(fragPackBase.FragmentItemPrice);
             GameController.Controller().DataManager.GamePlayer.Inventroy.DeductPecha(fragPackBase.FragmentItemPrice);
+            FragmentCurrencyData fragments = GameController.Controller().DataManager.GamePlayer.FragmentCurrencyData;
+            fragments.AddFragmentValue(fragPackBase.ArmourFragment.FragmentType, fragPackBase.ArmourFragment.FragmentItemValue);
+            fragments.AddFragmentValue(fragPackBase.BatFragment.FragmentType, fragPackBase.BatFragment.FragmentItemValue);
+            fragments.AddFragmentValue(fragPackBase.DressFragment.FragmentType, fragPackBase.DressFragment.FragmentItemValue);
+            fragments.AddFragmentValue(fragPackBase.HeadFragment.FragmentType, fragPackBase.HeadFragment.FragmentItemValue);
+            fragments.AddFragmentValue(fragPackBase.ShoeFragment.FragmentType, fragPackBase.ShoeFragment.FragmentItemValue);
+            GameController.Controller().DataManager.SaveGamePlayer();
             StartCoroutine(Close());
         });
     }
