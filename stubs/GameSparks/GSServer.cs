@@ -117,6 +117,10 @@ namespace GameSparks.Core
 				case "getTournamentByID":
 					bool same = records["tournament"] != null && (string)records["tournament"]["_id"] == (string)request["tournamentID"];
 					return new JObject { ["tournamentData"] = same ? records["tournament"] : new JObject() };
+				case "globalChatting":
+					// Passed on to the players online: here the signed-in player, with the sender's kept record.
+					PostScriptMessage("globalChatMessage", new GSRequestData().AddString("message", (string)request["chatMessage"]).AddObject("playerData", new GSData((JObject)players[playerId])));
+					return new JObject();
 				case "versionChecking":
 					return new JObject { ["version"] = "1.0" };
 				case "checkPhoneNumber":

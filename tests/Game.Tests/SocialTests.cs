@@ -1,4 +1,5 @@
 // M10-M12: the global and private chat, the in-match emoji, the Facebook friend challenge and the opponent's focus.
+using System.Linq;
 using GameSparks.Core;
 using Player;
 using UnityEngine;
@@ -11,7 +12,7 @@ namespace Game.Tests
         static string SentEvents() { return string.Join("", GSServer.Sent.ConvertAll(r => r.JSON)); }
 
         [Fact]
-        public void GlobalChatShowsAPostedMessageAndSendsTheTypedOne()
+        public void GlobalChatShowsAPostedMessageAndSendsTheTypedOnesWhichComeBack()
         {
             using (Play play = HomeTests.Home())
             {
@@ -20,8 +21,13 @@ namespace Game.Tests
                 GSServer.PostScriptMessage("globalChatMessage", new GSRequestData("{\"message\":\"khelba?\",\"playerData\":{\"_id\":\"player-2\",\"playerName\":\"Rafi\"}}"));
                 play.Do("wait 1");
                 Assert.Equal("chatBoxTransform/messageText: Rafi: khelba?", Runner.Show("chatBoxTransform/messageText"));
-                play.Do("type inputText ami ready", "click sendButton", "wait 1");
+                play.Do("type inputText ami ready", "click sendButton", "wait 1", "type inputText cholo", "click sendButton", "wait 1");
                 Assert.Contains("\"eventKey\":\"globalChatting\",\"chatMessage\":\"ami ready\"", SentEvents());
+                // The server passes each message on to the players online, its sender included.
+                string me = GameController.Controller().DataManager.GamePlayer.Name;
+                string[] chat = Runner.Find("chatBoxTransform").GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToArray();
+                Assert.Contains(me + ": ami ready", chat);
+                Assert.Contains(me + ": cholo", chat);
             }
         }
 
