@@ -43,7 +43,8 @@ namespace Player
             two.loftedBtn = (RectTransform)one.loftedBtn.transform;
             SlingShot(out two.slingShotCamera, out two.sling, out two.anchor, out two.anchorBase, out two.leftGulti, out two.rightGulti);
             ShotButtons(canvas, out two.leftButton, out two.rightButton, out two.middleButton);
-            two.arrow = Child("arrow", canvas, typeof(Image)).GetComponent<RectTransform>();
+            two.arrow = Child("arrow", canvas, typeof(Image), typeof(Animator)).GetComponent<RectTransform>();
+            two.arrowAnimator = two.arrow.GetComponent<Animator>();
 
             phases[2].AddComponent<PhaseThreeController>();
 
@@ -92,7 +93,8 @@ namespace Player
             two.loftedBtn = (RectTransform)one.loftedBtn.transform;
             SlingShot(out two.slingShotCamera, out two.sling, out two.anchor, out two.anchorBase, out two.leftGulti, out two.rightGulti);
             ShotButtons(canvas, out two.leftButton, out two.rightButton, out two.middleButton);
-            two.arrow = Child("arrow", canvas, typeof(Image)).GetComponent<RectTransform>();
+            two.arrow = Child("arrow", canvas, typeof(Image), typeof(Animator)).GetComponent<RectTransform>();
+            two.arrowAnimator = two.arrow.GetComponent<Animator>();
 
             phases[2].AddComponent<PhaseThreeTutorial>().tutorial = tutorial;
 

@@ -44,7 +44,7 @@ namespace Game.Tests
             for (int i = 0; i < 30 * 30 && RunTimeData.instance.Ball.Delivered; i++) play.Runner.Frame();
         }
 
-        // G1: the player bats first; a ball left alone hits the stumps, five drags hit the side wall's one-run zone or a six;
+        // G1: the player bats first; a ball left alone hits the stumps, five pulls to the right hit the side wall's one-run zone or a six;
         // after six legal balls the bot bats its six through TryLuck, and the score board ends the game.
         [Fact]
         public void ABotMatchPlayedBySlingDragsEndsInTheMatchEnd()
@@ -53,7 +53,7 @@ namespace Game.Tests
             {
                 Random.InitState(9);
                 Leave(play);
-                for (int i = 1; i < 6; i++) Bat(play, "drag 640 464 640 300");
+                for (int i = 1; i < 6; i++) Bat(play, "drag 640 464 800 464");
                 Assert.Equal("ballText0: W", Runner.Show("ballText0"));
                 Assert.Equal("runText: 10", Runner.Show("runText"));
                 for (int f = 0; f < 30 * 120 && play.Scene == "FieldSetUp"; f++) play.Runner.Frame();
@@ -101,6 +101,21 @@ namespace Game.Tests
             }
         }
 
+        // A long pull aims the shot by its direction: straight down to the centre, down and left to the left side.
+        [Fact]
+        public void ALongPullsDirectionAimsTheShot()
+        {
+            using (Play play = BotMatch())
+            {
+                Random.InitState(10);
+                Bat(play, "drag 640 464 640 300");
+                Assert.Contains("Analytics: Center_Shot", play.Log());
+                Bat(play, "drag 640 464 540 300");
+                Assert.Contains("Analytics: Left_Side_Shot", play.Log());
+                Assert.DoesNotContain("Analytics: Right_Side_Shot", play.Log());
+            }
+        }
+
         // G4: a first start's creation plays the tutorial match: the player taps through its messages, plays the
         // sling as each ball nears, uses the super stack, and its stack shot off the walls offers bowling or home.
         [Fact]
@@ -143,7 +158,7 @@ namespace Game.Tests
                 Assert.False(RunTimeData.instance.StampController.StampBroken);
                 for (int f = 0; f < 30 * 30 && RunTimeData.instance.Ball.Delivered; f++) play.Runner.Frame();
                 Assert.False(RunTimeData.instance.FielderManager.AppealingOut);
-                Bat(play, "drag 640 464 640 300");
+                Bat(play, "drag 640 464 800 464");
                 Assert.Equal("ballText0: 1", Runner.Show("ballText0"));
             }
         }
