@@ -235,7 +235,7 @@ namespace Player
             golly.ballText = new Text[6];
             for (int i = 0; i < 6; i++) golly.ballText[i] = Child("ballText" + i, golly.gameObject, typeof(Text)).GetComponent<Text>();
             golly.waitingPanel = Panel("waitingPanel", Child("waitingHolder", golly.gameObject));
-            golly.endPanelOffline = Child("endPanelOffline", golly.gameObject, typeof(EndPanelOffline));
+            golly.endPanelOffline = Hidden<EndPanelOffline>("endPanelOffline", golly.gameObject).gameObject;
             return golly;
         }
 

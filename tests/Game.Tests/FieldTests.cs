@@ -163,14 +163,16 @@ namespace Game.Tests
             }
         }
 
-        // G3: the field setup button opens the custom setup; a preset and apply move the fielders there, and the
-        // bowler's setup stays for the next ball.
+        // G3: the end panel's main menu button is not on screen during play; the field setup button opens the custom
+        // setup; a preset and apply move the fielders there, and the bowler's setup stays for the next ball.
         [Fact]
         public void ACustomFieldSetupPresetMovesTheFielders()
         {
             using (Play play = BotMatch())
             {
                 Vector2[] preset = (Vector2[])Object.FindObjectOfType<FieldPosSetUpController>().GetDefensiveSetup(1).Clone();
+                play.Do("click mainMenu");
+                Assert.Equal("FieldSetUp", play.Scene);
                 play.Do("click customFsButton", "wait 1", "click defensive2", "click applyBtn", "wait 1");
                 Fielder[] fielders = RunTimeData.instance.FielderManager.getAllFielders();
                 for (int i = 0; i < fielders.Length; i++)
