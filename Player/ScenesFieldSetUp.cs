@@ -193,6 +193,7 @@ namespace Player
         static Minimap Minimap(MinigameUIController hud)
         {
             Minimap map = Child("miniMap", hud.gameObject, typeof(Animator), typeof(Minimap)).GetComponent<Minimap>();
+            map.gameObject.SetActive(false);
             hud.minimap = map.gameObject;
             return map;
         }
@@ -209,7 +210,12 @@ namespace Player
             fs.upperRight = Corner("upperRight", go, 200f, 200f);
             fs.lowerLeft = Corner("lowerLeft", go, -200f, -200f);
             fs.lowerRight = Corner("lowerRight", go, 200f, -200f);
-            Button Preset(string name) { return Child(name, go, typeof(Image), typeof(Button)).GetComponent<Button>(); }
+            // Its buttons wait hidden until the setup button's "visible" clip shows them; apply's or close's "hidden" clip hides
+            // them again (the map stays awake: the setup button places its fielders half-way through the clip).
+            GameObject buttons = Panel("buttons", go);
+            AnimationEvent(go.GetComponent<Animator>(), "visible", () => buttons.SetActive(!buttons.activeSelf));
+            go.GetComponent<Animator>().AddEvent("hidden", "AnimationEvent");
+            Button Preset(string name) { return Child(name, buttons, typeof(Image), typeof(Button)).GetComponent<Button>(); }
             fs.aggressive1 = Preset("aggressive1"); fs.aggressive2 = Preset("aggressive2"); fs.aggressive3 = Preset("aggressive3"); fs.aggressive4 = Preset("aggressive4");
             fs.defensive1 = Preset("defensive1"); fs.defensive2 = Preset("defensive2"); fs.defensive3 = Preset("defensive3"); fs.defensive4 = Preset("defensive4");
             fs.ordinary1 = Preset("ordinary1"); fs.ordinary2 = Preset("ordinary2"); fs.ordinary3 = Preset("ordinary3"); fs.ordinary4 = Preset("ordinary4");

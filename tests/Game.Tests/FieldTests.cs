@@ -163,17 +163,19 @@ namespace Game.Tests
             }
         }
 
-        // G3: the end panel's main menu button is not on screen during play; the field setup button opens the custom
-        // setup; a preset and apply move the fielders there, and the bowler's setup stays for the next ball.
+        // G3: the end panel's and the custom setup's buttons are not on screen during play; the field setup button opens
+        // the custom setup; a preset and apply move the fielders there and close it, and the bowler's setup stays for the next ball.
         [Fact]
         public void ACustomFieldSetupPresetMovesTheFielders()
         {
             using (Play play = BotMatch())
             {
                 Vector2[] preset = (Vector2[])Object.FindObjectOfType<FieldPosSetUpController>().GetDefensiveSetup(1).Clone();
-                play.Do("click mainMenu");
+                play.Do("click mainMenu", "click applyBtn");
                 Assert.Equal("FieldSetUp", play.Scene);
+                Assert.Equal("applyBtn: not active", Runner.Show("applyBtn"));
                 play.Do("click customFsButton", "wait 1", "click defensive2", "click applyBtn", "wait 1");
+                Assert.Equal("applyBtn: not active", Runner.Show("applyBtn"));
                 Fielder[] fielders = RunTimeData.instance.FielderManager.getAllFielders();
                 for (int i = 0; i < fielders.Length; i++)
                     Assert.True(Vector2.Distance(preset[i], new Vector2(fielders[i].transform.position.x, fielders[i].transform.position.z)) < 0.5f, i + ": " + fielders[i].transform.position);
