@@ -144,7 +144,7 @@ namespace Player
             {
                 ScoreItem item = Child("scoreItem" + i, panel, typeof(Animator), typeof(ScoreItem)).GetComponent<ScoreItem>();
                 item.onlyCoinGo = Panel("onlyCoinGo", item.gameObject);
-                item.onlyCoinText = Child("onlyCoinText", item.onlyCoinGo, typeof(TextMeshProUGUI), typeof(TextEffect)).GetComponent<TextMeshProUGUI>();
+                item.onlyCoinText = Child("onlyCoinText", item.onlyCoinGo, typeof(TextMeshProUGUI), typeof(Animator), typeof(TextEffect)).GetComponent<TextMeshProUGUI>();
                 end.scoreItem.Add(item);
             }
             end.rewardGameobject = Panel("rewardGameobject", panel);

@@ -12,11 +12,12 @@ namespace Game.Tests
         static Play QuickMatch(bool play)
         {
             Play game = HomeTests.Home();
+            Random.InitState(3);
             game.Do("click playButton", "wait 2", "click akhoniKhelun", "wait 1");
             for (int frames = 0; play && frames < 3000 && game.Scene == "FieldSetUpSinglePlayer"; frames++)
             {
                 GameObject ball = GameObject.Find("ball");
-                if (Runner.Find("phaseTwo") != null && ball != null && ball.transform.position.x >= 1.8f) game.Do("drag 640 560 540 200");
+                if (Runner.Find("phaseTwo") != null && ball != null && ball.transform.position.x >= 1.8f) game.Do("drag 640 464 540 300");
                 else game.Runner.Frame();
             }
             return game;
@@ -34,6 +35,7 @@ namespace Game.Tests
             }
         }
 
+        // The quick match's end pays 300 coins, its panel counts each ball's coins (10 a run), and quit goes home.
         [Fact]
         public void TheQuickMatchEndPaysItsCoinsAndQuitsHome()
         {
@@ -43,6 +45,10 @@ namespace Game.Tests
                 play.Do("wait 4");
                 Assert.Equal("endPanelSinglePlayer: active", Runner.Show("endPanelSinglePlayer"));
                 Assert.Equal(coins + 300, GameController.Controller().DataManager.GamePlayer.Inventroy.Coin);
+                int[] runs = GameController.Controller().GetEndPanelInfo().runPerBall;
+                Assert.Contains(runs, run => run > 0);
+                for (int i = 0; i < 6; i++)
+                    Assert.Equal((System.Math.Max(runs[i], 0) * 10).ToString(), Object.FindObjectOfType<EndPanelSinglePlayer>().scoreItem[i].onlyCoinText.text);
                 play.Do("click quitButton", "wait 2");
                 Assert.Equal("HomeScene", play.Scene);
             }
