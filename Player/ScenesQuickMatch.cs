@@ -49,10 +49,7 @@ namespace Player
             MinigameUIController ui = new GameObject("MinigameUIController", typeof(MinigameUIController)).GetComponent<MinigameUIController>();
             ui.SpecialShotButton = Child("SpecialShotButton", ui.gameObject, typeof(Image), typeof(Button), typeof(Animator)).GetComponent<Button>();
             Child("label", ui.SpecialShotButton.gameObject, typeof(TextMeshProUGUI));
-            GameObject custom = Child("customFieldSetupController", ui.gameObject, typeof(Animator));
-            GameObject field = Child("field", Child("fieldPanel", custom));
-            for (int i = 0; i < 9; i++) Child("dragAbleFielder" + i, field, typeof(Image), typeof(DragAbleFielder));
-            ui.customFieldSetupController = custom.AddComponent<CustomFieldSetupController>();
+            ui.customFieldSetupController = CustomFieldSetup(ui.gameObject);
             return ui;
         }
 

@@ -35,7 +35,8 @@ namespace Game.Tests
             }
         }
 
-        // The quick match's end pays 300 coins, its panel counts each ball's coins (10 a run), and quit goes home.
+        // The quick match loads and ends without an exception; its end pays 300 coins, its panel counts each ball's
+        // coins (10 a run), and quit goes home.
         [Fact]
         public void TheQuickMatchEndPaysItsCoinsAndQuitsHome()
         {
@@ -49,6 +50,7 @@ namespace Game.Tests
                 Assert.Contains(runs, run => run > 0);
                 for (int i = 0; i < 6; i++)
                     Assert.Equal((System.Math.Max(runs[i], 0) * 10).ToString(), Object.FindObjectOfType<EndPanelSinglePlayer>().scoreItem[i].onlyCoinText.text);
+                Assert.DoesNotContain("Exception", play.Log().Substring(play.Log().IndexOf("Scene loaded: FieldSetUpSinglePlayer")));
                 play.Do("click quitButton", "wait 2");
                 Assert.Equal("HomeScene", play.Scene);
             }
