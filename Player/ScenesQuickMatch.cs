@@ -49,10 +49,7 @@ namespace Player
             MinigameUIController ui = new GameObject("MinigameUIController", typeof(MinigameUIController)).GetComponent<MinigameUIController>();
             ui.SpecialShotButton = Child("SpecialShotButton", ui.gameObject, typeof(Image), typeof(Button), typeof(Animator)).GetComponent<Button>();
             Child("label", ui.SpecialShotButton.gameObject, typeof(TextMeshProUGUI));
-            GameObject custom = Child("customFieldSetupController", ui.gameObject, typeof(Animator));
-            GameObject field = Child("field", Child("fieldPanel", custom));
-            for (int i = 0; i < 9; i++) Child("dragAbleFielder" + i, field, typeof(Image), typeof(DragAbleFielder));
-            ui.customFieldSetupController = custom.AddComponent<CustomFieldSetupController>();
+            ui.customFieldSetupController = CustomFieldSetup(ui.gameObject);
             return ui;
         }
 
@@ -144,7 +141,7 @@ namespace Player
             {
                 ScoreItem item = Child("scoreItem" + i, panel, typeof(Animator), typeof(ScoreItem)).GetComponent<ScoreItem>();
                 item.onlyCoinGo = Panel("onlyCoinGo", item.gameObject);
-                item.onlyCoinText = Child("onlyCoinText", item.onlyCoinGo, typeof(TextMeshProUGUI), typeof(TextEffect)).GetComponent<TextMeshProUGUI>();
+                item.onlyCoinText = Child("onlyCoinText", item.onlyCoinGo, typeof(TextMeshProUGUI), typeof(Animator), typeof(TextEffect)).GetComponent<TextMeshProUGUI>();
                 end.scoreItem.Add(item);
             }
             end.rewardGameobject = Panel("rewardGameobject", panel);
