@@ -175,12 +175,13 @@ namespace Game.Tests
         public void TheFragmentShopGrantsNothingForAnItemAndAPackGivesItsFragmentsForVelrolorPoints()
         {
             string folder;
-            int vp, fragments;
+            int vp;
+            int[] fragments;
             using (Play play = HomeTests.Home())
             {
                 folder = play.DataFolder;
                 vp = Player.Inventroy.Pechanium;
-                fragments = Fragments().Sum();
+                fragments = Fragments();
                 play.Do("click shopButton", "wait 3", "click fragmentButton", "wait 2", "click fragmentItemList0/button", "click confirmButton");
                 Assert.Contains("Fragment buy done   Footware Frag", play.Log());
                 play.Do("click fragPacksButton", "wait 2");
@@ -193,7 +194,8 @@ namespace Game.Tests
             {
                 play.Do("wait 3", "click newGameButton", "wait 5");
                 Assert.Equal("playerPechanium: " + (vp - 8), Runner.Show("playerPechanium"));
-                Assert.Equal(fragments + 1000, Fragments().Sum());
+                Assert.Equal(fragments.Sum() + 1000, Fragments().Sum());
+                Assert.All(Fragments().Zip(fragments), kind => Assert.True(kind.First >= kind.Second));
             }
         }
 

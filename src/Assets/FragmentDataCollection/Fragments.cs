@@ -315,7 +315,7 @@ public class FragmentCalculation{
         int randomHeadProbability =UnityEngine.Random.Range(headProbabity, maxHeadProbability);
         int itemHeadFragment = 0;
         itemHeadFragment = totalFragment * randomHeadProbability / 100;
-        remainingProbabilty = remainingProbabilty - randomHeadProbability;
+        remainingProbabilty = 100 - randomHeadProbability;
         remainingFragment = remainingFragment - itemHeadFragment;
         return itemHeadFragment;
     }
@@ -326,7 +326,7 @@ public class FragmentCalculation{
         int randomArmorProbability = UnityEngine.Random.Range(armorProbabity, maxArmorProbability);
         int itemArmorFragment = 0;
         itemArmorFragment = totalFragment * randomArmorProbability / 100;
-        remainingProbabilty = remainingProbabilty - randomArmorProbability;
+        remainingProbabilty = 100 - randomArmorProbability;
         remainingFragment = remainingFragment - itemArmorFragment;
         return itemArmorFragment;
     }
@@ -337,7 +337,7 @@ public class FragmentCalculation{
         int randomBodyProbability = UnityEngine.Random.Range(bodyProbabity, maxBodyProbability);
         int itemBodyFragment = 0;
         itemBodyFragment = totalFragment * randomBodyProbability / 100;
-        remainingProbabilty = remainingProbabilty - randomBodyProbability;
+        remainingProbabilty = 100 - randomBodyProbability;
         remainingFragment = remainingFragment - itemBodyFragment;
         return itemBodyFragment;
     }
