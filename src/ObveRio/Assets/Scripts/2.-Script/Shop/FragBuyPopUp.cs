@@ -54,7 +54,7 @@ public class FragBuyPopUp : MonoBehaviour{
         yellow.text = fragPackBase.DressFragment.FragProbabilty.ToString();
         ruby.text = fragPackBase.ArmourFragment.FragProbabilty.ToString();
         purple.text = fragPackBase.BatFragment.FragProbabilty.ToString();
-        blue.text = fragPackBase.ArmourFragment.FragProbabilty.ToString();
+        blue.text = fragPackBase.HeadFragment.FragProbabilty.ToString();
     }
 
     public void popUpActive()
