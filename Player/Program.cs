@@ -62,14 +62,15 @@ namespace Player
             return !Quit;
         }
 
-        // The active object called NAME (or PARENT/NAME).
+        // The active object called NAME (or PARENT/NAME, PARENT being any object above it).
         public static GameObject Find(string name)
         {
             string[] parts = name.Split('/');
             return UnityEngine.Object.FindObjectsOfType<Transform>()
                 .Select(t => t.gameObject)
                 .FirstOrDefault(g => g.name == parts[parts.Length - 1]
-                    && (parts.Length == 1 || g.transform.parent != null && g.transform.parent.name == parts[parts.Length - 2]));
+                    && (parts.Length == 1 || g.transform.parent != null
+                        && g.transform.parent.GetComponentsInParent<Transform>().Any(t => t.name == parts[parts.Length - 2])));
         }
 
         public void Click(string name)

@@ -187,13 +187,13 @@ namespace Player
             return area;
         }
 
-        // A spotlight over a map with its enter and cancel buttons.
+        // A spotlight over a map, hidden until a zone or area is chosen, with its enter and cancel buttons on it.
         static ShadowController Shadow(string name, GameObject parent)
         {
             ShadowController shadow = Child(name, parent, typeof(ShadowController)).GetComponent<ShadowController>();
-            shadow.spotLightHolder = Child("spotLightHolder", shadow.gameObject);
-            shadow.enterButton = Child("enterButton", shadow.gameObject, typeof(Button)).GetComponent<Button>();
-            shadow.cancelButton = Child("cancelButton", shadow.gameObject, typeof(Button)).GetComponent<Button>();
+            shadow.spotLightHolder = Panel("spotLightHolder", shadow.gameObject);
+            shadow.enterButton = Child("enterButton", shadow.spotLightHolder, typeof(Button)).GetComponent<Button>();
+            shadow.cancelButton = Child("cancelButton", shadow.spotLightHolder, typeof(Button)).GetComponent<Button>();
             return shadow;
         }
 

@@ -56,8 +56,13 @@ namespace Game.Tests
         [Fact]
         public void AZoneIsEnteredUnderItsSpotlightAndBackFromItsAreaShowsTheCountryMap()
         {
-            using (Play play = Sylhet())
+            using (Play play = HomeTests.Home())
             {
+                play.Do("click playButton", "wait 2", "click pVpButton", "wait 2");
+                Assert.Equal("bangladeshShadow/enterButton: not active", Runner.Show("bangladeshShadow/enterButton"));
+                play.Do("click shyletZone/zoneButton");
+                Assert.Equal("bangladeshShadow/enterButton: active", Runner.Show("bangladeshShadow/enterButton"));
+                play.Do("click bangladeshShadow/enterButton", "wait 2");
                 Assert.Equal("bangladeshShadow/spotLightHolder: not active", Runner.Show("bangladeshShadow/spotLightHolder"));
                 Assert.DoesNotContain("Exception", play.Log());
                 play.Do("wait 1", "click HUD/backButton", "wait 2");
