@@ -49,9 +49,9 @@ namespace Player
             {
                 case "click": Click(arg); break;
                 case "type": Type(arg, string.Join(" ", words.Skip(2))); break;
-                case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); break;
-                case "drag": Drag(words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray()); break;
-                case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+                case "key": if (Enum.TryParse(arg, true, out KeyCode key)) Key(key); else output.WriteLine("key: no key " + arg); break;
+                case "drag": Drag(words.Skip(1).Where(w => float.TryParse(w, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _)).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray()); break;
+                case "wait": if (float.TryParse(arg, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out float seconds)) Wait(seconds); else output.WriteLine("wait: no number " + arg); break;
                 case "show": output.WriteLine(Show(arg)); break;
                 case "scene": output.WriteLine(SceneLine()); break;
                 case "pause": Pause(true); break;
@@ -103,6 +103,7 @@ namespace Player
         public void Drag(float[] p)
         {
             const int steps = 5;
+            if (p.Length < 4) { output.WriteLine("drag: needs four numbers"); return; }
             Input.mousePosition = new Vector3(p[0], p[1], 0f);
             Input.MouseButton(0, true);
             Frame();
