@@ -33,6 +33,8 @@ namespace Game.Tests
                 gs.DeviceAuthentication();
                 play.Runner.Frame();
                 Assert.False(gs.IsDeviceAuthinticated());
+                Assert.Equal(sent + 1, GSServer.Sent.Count);
+                play.Runner.Wait(3.1f);
                 Assert.Equal(sent + 2, GSServer.Sent.Count);
                 play.Runner.Frame();
                 Assert.True(gs.IsDeviceAuthinticated());

@@ -446,9 +446,15 @@ public class GamesparksManager : MonoBehaviour,IGutibajiNetwork
             else
             {
                 Debug.Log("Failed");
-                DeviceAuthentication();
+                StartCoroutine(RetryDeviceAuthentication());
             }
         });
+    }
+
+    private IEnumerator RetryDeviceAuthentication()
+    {
+        yield return Waitings.WAIT_THREE;
+        DeviceAuthentication();
     }
 
     public void CompleteTurn()
