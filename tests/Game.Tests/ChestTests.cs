@@ -32,6 +32,13 @@ namespace Game.Tests
             return new Play(play.DataFolder).Do("wait 3", "click newGameButton", "wait 8");
         }
 
+        // Chests the player stored from earlier wins: three bronze and two silver.
+        static void StoredChests()
+        {
+            for (int i = 0; i < 3; i++) Data.ChestInventory.AddChestToInventory(new BronzeChest());
+            for (int i = 0; i < 2; i++) Data.ChestInventory.AddChestToInventory(new SilverChest());
+        }
+
         static void SixVideos(Play play)
         {
             play.Do("click chestSlotList0/slotButton");
@@ -187,6 +194,8 @@ namespace Game.Tests
         {
             using (Play play = HomeTests.Home())
             {
+                Assert.Equal(0, Data.ChestInventory.CurrentWeight);
+                StoredChests();
                 play.Do("click chestInventoryButton", "wait 1", "click inventoryChestItemList0/button", "wait 1");
                 Assert.Equal("inventoryContentController/chestName: Bronze Chest", Runner.Show("inventoryContentController/chestName"));
                 Assert.Equal("percentageItemList2/imageList0: active", Runner.Show("percentageItemList2/imageList0"));
@@ -212,6 +221,7 @@ namespace Game.Tests
         public void AMovedAndAScrappedChestStayOutOfTheInventoryAfterARestart()
         {
             Play play = HomeTests.Home();
+            StoredChests();
             play.Do("click chestInventoryButton", "wait 1", "click inventoryChestItemList0/button", "wait 1", "click inventoryContentController/openButton", "wait 3",
                 "click inventoryChestItemList1/button", "wait 1", "click inventoryContentController/scrapButton", "click holder/scrapButton", "wait 1", "click holder/collectButton");
             using (play = Restart(play))

@@ -20,7 +20,9 @@ public class ChestInventory
         platinumChest = new List<ChestBase>();
 
         // under test
+#if UNITY_EDITOR
         TempTesting();
+#endif
     }
 
     private void TempTesting()
