@@ -120,6 +120,10 @@ public class PhaseFourSinglePlayer : MonoBehaviour
         {
             StartCoroutine(LBWRoutine());
         }
+        else if (IsRunOut())
+        {
+            StartCoroutine(CommonWalkToPavilion());
+        }
     }
 
     private bool IsLBW()
@@ -372,7 +376,7 @@ public class PhaseFourSinglePlayer : MonoBehaviour
 
     private bool IsBoundary()
     {
-        return input.ballScore >= 3 && input.ballScore < 5;
+        return input.ballScore == 4;
     }
 
     private bool IsOverBoundary()
