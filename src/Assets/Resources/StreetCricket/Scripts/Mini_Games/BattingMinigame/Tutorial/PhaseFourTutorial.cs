@@ -108,6 +108,10 @@ public class PhaseFourTutorial : MonoBehaviour
         {
             StartCoroutine(LBWRoutine());
         }
+        else if (IsRunOut())
+        {
+            StartCoroutine(CommonWalkToPavilion());
+        }
 
     }
 
@@ -371,7 +375,7 @@ public class PhaseFourTutorial : MonoBehaviour
 
     bool IsBoundary()
     {
-        return input.ballScore >= 3 && input.ballScore < 5;
+        return input.ballScore >= 4 && input.ballScore < 5;
     }
 
     bool IsOverBoundary()
