@@ -58,7 +58,7 @@ using System.Collections; using System.Collections.Generic; using System; using 
             temp.initWinningStreak = playerList[i].winningStreak.WinningStreakValue;
             leaguePlayerWithIDList.Add(temp);
         }
-        Debug.LogError(leaguePlayerWithIDList[0].gamePlayerID);
+        if (leaguePlayerWithIDList.Count > 0) Debug.LogError(leaguePlayerWithIDList[0].gamePlayerID);
     }
 
 
