@@ -91,6 +91,7 @@ public class ChestController : MonoBehaviour, IChestExploison {
     }
     public void TimeChestButtonClicked () {
         Debug. Log ("Ready to open");
+        openingChestSlot = null;
         selectedCommonChest = GameController.Controller().DataManager.ChestFactory.GetTimeChest();
         chestOpening. ActivateSilver (this);
 
