@@ -17,6 +17,16 @@ public class FetchCollider : MonoBehaviour
 	{
 	}
 
+	void OnTriggerEnter(Collider other)
+	{
+		OnColliderEnter (other);
+	}
+
+	void OnCollisionEnter(Collision collision)
+	{
+		OnColliderEnter (collision.collider);
+	}
+
 	void OnColliderEnter(Collider other)
 	{				
 		Debug.Log ("Collider");
