@@ -50,7 +50,7 @@ public class FieldPosSetUpController : MonoBehaviour, IFieldSetup
         fieldSetupOutput.fielderPositions = new Vector2[9];
         for (int index = 0; index < 9; index++)
         {
-            fieldSetupOutput.fielderPositions[index] = fsCoordinates[index];
+            fieldSetupOutput.fielderPositions[index] = fielderLocations[index].fielderPosition;
         }
         fieldSetupOutput.gapRegions = gapRegions;
     }
@@ -124,6 +124,7 @@ public class FieldPosSetUpController : MonoBehaviour, IFieldSetup
         {
             Vector2 coordinatePoint = new Vector2();
             var coordinateIndex = System.Array.IndexOf(angleDeviation, sortIndexesDeviation[index]);
+            angleDeviation[coordinateIndex] = int.MinValue;
 
             if (coordinateIndex > 0)
             {
