@@ -149,6 +149,7 @@ namespace Game.Tests
                 Inventory inventory = GameController.Controller().DataManager.GamePlayer.Inventroy;
                 int coins = inventory.Coin, energy = inventory.Energy;
                 play.Do("click findButton", "wait 21");
+                Assert.Contains("\"eventKey\":\"gameRoom\",\"gameArea\":\"MIRPUR\"", string.Join("", GameSparks.Core.GSServer.Sent.ConvertAll(r => r.JSON)));
                 Assert.Equal(coins - 1000, inventory.Coin);
                 Assert.Equal(energy - 5, inventory.Energy);
                 Assert.True(GameController.Controller().IsBotMatch);
@@ -179,6 +180,7 @@ namespace Game.Tests
                 play.Do("click findButton");
                 Assert.Equal("opsPanel/holder: active", Runner.Show("opsPanel/holder"));
                 Assert.Equal(4, inventory.Energy);
+                Assert.Equal(1000, inventory.Coin);
                 Assert.Equal("findButton: active", Runner.Show("findButton"));
             }
         }
@@ -192,7 +194,7 @@ namespace Game.Tests
                 int coins = inventory.Coin;
                 play.Do("click findButton", "wait 2");
                 Assert.Equal(coins - 1000, inventory.Coin);
-                play.Do("click cancelSearchButton", "wait 1");
+                play.Do("click cancelSearchButton", "click cancelSearchButton", "wait 1");
                 Assert.Equal(coins, inventory.Coin);
                 Assert.Equal("BangladeshMapSelection", play.Scene);
                 GameController.Controller().DataManager.LoadGamePlayer();

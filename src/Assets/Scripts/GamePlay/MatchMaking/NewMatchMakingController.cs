@@ -167,6 +167,7 @@ public class NewMatchMakingController : MonoBehaviour, IHUDBackUser, IBackButton
 						Debug.LogError("ITS FUCKING HERE");
 						GameController.Controller().DataManager.GamePlayer.Inventroy.EnergyForPvPGame();
 						HUD.Controller().UpdateEnergyHUD();
+						GamesparksManager.SparkManager().CreateGameRoom(gameController.DataManager.GameLocation.CurrentSelectedLocation, "false");
 						StartCoroutine(StartSearching());
 					}
 
@@ -182,7 +183,7 @@ public class NewMatchMakingController : MonoBehaviour, IHUDBackUser, IBackButton
 				}
 
 				//for normal match the player has to deduct match fee
-				if (!gameController.IsTournamentMatch)
+				if (!gameController.IsTournamentMatch && isSearchingGoing)
 				{
 					gameController.DataManager.GamePlayer.Inventroy.DeductCoin(1000);
 				}
@@ -205,6 +206,7 @@ public class NewMatchMakingController : MonoBehaviour, IHUDBackUser, IBackButton
 		//which is very important. as well as player have to get his/her fee back
 		cancelSearchButton.onClick.AddListener(() =>
 		{
+			cancelSearchButton.interactable = false;
 			StartCoroutine(CancelSearchRoutine());
 		});
 
@@ -227,7 +229,10 @@ public class NewMatchMakingController : MonoBehaviour, IHUDBackUser, IBackButton
 		//withdrawing from game, also deletes. also giving backimng player's match fees
 		GamesparksManager.SparkManager().WithdrawChallenge();
 		GamesparksManager.SparkManager().DeleteIncompleteChallenge();
-		GameController.Controller().DataManager.GamePlayer.Inventroy.AddCoin(1000);
+		if (!GameController.Controller().IsTournamentMatch)
+		{
+			GameController.Controller().DataManager.GamePlayer.Inventroy.AddCoin(1000);
+		}
 		GameController.Controller().DataManager.SaveGamePlayer();
 		yield return Waitings.WAIT_POINT_TWO;
 		//checking whether it is a tournament match or normal match. Normal match has map selection page except
