@@ -88,6 +88,7 @@ public class MatchEndCelebration : MonoBehaviour
 
     void SkipCutScene()
     {
+        StopAllCoroutines();
         celebrationBGPanel.SetActive(false);
         charactersHolder.gameObject.SetActive(false);
         mainCamera.SetTrigger("default");
