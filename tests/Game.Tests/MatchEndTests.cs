@@ -44,7 +44,8 @@ namespace Game.Tests
                 Assert.Equal("winnerChestChotoStar: active", Runner.Show("winnerChestChotoStar"));
                 Assert.Equal(coins + 2000, Coins());
 
-                play.Do("click watchVideo", "click claimButton", "click claimButton");
+                // The video takes the phone's focus while it plays.
+                play.Do("click watchVideo", "pause", "resume", "click claimButton", "click claimButton");
                 Assert.Equal(coins + 2500, Coins());
                 play.Do("click mainMenu", "wait 5");
                 Assert.Equal("HomeScene", play.Scene);

@@ -919,14 +919,18 @@ public class MatchEndPvP : MonoBehaviour, IBackButtonSubscriber, IVideoUser
             {
                 GameController.Controller().DataManager.GetMiscGameData.IsWonCurrentGame = false;
             }
-            GamesparksManager.SparkManager().Reset();
-            FirebaseManager.Controller().Reset();
-            GameController.Controller().IsBotMatch = false;
-            GameController.Controller().IsPVP = false;
-            GameController.Controller().IsSpecialShotAvailable = false;
             GameController.Controller().DataManager.ServerGamePlayerDataSave();
             GameController.Controller().DataManager.SaveData();
         }
+    }
+
+    void OnDestroy()
+    {
+        GamesparksManager.SparkManager().Reset();
+        FirebaseManager.Controller().Reset();
+        GameController.Controller().IsBotMatch = false;
+        GameController.Controller().IsPVP = false;
+        GameController.Controller().IsSpecialShotAvailable = false;
     }
 
     private int CheckForMinusRun(int run)
