@@ -155,9 +155,10 @@ public class PrivateChattingController : MonoBehaviour, IHUDBackUser
         Debug.Log("Message Not Null 1");
         GenerateOpponentBox();
         // grow the chat box when it holds more than ten messages
-        if (chatBoxTransform.childCount > 10)
+        RectTransform activeChatBox = messageHolderGameObject != null ? messageHolderGameObject.GetComponent<RectTransform>() : chatBoxTransform;
+        if (activeChatBox.childCount > 10)
         {
-            chatBoxTransform.offsetMax = chatBoxTransform.offsetMax - new Vector2(chatBoxTransform.offsetMax.x, -(117f));
+            activeChatBox.offsetMax = activeChatBox.offsetMax - new Vector2(activeChatBox.offsetMax.x, -(117f));
         }
     }
 
@@ -188,6 +189,10 @@ public class PrivateChattingController : MonoBehaviour, IHUDBackUser
 
     void GenerateFriendList()
     {
+        if (messagePanelDictionary.Count > 0)
+        {
+            return;
+        }
 
         for (int i = 0; i < GameController.Controller().DataManager.FbGameData.GetPlayedFriendsData().Count; i++)
         {
