@@ -301,7 +301,6 @@ public class SlingShotBowlingController : MonoBehaviour
             x = Random.Range(6, 8);
         }
 
-        x = Random.Range(0, 8);
         float y = Random.Range(30, 50);
         ballData.dropPoint = new Vector2(x, y);
 
