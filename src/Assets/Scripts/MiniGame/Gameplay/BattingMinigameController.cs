@@ -174,7 +174,7 @@ public class BattingMinigameController : MonoBehaviour, BattingMinigame
     private float GetFielderSpeed(){
         const float maxSpeed = 8f;
         var middleRangeSpeed = 5f;
-        return middleRangeSpeed + (maxSpeed-middleRangeSpeed)*UnityEngine.Random.Range(0,1);
+        return middleRangeSpeed + (maxSpeed-middleRangeSpeed)*UnityEngine.Random.Range(0f,1f);
     }
 
     public void BallDecisionDone(BallDecisionPhaseOutput ballDecision){
