@@ -121,9 +121,9 @@ public class PhaseOneSinglePlayer : MonoBehaviour
 
     public void StartPhaseOne(BallDecisionPhaseInput phase1Input)
     {
-        StartBattingClicked();
         tempBallCount++;
         jataInput = phase1Input;
+        StartBattingClicked();
         nextBallData = new BallData();
         GetActors();
 
