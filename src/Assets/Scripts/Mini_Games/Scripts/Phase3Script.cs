@@ -502,7 +502,7 @@ public class PhaseThreeController : MonoBehaviour, BattingPhaseThree
 
         if (stamps.StampBroken)
         {
-            phaseThreeOutput.wicketType = WicketType.BOWLED;
+            phaseThreeOutput.wicketType = shotData.isWicketActive ? WicketType.BOWLED : WicketType.NONE;
             phaseThreeOutput.isWideBall = false;
         }
         else
