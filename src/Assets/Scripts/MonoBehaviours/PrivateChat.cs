@@ -10,7 +10,7 @@ public class PrivateChat
 
     Dictionary<string, Dictionary<string, string>> allMessageByUser;
 
-    public Dictionary<string, Dictionary<string, string>> AllmMessageByUser { get; set; }
+    public Dictionary<string, Dictionary<string, string>> AllmMessageByUser { get => allMessageByUser; set => allMessageByUser = value; }
 
     public PrivateChat() {
 
