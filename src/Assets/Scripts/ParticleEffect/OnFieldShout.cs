@@ -19,11 +19,13 @@ public class OnFieldShout : MonoBehaviour {
 
 	public void ShoutCatch(Vector3 playerPosition){
 		playerPosition.y += positionDistance;
+		catchParticle.transform.position = playerPosition;
 		catchParticle.Play();
 	}
 
 	public void ShoutLeave(Vector3 playerPosition){
 		playerPosition.y += positionDistance;
+		leaveParticle.transform.position = playerPosition;
 		leaveParticle.Play();
 	}
 }
