@@ -82,6 +82,8 @@ public class PhaseFourController : MonoBehaviour
       CaughtOutRoutine();
     }else if (IsLBW()){
       StartCoroutine(LBWRoutine());
+    }else{
+      StartCoroutine(CommonWalkToPavilion());
     }
   }
   bool IsLBW()
@@ -270,7 +272,7 @@ public class PhaseFourController : MonoBehaviour
   }
   bool IsBoundary()
   {
-    return input.ballScore >= 3 && input.ballScore < 5;
+    return input.ballScore >= 4 && input.ballScore < 5;
   }
   bool IsOverBoundary()
   {
