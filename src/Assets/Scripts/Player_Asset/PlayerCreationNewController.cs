@@ -283,7 +283,7 @@ public class PlayerCreationNewController : MonoBehaviour, IBackButtonSubscriber
         }
         else
         {
-            if (currentSelectedPlayerIndex <= maleNumber)
+            if (currentSelectedPlayerIndex <= maleNumber + 1)
             {
                 currentSelectedPlayerIndex = maleNumber + 1;
                 buttonPlayerLeft.interactable = false;
@@ -429,6 +429,10 @@ public class PlayerCreationNewController : MonoBehaviour, IBackButtonSubscriber
         else if (category == ItemCategory.Skin)
         {
             SetButtonsForProduct(skinList);
+        }
+        else if (category == ItemCategory.Face)
+        {
+            SetButtonsForProduct(faceList);
         }
     }
     private void ButtonCountPlus()
