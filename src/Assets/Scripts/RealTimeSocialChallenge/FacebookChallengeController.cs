@@ -68,6 +68,7 @@ public class FacebookChallengeController : MonoBehaviour, IHUDBackUser, IBackBut
             if (nextCount == 0)
             {
                 prevButton.interactable = false;
+                nextButton.interactable = true;
             }
             else
             {
