@@ -60,6 +60,7 @@ public class TextEffect : MonoBehaviour
       TextEffectType textEffectType)
   {
     animator.enabled = true;
+    waitingTime = 0f;
 
     if (textEffectType == TextEffectType.INCREASE)
     {
