@@ -220,6 +220,7 @@ public class Presentation : MonoBehaviour, IPresentation {
             }
             else{
                 showRunText.text = string.Empty;
+                willShowStackableRuns = false;
             }
         }
         else if(RunTimeData.instance.SpecialShotButtonPressed==true && GameController.Controller().IsSpecialShotAvailable==true){
@@ -254,6 +255,7 @@ public class Presentation : MonoBehaviour, IPresentation {
         }
         else{
             showRunText.text = string.Empty;
+            willShowStackableRuns = false;
         }
     }
 
