@@ -50,6 +50,11 @@ public class Dontknow : MonoBehaviour
     }
 
 
+    void OnDestroy()
+    {
+        isTest = false;
+    }
+
     IEnumerator Set()
     {
         yield return new WaitForEndOfFrame();
