@@ -177,7 +177,7 @@ public class CustomFieldSetupController : MonoBehaviour
         minX = upperLeft.GetLocalPosition().x;
         maxX = upperRight.GetLocalPosition().x;
         minY = lowerLeft.GetLocalPosition().y;
-        maxY = upperRight.GetLocalPosition().x;
+        maxY = upperRight.GetLocalPosition().y;
 
         ToggleButtons(aggressive1Sprite);
     }
