@@ -17,10 +17,12 @@ public class DragAbleFielder : MonoBehaviour
         EventTrigger.Entry entry1 = new EventTrigger.Entry();
         entry1.eventID = EventTriggerType.PointerDown;
         entry1.callback.AddListener((data) => { PointerDown(); });
+        eventTrigger.triggers.Add(entry1);
 
         EventTrigger.Entry entry2 = new EventTrigger.Entry();
         entry2.eventID = EventTriggerType.PointerUp;
         entry2.callback.AddListener((data) => { PointerUp(); });
+        eventTrigger.triggers.Add(entry2);
     }
     
     void SetRandomPosition()
