@@ -930,7 +930,7 @@ public class Fielder : MonoBehaviour
         
         // until we come close to the ball
         float previousDist = 5000f;
-        while (Utility.GetDistance(ball.transform.position, transform.position) > previousDist)
+        while (Utility.GetDistance(ball.transform.position, transform.position) < previousDist)
         {
             previousDist = Utility.GetDistance(ball.transform.position, transform.position);
             if (Utility.GetDistance(ball.transform.position, transform.position) < JUMP_CATCH_DISTANCE)
