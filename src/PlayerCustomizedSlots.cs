@@ -537,10 +537,14 @@ public class PlayerCustomizedSlots : MonoBehaviour
         RemoveShinGuardRightItemFromSlot();
         RemoveFootLefttItemFromSlot();
         RemoveFootRightItemFromSlot();
+        shoe.SetActive(true);
+        playerEquipedSetup.shoe = SlotItemName.sandle00;
 
         RemoveBatItemFromSlot();
 
         bat.SetActive(true);
+        bat.GetComponent<MeshRenderer>().enabled = true;
+        playerEquipedSetup.bat = SlotItemName.bat1;
 
         //player default shirt n pant
         if (GameController.Controller().DataManager.GamePlayer.AvatarIndex > 5)
