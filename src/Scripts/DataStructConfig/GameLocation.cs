@@ -45,6 +45,13 @@ public class GameLocation
         countryNameList.Add("MOTIJHEEL", "Bangladesh");
         countryNameList.Add("OLDDHAKA", "Bangladesh");
         countryNameList.Add("BASHUNDHARA", "Bangladesh");
+        countryNameList.Add("VINNOJOGOT", "Bangladesh");
+        countryNameList.Add("BARISHAL UNIVERSITY", "Bangladesh");
+        countryNameList.Add("CHITAGONG PORT", "Bangladesh");
+        countryNameList.Add("KHULNA MUSEUM", "Bangladesh");
+        countryNameList.Add("TRAINING INSTITUTE", "Bangladesh");
+        countryNameList.Add("RAJSHAHI UNIVERSITY", "Bangladesh");
+        countryNameList.Add("AMJAD CLOCK", "Bangladesh");
     }
 
     public string GetCountryName()
