@@ -63,6 +63,7 @@ public class InventoryChestItem : MonoBehaviour
         {
             chestNumber.text = "x" + (m_ChestCount - 1).ToString();
             m_ChestList.RemoveAt(m_ChestList.Count - 1);
+            m_ChestBase = m_ChestList.Count > 0 ? m_ChestList[0] : null;
             GameController.Controller().DataManager.SaveChestInventory();
         }
     }
