@@ -199,8 +199,9 @@ namespace Game.Tests
                 play.Do("click chestInventoryButton", "wait 1", "click inventoryChestItemList0/button", "wait 1");
                 Assert.Equal("inventoryContentController/chestName: Bronze Chest", Runner.Show("inventoryContentController/chestName"));
                 Assert.Equal("percentageItemList2/imageList0: active", Runner.Show("percentageItemList2/imageList0"));
-                play.Do("click inventoryContentController/openButton", "wait 3");
+                play.Do("click inventoryContentController/openButton", "click inventoryContentController/openButton", "wait 3");
                 Assert.Equal(ChestSlotState.UNLOCKING, Slot(0).GetSlotState());
+                Assert.Equal(ChestSlotState.FREE, Slot(1).GetSlotState());
                 Assert.Equal("inventoryChestItemList0/chestNumber: x2", Runner.Show("inventoryChestItemList0/chestNumber"));
 
                 play.Do("click inventoryChestItemList1/button", "wait 1", "click inventoryContentController/scrapButton",
@@ -210,7 +211,7 @@ namespace Game.Tests
                 Assert.Equal("upperHolder: not active", Runner.Show("upperHolder"));
 
                 Data.GetMiscGameData.IsWonCurrentGame = true;
-                play.Do("click chestInventoryButton", "wait 2", "click storeButton", "wait 3");
+                play.Do("click chestInventoryButton", "wait 2", "click storeButton", "click storeButton", "wait 3");
                 Assert.Equal("inventoryChestItemList0/chestNumber: x3", Runner.Show("inventoryChestItemList0/chestNumber"));
                 Data.LoadChestInventory();
                 Assert.Equal(3, Data.ChestInventory.GetBronzeChestList().Count);

@@ -62,6 +62,7 @@ public class InventoryContentController : MonoBehaviour
     {
         storeButton.onClick.AddListener(() =>
         {
+            DisableAllButton();
             GameController.Controller().DataManager.GetMiscGameData.IsWonCurrentGame = false;
             StartCoroutine(ChestFlyRoutine());
             bigChestGlow.gameObject.SetActive(false);
@@ -69,6 +70,7 @@ public class InventoryContentController : MonoBehaviour
 
         openButton.onClick.AddListener(() =>
         {
+            DisableAllButton();
             GameController.Controller().DataManager.GetMiscGameData.IsWonCurrentGame = false;
 
 
