@@ -70,6 +70,6 @@ public class ShotTypeConverter
 
     private bool IsCutZone(float angle)
     {
-        return (angle >= 340f) || (angle >= 0f && angle < 20f);
+        return (angle >= 340f) || (angle >= -20f && angle < 20f);
     }
 }
