@@ -116,7 +116,7 @@ public class Striker : NewBatsman {
     void PlaySpecialShot(float angle) {
         var f = Random.Range(0.0f, 1.0f);
         animator.SetFloat("specialShotFloat", f);
-        if (angle >= 0 && angle < 70) {
+        if ((angle >= 0 && angle < 80) || angle >= 270) {
             animator.SetTrigger("superShotOff");
         }
         else if (angle >= 80 && angle < 120) {
