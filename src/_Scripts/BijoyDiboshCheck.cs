@@ -8,7 +8,7 @@ public class BijoyDiboshCheck : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        if (DateTime.Now.Month ==12 || DateTime.Now.Month >= 1 || DateTime.Now.Month < 4)
+        if (DateTime.Now.Month ==12 || (DateTime.Now.Month >= 1 && DateTime.Now.Month < 4))
         {
             Debug.Log("month : Dec");
             ShowFlags();
