@@ -30,7 +30,7 @@ public class ItemHolderScroller : MonoBehaviour
     {
         Vector3 point = left.position;
 
-        if (point.x < items[counter].position.x)
+        if (items[counter].position.x < point.x)
         {
             SetSiblingIndexLast(items[counter]);
             counter++;
