@@ -55,7 +55,7 @@ public class ItemList : ScriptableObject
 
         Debug.LogError("#show data");
 
-        var listCount = GameController.Controller().DataManager.GamePlayer.ItemBoughtList.Count;
+        var listCount = GameController.Controller().DataManager.GamePlayer.ItemBoughtList?.Count ?? 0;
         savedBoughtValue = new List<SlotItemName>();
 
         Debug.LogError("#before if check");
@@ -136,7 +136,7 @@ public class ItemList : ScriptableObject
 
     private void ShowSavedItemListData()
     {
-        var listCount = GameController.Controller().DataManager.GamePlayer.ItemBoughtList.Count;
+        var listCount = GameController.Controller().DataManager.GamePlayer.ItemBoughtList?.Count ?? 0;
 
         for (int i = 0; i < listCount; i++)
         {
