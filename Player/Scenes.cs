@@ -1,6 +1,6 @@
 // The scene table: for each scene the game loads (src/Code/Scenes.cs), the objects and components that scene
 // holds, and the size of each list a job indexes. Unity's scene files hold this; art is not rebuilt. Whatever a
-// scene does not set here, the engine's inspector wiring fills (PLAN.md).
+// scene does not set here, the engine's inspector wiring fills (stubs/UnityEngine/Inspector.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,6 +1,6 @@
 // Stand-in for the inspector data that Unity's scene files hold: when a game component is added, each null
-// serialized reference gets what PLAN.md describes (a blank engine object named after the field, the game
-// component already in the scene or a new one, a new [Serializable] instance, an empty list or array).
+// serialized reference gets what Unity's serializer gives it: a blank engine object named after the field, the
+// game component already in the scene or a new one, a new [Serializable] instance, an empty list or array.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// B1-B3: boot, splash and consent, title sign-in, played through the start program.
+// Boot, splash and consent, title sign-in, played through the start program.
 using Player;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// E1-E7, E12: chest slots, the winner chest, the chest timer and its videos, instant unlock, opening, the free
+// Chest slots, the winner chest, the chest timer and its videos, instant unlock, opening, the free
 // time chest, the chest inventory and the daily quests, from home.
 using System;
 using System.IO;

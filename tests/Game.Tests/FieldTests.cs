@@ -1,4 +1,4 @@
-// G1-G4: the bot match in FieldSetUp, bowling, the field setup and appeals, the tutorial match.
+// The bot match in FieldSetUp, bowling, the field setup and appeals, the tutorial match.
 using Player;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -44,7 +44,7 @@ namespace Game.Tests
             for (int i = 0; i < 30 * 30 && RunTimeData.instance.Ball.Delivered; i++) play.Runner.Frame();
         }
 
-        // G1: the player bats first; a ball left alone hits the stumps, five pulls to the right hit the side wall's one-run zone or a six;
+        // The player bats first; a ball left alone hits the stumps, five pulls to the right hit the side wall's one-run zone or a six;
         // after six legal balls the bot bats its six through TryLuck, and the score board ends the game.
         [Fact]
         public void ABotMatchPlayedBySlingDragsEndsInTheMatchEnd()
@@ -116,7 +116,7 @@ namespace Game.Tests
             }
         }
 
-        // G4: a first start's creation plays the tutorial match: the player taps through its messages, plays the
+        // A first start's creation plays the tutorial match: the player taps through its messages, plays the
         // sling as each ball nears, uses the super stack, and its stack shot off the walls offers bowling or home.
         [Fact]
         public void TheTutorialMatchTeachesTheSlingAndTheSuperStackAndGoesHome()
@@ -143,7 +143,7 @@ namespace Game.Tests
             }
         }
 
-        // G3: a ball left alone that hits the pad is appealed for LBW; the umpire gives it out, and the next ball's
+        // A ball left alone that hits the pad is appealed for LBW; the umpire gives it out, and the next ball's
         // shot goes to the board instead of to a run-out appeal.
         [Fact]
         public void AnAcceptedLbwAppealLeavesTheNextBallToTheBoard()
@@ -163,7 +163,7 @@ namespace Game.Tests
             }
         }
 
-        // G3: the end panel's and the custom setup's buttons are not on screen during play; the field setup button opens
+        // The end panel's and the custom setup's buttons are not on screen during play; the field setup button opens
         // the custom setup; a preset and apply move the fielders there and close it, and the bowler's setup stays for the next ball.
         [Fact]
         public void ACustomFieldSetupPresetMovesTheFielders()
@@ -185,7 +185,7 @@ namespace Game.Tests
             }
         }
 
-        // G2: with the match driver on the bowling side (its inspector flag), the player taps the pitch for the drop
+        // With the match driver on the bowling side (its inspector flag), the player taps the pitch for the drop
         // zone, taps again to start the run-up and taps the quality meter; the meter's indicator moves only by its
         // clip, so it reads a slow ball; the bot bats it.
         [Fact]

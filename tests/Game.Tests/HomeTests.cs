@@ -1,4 +1,4 @@
-// B5-B8: player creation, home entry and tabs, the daily login reward.
+// Player creation, home entry and tabs, the daily login reward.
 using System.IO;
 using Player;
 using UnityEngine;

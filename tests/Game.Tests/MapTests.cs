@@ -1,4 +1,4 @@
-// M1-M5, M7: the map, arena unlocking, the Dhaka division, matchmaking against a bot, cancelling, the toss and the
+// The map, arena unlocking, the Dhaka division, matchmaking against a bot, cancelling, the toss and the
 // loading scene.
 using Player;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// M8: the end of a PvP or bot match (MatchEndScene: EndSceneController shows MatchEndPvP), its rewards, the ad
+// The end of a PvP or bot match (MatchEndScene: EndSceneController shows MatchEndPvP), its rewards, the ad
 // bonus and the winner chest that home offers afterwards.
 using Player;
 using Xunit;

@@ -1,4 +1,4 @@
-// G5, M9: the quick match played by sling drags to its end panel; the field's rules: a zone's runs, the stumps'
+// The quick match played by sling drags to its end panel; the field's rules: a zone's runs, the stumps'
 // collider, the sling camera's raycast.
 using Player;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// B7, B11-B14: the home tabs, the subscription scene, user info, the main menu and the sound settings.
+// The home tabs, the subscription scene, user info, the main menu and the sound settings.
 using Carrier;
 using Player;
 using UnityEngine;

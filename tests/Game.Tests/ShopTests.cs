@@ -1,4 +1,4 @@
-// E8-E10, E13: the home shop's packs, the cosmetics shop, the fragment shop and the HUD shop.
+// The home shop's packs, the cosmetics shop, the fragment shop and the HUD shop.
 using System;
 using System.Linq;
 using Carrier;

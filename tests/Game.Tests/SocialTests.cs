@@ -1,4 +1,4 @@
-// M10-M12: the global and private chat, the in-match emoji, the Facebook friend challenge and the opponent's focus.
+// The global and private chat, the in-match emoji, the Facebook friend challenge and the opponent's focus.
 using System.Linq;
 using GameSparks.Core;
 using Player;

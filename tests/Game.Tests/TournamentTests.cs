@@ -1,4 +1,4 @@
-// M6: the tournament's entry, home and reward, for ELITE players only, with a tournament set in the server's file.
+// The tournament's entry, home and reward, for ELITE players only, with a tournament set in the server's file.
 using System;
 using System.IO;
 using Carrier;
