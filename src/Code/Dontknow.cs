@@ -19,9 +19,9 @@ public class Dontknow : MonoBehaviour
     void Start()
     {
 
-        StartCoroutine(functionName());
+        StartCoroutine(StartThreadsWhenTested());
     }
-    IEnumerator functionName()
+    IEnumerator StartThreadsWhenTested()
     {
         while (!isTest)
         {
@@ -34,8 +34,8 @@ public class Dontknow : MonoBehaviour
         ThreadStart threadStart = new ThreadStart(Test);
         Thread thread = new Thread(threadStart);
         thread.Start();
-        Thread bal = new Thread(new ThreadStart(ExampleMainThreadCall));
-        bal.Start();
+        Thread mainThreadCaller = new Thread(new ThreadStart(ExampleMainThreadCall));
+        mainThreadCaller.Start();
         
     }
 
