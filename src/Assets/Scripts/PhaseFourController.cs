@@ -272,7 +272,7 @@ public class PhaseFourController : MonoBehaviour
   }
   bool IsBoundary()
   {
-    return input.ballScore >= 4 && input.ballScore < 5;
+    return input.ballScore == 4;
   }
   bool IsOverBoundary()
   {

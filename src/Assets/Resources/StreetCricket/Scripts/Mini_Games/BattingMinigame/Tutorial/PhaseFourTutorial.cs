@@ -375,7 +375,7 @@ public class PhaseFourTutorial : MonoBehaviour
 
     bool IsBoundary()
     {
-        return input.ballScore >= 4 && input.ballScore < 5;
+        return input.ballScore == 4;
     }
 
     bool IsOverBoundary()
