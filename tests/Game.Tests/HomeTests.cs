@@ -91,7 +91,10 @@ namespace Game.Tests
                 Assert.Equal("HUD/backButton: not active", Runner.Show("HUD/backButton"));
                 play.Do("click shopButton", "wait 3");
                 Assert.Equal("HUD/backButton: active", Runner.Show("HUD/backButton"));
-                play.Do("click HUD/backButton", "wait 3", "click leagueButton", "wait 1");
+                // Closed by the HUD's back button, the shop no longer takes the phone's back key.
+                play.Do("click HUD/backButton", "wait 3", "key Escape");
+                Assert.Contains("Toast: Press Back Again to quit Application.", play.Log());
+                play.Do("click leagueButton", "wait 1");
                 Assert.Equal("HUD/backButton: not active", Runner.Show("HUD/backButton"));
                 Assert.Equal("velrolorShopController/holder: active", Runner.Show("velrolorShopController/holder"));
             }

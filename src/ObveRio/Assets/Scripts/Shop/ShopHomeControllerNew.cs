@@ -153,6 +153,7 @@ public class ShopHomeControllerNew : MonoBehaviour, IHUDBackUser, IBackButtonSub
 		HUD.Controller ().ActivatePechaButton ();
 		HUD.Controller ().PopBackSubscriber ();
 		HUD.Controller ().DeActivateBackButton ();
+		BackButtonController.backController.PopBackButtonSubscriber();
 		homeSceneController.ButtonClicked (HomeSceneButtonState.HOME_STATE);
 	}
 
@@ -215,6 +216,5 @@ public class ShopHomeControllerNew : MonoBehaviour, IHUDBackUser, IBackButtonSub
     public void BackPressed()
     {
         HudBackPressed();
-        BackButtonController.backController.PopBackButtonSubscriber();
     }
 }
