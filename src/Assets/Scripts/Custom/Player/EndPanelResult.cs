@@ -360,6 +360,8 @@ public class EndPanelResult : MonoBehaviour
             AvatarOpponentWon();
 
             coinsEarned.text = "0";
+            PlayerLoseDataSet(info);
+            OpponentWinDataSet(info);
             if (GamesparksManager.SparkManager().IsCreateFirebaseDatabase())
             {
                 playerRuns.text = info.opponentsRuns.ToString();
@@ -370,9 +372,6 @@ public class EndPanelResult : MonoBehaviour
                 playerRuns.text = info.playerRuns.ToString();
                 opponentsRuns.text = info.opponentsRuns.ToString();
             }
-
-            PlayerLoseDataSet(info);
-            OpponentWinDataSet(info);
 
             OpponentWinChestSet();
             PlayerLoseChestSet();
