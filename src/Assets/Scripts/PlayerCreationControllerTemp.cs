@@ -82,7 +82,7 @@ public class PlayerCreationControllerTemp : MonoBehaviour
             buttonLeft.gameObject.SetActive(true);
             for (i = 1; i < 6; i++)
             {
-                standingPlayers.GetChild(i).gameObject.SetActive(true);
+                standingPlayers.GetChild(i).gameObject.SetActive(isMale);
             }
         }
         else

@@ -113,7 +113,7 @@ public class TestPlayerCreationControllerTemp : MonoBehaviour
             yield return new WaitForSeconds(2.28f);
             for (i = 1; i < 6; i++)
             {
-                standingPlayers.GetChild(i).gameObject.SetActive(true);
+                standingPlayers.GetChild(i).gameObject.SetActive(isMale);
             }
         }
         else
