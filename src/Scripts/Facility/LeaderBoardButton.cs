@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class LeaderBoardButtom : FacilityUI
+public class LeaderBoardButton : FacilityUI
 {
     void Start()
     {
