@@ -1057,7 +1057,7 @@ public class GamesparksManager : MonoBehaviour,IGutibajiNetwork
 
     public void RegistrationRequest()
     {
-        new RegistrationRequest().SetDisplayName("XXX").SetPassword("1234").SetUserName("XXXXBOT").Send((response) => {
+        new RegistrationRequest().SetDisplayName("XXX").SetPassword(Guid.NewGuid().ToString("N")).SetUserName("XXXXBOT").Send((response) => {
             if (response.HasErrors)
             {
 
